@@ -1,0 +1,12 @@
+namespace MeltaVo.Droid.Helper
+{
+    /// <summary>
+    /// Has no members beyond an empty constructor.
+    /// </summary>
+    class PhoneNumberUtil
+    {
+        public PhoneNumberUtil()
+        {
+        }
+    }
+}
