@@ -1,0 +1,165 @@
+// Stand-in for the Android host (Android.App): only the members the app calls.
+using System;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+
+namespace Android.App
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Theme { get; set; }
+        public string Icon { get; set; }
+        public string Name { get; set; }
+        public bool MainLauncher { get; set; }
+        public bool NoHistory { get; set; }
+        public bool Exported { get; set; }
+        public SoftInput WindowSoftInputMode { get; set; }
+        public Android.Content.PM.LaunchMode LaunchMode { get; set; }
+        public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
+        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class ServiceAttribute : Attribute
+    {
+        public bool Exported { get; set; }
+        public string Name { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class ApplicationAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Icon { get; set; }
+        public string Theme { get; set; }
+    }
+
+    public partial class Application : ContextWrapper
+    {
+        static Context context;
+        /// <summary>The application context; the device host sets it.</summary>
+        public static Context Context { get => context ??= new Application(); set => context = value; }
+        public virtual void OnCreate() { }
+    }
+
+    public enum Result { Canceled = 0, FirstUser = 1, Ok = -1 }
+
+    public partial class Activity : ContextWrapper
+    {
+        public virtual Intent Intent { get; set; }
+        public virtual Window Window { get; } = new Window();
+        public virtual bool IsFinishing { get; internal set; }
+        public virtual View ContentView { get; protected internal set; }
+        public virtual LayoutInflater LayoutInflater => new LayoutInflater(this);
+        public virtual Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
+        public virtual FragmentManager FragmentManager { get; } = new FragmentManager();
+        public virtual Activity Parent => null;
+        public virtual string Title { get; set; }
+
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnResume() { }
+        protected virtual void OnPause() { }
+        protected virtual void OnStop() { }
+        protected virtual void OnDestroy() { }
+        protected virtual void OnRestart() { }
+        protected virtual void OnPostCreate(Bundle savedInstanceState) { }
+        protected virtual void OnSaveInstanceState(Bundle outState) { }
+        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
+        protected virtual void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data) { }
+        protected virtual void OnNewIntent(Intent intent) { }
+        public virtual void OnBackPressed() => Finish();
+        public virtual void OnLowMemory() { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [Android.Runtime.GeneratedEnum] Android.Content.PM.Permission[] grantResults) { }
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+        public virtual bool OnKeyDown([Android.Runtime.GeneratedEnum] Keycode keyCode, KeyEvent e) => false;
+
+        public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.Inflate(layoutResID, null));
+        public virtual void SetContentView(View view) { ContentView = view; }
+        public virtual View FindViewById(int id) => ContentView?.FindViewById(id);
+        public virtual T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
+        public virtual void Finish() { IsFinishing = true; ActivityHost.Finish(this); }
+        public virtual void FinishAffinity() => Finish();
+        public virtual void SetResult(Result resultCode) => SetResult(resultCode, null);
+        public virtual void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
+        public Result ResultCode { get; private set; } = Result.Canceled;
+        public Intent ResultData { get; private set; }
+        public virtual void StartActivityForResult(Intent intent, int requestCode) => Host.StartActivity(this, intent, requestCode);
+        public virtual void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
+        public virtual void RunOnUiThread(Action action) => ActivityHost.Post(action);
+        public virtual void RequestPermissions(string[] permissions, int requestCode) { }
+        public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
+        public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
+
+        // Lifecycle entry points for the device host.
+        public void PerformCreate(Bundle state) => OnCreate(state);
+        public void PerformStart() => OnStart();
+        public void PerformResume() => OnResume();
+        public void PerformPause() => OnPause();
+        public void PerformStop() => OnStop();
+        public void PerformDestroy() => OnDestroy();
+        public void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+    }
+
+    /// <summary>Hook for the device's host: activity stack and UI thread.</summary>
+    public static partial class ActivityHost
+    {
+        public static Action<Activity> OnFinish;
+        public static Action<Action> OnPost;
+        public static void Finish(Activity activity) => OnFinish?.Invoke(activity);
+        public static void Post(Action action) { if (OnPost != null) OnPost(action); else action(); }
+    }
+
+    public partial class Service : ContextWrapper
+    {
+        public virtual void OnCreate() { }
+        public virtual void OnDestroy() { }
+    }
+
+    public partial class FragmentManager : Java.Lang.Object
+    {
+        public virtual FragmentTransaction BeginTransaction() => new FragmentTransaction();
+    }
+
+    public partial class FragmentTransaction : Java.Lang.Object
+    {
+        public virtual int Commit() => 0;
+    }
+}
+
+namespace Android.App
+{
+    public partial class Dialog : Java.Lang.Object, IDialogInterface
+    {
+        public Dialog(Context context) { Context = context; }
+        public Dialog(Context context, int themeResId) : this(context) { }
+        public virtual Context Context { get; }
+        public virtual Window Window { get; } = new Window();
+        public virtual bool IsShowing { get; protected set; }
+        public virtual View ContentView { get; protected set; }
+        public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.From(Context).Inflate(layoutResID, null));
+        public virtual void SetContentView(View view) => ContentView = view;
+        public virtual View FindViewById(int id) => ContentView?.FindViewById(id);
+        public virtual T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
+        public virtual void SetCancelable(bool flag) { }
+        public virtual void SetCanceledOnTouchOutside(bool cancel) { }
+        public virtual void SetTitle(string title) { }
+        public virtual bool RequestWindowFeature(int featureId) => true;
+        public virtual void Show() { IsShowing = true; DialogHost.Show(this); }
+        public virtual void Dismiss() { IsShowing = false; DialogHost.Dismiss(this); }
+        public virtual void Cancel() => Dismiss();
+        public virtual void Hide() => Dismiss();
+    }
+
+    /// <summary>Hook for the device's host: shown and dismissed dialogs.</summary>
+    public static partial class DialogHost
+    {
+        public static Action<Java.Lang.Object> OnShow;
+        public static Action<Java.Lang.Object> OnDismiss;
+        public static void Show(Java.Lang.Object dialog) => OnShow?.Invoke(dialog);
+        public static void Dismiss(Java.Lang.Object dialog) => OnDismiss?.Invoke(dialog);
+    }
+}

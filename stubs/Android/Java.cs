@@ -1,0 +1,110 @@
+// Stand-in for the Android host (Mono.Android's Java.* and Android.Runtime): only the members the app calls.
+using System;
+using System.Collections.Generic;
+
+namespace Java.Lang
+{
+    public interface ICharSequence : IEnumerable<char>
+    {
+        int Length();
+        char CharAt(int index);
+    }
+
+    public partial class Object : IDisposable, Android.Runtime.IJavaObject
+    {
+        public Object() { }
+        public IntPtr Handle => IntPtr.Zero;
+        public Class Class => new Class(GetType());
+        public virtual void Dispose() { }
+        public static implicit operator Object(string value) => value == null ? null : new String(value);
+        public static implicit operator Object(int value) => new Integer(value);
+        public static implicit operator Object(bool value) => new Java.Lang.Boolean(value);
+        public static explicit operator string(Object value) => value?.ToString();
+    }
+
+    public partial class Class : Object
+    {
+        public Type Type { get; }
+        public Class(Type type) { Type = type; }
+        public string SimpleName => Type.Name;
+        public string Name => Type.FullName;
+        public static Class FromType(Type type) => new Class(type);
+    }
+
+    public partial class String : Object, ICharSequence
+    {
+        readonly string value;
+        public String(string value) { this.value = value ?? ""; }
+        public int Length() => value.Length;
+        public char CharAt(int index) => value[index];
+        public override string ToString() => value;
+        public IEnumerator<char> GetEnumerator() => value.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => value.GetEnumerator();
+        public override bool Equals(object obj) => obj?.ToString() == value;
+        public override int GetHashCode() => value.GetHashCode();
+    }
+
+    public partial class Integer : Object
+    {
+        public int Value { get; }
+        public Integer(int value) { Value = value; }
+        public int IntValue() => Value;
+        public override string ToString() => Value.ToString();
+    }
+
+    public partial class Boolean : Object
+    {
+        public bool Value { get; }
+        public Boolean(bool value) { Value = value; }
+        public bool BooleanValue() => Value;
+        public override string ToString() => Value ? "true" : "false";
+    }
+
+    public partial class Exception : System.Exception
+    {
+        public Exception() { }
+        public Exception(string message) : base(message) { }
+    }
+
+    public partial interface IRunnable
+    {
+        void Run();
+    }
+
+    public partial class Runnable : Object, IRunnable
+    {
+        readonly Action action;
+        public Runnable(Action action) { this.action = action; }
+        public virtual void Run() => action?.Invoke();
+    }
+}
+
+namespace Android.Runtime
+{
+    public interface IJavaObject : IDisposable
+    {
+        IntPtr Handle { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed partial class GeneratedEnumAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed partial class RegisterAttribute : Attribute
+    {
+        public RegisterAttribute(string name) { }
+        public RegisterAttribute(string name, string signature, string connector) { }
+        public bool DoNotGenerateAcw { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class PreserveAttribute : Attribute
+    {
+        public bool AllMembers { get; set; }
+    }
+
+    public static partial class Extensions
+    {
+        public static T JavaCast<T>(this IJavaObject instance) where T : class, IJavaObject => instance as T;
+    }
+}
