@@ -33,6 +33,8 @@ namespace Android.Views
         public virtual int Top { get; set; }
         public virtual int Bottom { get; set; }
         public virtual bool IsFocused { get; set; }
+        public virtual string TransitionName { get; set; }
+        public virtual bool VerticalScrollBarEnabled { get; set; } = true;
 
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
@@ -49,9 +51,27 @@ namespace Android.Views
             return clickListener != null || Click != null;
         }
         public virtual bool PerformLongClick() { LongClick?.Invoke(this, new LongClickEventArgs(true)); return true; }
-        public virtual void RaiseTouch(MotionEvent e) => Touch?.Invoke(this, new TouchEventArgs(false, e));
-        public virtual void RaiseFocusChange(bool hasFocus) { IsFocused = hasFocus; FocusChange?.Invoke(this, new FocusChangeEventArgs(false, hasFocus)); }
+        IOnTouchListener touchListener;
+        public virtual void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
+        /// <summary>A touch of the user: the touch listener first, then the Touch event; true when one handled it.</summary>
+        public virtual bool RaiseTouch(MotionEvent e)
+        {
+            if (touchListener != null && touchListener.OnTouch(this, e)) return true;
+            var args = new TouchEventArgs(Touch != null, e);
+            Touch?.Invoke(this, args);
+            return args.Handled;
+        }
+        public virtual IOnFocusChangeListener OnFocusChangeListener { get; set; }
+        public virtual void RaiseFocusChange(bool hasFocus)
+        {
+            IsFocused = hasFocus;
+            OnFocusChangeListener?.OnFocusChange(this, hasFocus);
+            FocusChange?.Invoke(this, new FocusChangeEventArgs(false, hasFocus));
+        }
         public bool HasClickHandler => clickListener != null || Click != null;
+        public bool HasTouchHandler => touchListener != null || Touch != null;
+        /// <summary>The token of the window the view is attached to (there are no windows here).</summary>
+        public virtual Android.OS.IBinder WindowToken => null;
 
         public virtual View FindViewById(int id) => id == Id ? this : null;
         public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
@@ -74,6 +94,16 @@ namespace Android.Views
         public partial interface IOnClickListener : Android.Runtime.IJavaObject
         {
             void OnClick(View v);
+        }
+
+        public partial interface IOnTouchListener : Android.Runtime.IJavaObject
+        {
+            bool OnTouch(View v, MotionEvent e);
+        }
+
+        public partial interface IOnFocusChangeListener : Android.Runtime.IJavaObject
+        {
+            void OnFocusChange(View v, bool hasFocus);
         }
 
         public partial class LongClickEventArgs : EventArgs
@@ -99,11 +129,14 @@ namespace Android.Views
 
     public partial interface IViewParent : Android.Runtime.IJavaObject { }
 
+    public enum DescendantFocusability { BeforeDescendants = 131072, AfterDescendants = 262144, BlockDescendants = 393216 }
+
     public partial class ViewGroup : View, IViewParent
     {
         readonly List<View> children = new List<View>();
         public ViewGroup(Context context) : base(context) { }
         public ViewGroup(Context context, Android.Util.IAttributeSet attrs) : base(context, attrs) { }
+        public virtual DescendantFocusability DescendantFocusability { get; set; } = DescendantFocusability.BeforeDescendants;
         public virtual int ChildCount => children.Count;
         public virtual View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
         public IReadOnlyList<View> Children => children;
@@ -226,4 +259,21 @@ namespace Android.Views
         public virtual float GetX() => RawX;
         public virtual float GetY() => RawY;
     }
+}
+
+namespace Android.Views.InputMethods
+{
+    [System.Flags]
+    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+
+    /// <summary>The soft keyboard: there is none, so hiding it is done at once.</summary>
+    public partial class InputMethodManager : Java.Lang.Object
+    {
+        public virtual bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, [Android.Runtime.GeneratedEnum] HideSoftInputFlags flags) => true;
+    }
+}
+
+namespace Android.OS
+{
+    public partial interface IBinder : Android.Runtime.IJavaObject { }
 }
