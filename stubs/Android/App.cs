@@ -29,6 +29,15 @@ namespace Android.App
         public string Name { get; set; }
     }
 
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed partial class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions) { Actions = actions; }
+        public string[] Actions { get; }
+        public string[] Categories { get; set; }
+        public string DataScheme { get; set; }
+    }
+
     [AttributeUsage(AttributeTargets.Class)]
     public sealed partial class ApplicationAttribute : Attribute
     {
@@ -55,7 +64,8 @@ namespace Android.App
         public virtual View ContentView { get; protected internal set; }
         public virtual LayoutInflater LayoutInflater => new LayoutInflater(this);
         public virtual Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
-        public virtual FragmentManager FragmentManager { get; } = new FragmentManager();
+        FragmentManager fragmentManager;
+        public virtual FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
         public virtual Activity Parent => null;
         public virtual string Title { get; set; }
 
@@ -90,7 +100,9 @@ namespace Android.App
         public virtual void StartActivityForResult(Intent intent, int requestCode) => Host.StartActivity(this, intent, requestCode);
         public virtual void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
         public virtual void RunOnUiThread(Action action) => ActivityHost.Post(action);
-        public virtual void RequestPermissions(string[] permissions, int requestCode) { }
+        /// <summary>The device grants every permission: the answer arrives on the UI thread, as after the system prompt.</summary>
+        public virtual void RequestPermissions(string[] permissions, int requestCode)
+            => ActivityHost.Post(() => OnRequestPermissionsResult(requestCode, permissions, Array.ConvertAll(permissions ?? new string[0], _ => Android.Content.PM.Permission.Granted)));
         public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
         public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
 
@@ -101,7 +113,23 @@ namespace Android.App
         public void PerformPause() => OnPause();
         public void PerformStop() => OnStop();
         public void PerformDestroy() => OnDestroy();
-        public void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+        public void PerformActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            // A result asked for by a framework fragment goes to that fragment, not to the activity.
+            if (fragmentRequests.TryGetValue(requestCode, out var fragment))
+            {
+                fragmentRequests.Remove(requestCode);
+                fragment.OnActivityResult(requestCode, resultCode, data);
+            }
+            else OnActivityResult(requestCode, resultCode, data);
+        }
+
+        readonly System.Collections.Generic.Dictionary<int, Fragment> fragmentRequests = new System.Collections.Generic.Dictionary<int, Fragment>();
+        public virtual void StartActivityFromFragment(Fragment fragment, Intent intent, int requestCode)
+        {
+            if (requestCode >= 0 && fragment != null) fragmentRequests[requestCode] = fragment;
+            Host.StartActivity(this, intent, requestCode);
+        }
     }
 
     /// <summary>Hook for the device's host: activity stack and UI thread.</summary>
@@ -119,15 +147,6 @@ namespace Android.App
         public virtual void OnDestroy() { }
     }
 
-    public partial class FragmentManager : Java.Lang.Object
-    {
-        public virtual FragmentTransaction BeginTransaction() => new FragmentTransaction();
-    }
-
-    public partial class FragmentTransaction : Java.Lang.Object
-    {
-        public virtual int Commit() => 0;
-    }
 }
 
 namespace Android.App
@@ -140,18 +159,53 @@ namespace Android.App
         public virtual Window Window { get; } = new Window();
         public virtual bool IsShowing { get; protected set; }
         public virtual View ContentView { get; protected set; }
+        public string Title { get; private set; }
+        public bool Cancelable { get; private set; } = true;
+        public bool CanceledOnTouchOutside { get; private set; } = true;
+        bool created;
+        IDialogInterfaceOnDismissListener dismissListener;
+        IDialogInterfaceOnCancelListener cancelListener;
+
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnStop() { }
+        /// <summary>Runs OnCreate once, as showing the dialog the first time does.</summary>
+        public virtual void Create() { if (created) return; created = true; OnCreate(null); }
         public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.From(Context).Inflate(layoutResID, null));
         public virtual void SetContentView(View view) => ContentView = view;
         public virtual View FindViewById(int id) => ContentView?.FindViewById(id);
         public virtual T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
-        public virtual void SetCancelable(bool flag) { }
-        public virtual void SetCanceledOnTouchOutside(bool cancel) { }
-        public virtual void SetTitle(string title) { }
+        public virtual void SetCancelable(bool flag) => Cancelable = flag;
+        public virtual void SetCanceledOnTouchOutside(bool cancel) => CanceledOnTouchOutside = cancel;
+        public virtual void SetTitle(string title) => Title = title;
+        public virtual void SetTitle(int titleId) => Title = Context?.GetString(titleId);
         public virtual bool RequestWindowFeature(int featureId) => true;
-        public virtual void Show() { IsShowing = true; DialogHost.Show(this); }
-        public virtual void Dismiss() { IsShowing = false; DialogHost.Dismiss(this); }
-        public virtual void Cancel() => Dismiss();
-        public virtual void Hide() => Dismiss();
+        public virtual void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) => dismissListener = listener;
+        public virtual void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => cancelListener = listener;
+        public virtual void Show()
+        {
+            if (IsShowing) return;
+            Create();
+            OnStart();
+            IsShowing = true;
+            DialogHost.Show(this);
+        }
+        public virtual void Dismiss()
+        {
+            if (!IsShowing) return;
+            IsShowing = false;
+            OnStop();
+            DialogHost.Dismiss(this);
+            dismissListener?.OnDismiss(this);
+        }
+        public virtual void Cancel()
+        {
+            if (IsShowing) cancelListener?.OnCancel(this);
+            Dismiss();
+        }
+        public virtual void Hide() { IsShowing = false; DialogHost.Dismiss(this); }
+        /// <summary>What the back key (or a tap outside) does to a shown dialog.</summary>
+        public virtual void OnBackPressed() { if (Cancelable) Cancel(); }
     }
 
     /// <summary>Hook for the device's host: shown and dismissed dialogs.</summary>

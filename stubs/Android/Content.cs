@@ -60,7 +60,7 @@ namespace Android.Content
         public static Action<Context, Intent, int> OnStartActivity;
         public static Func<string, Java.Lang.Object> OnGetSystemService;
         public static void StartActivity(Context from, Intent intent, int requestCode) => OnStartActivity?.Invoke(from, intent, requestCode);
-        public static Java.Lang.Object GetSystemService(string name) => OnGetSystemService?.Invoke(name);
+        public static Java.Lang.Object GetSystemService(string name) => OnGetSystemService?.Invoke(name) ?? DefaultSystemService(name);
     }
 
     public partial class ContentResolver : Java.Lang.Object
@@ -256,15 +256,6 @@ namespace Android.Content
         public IntentFilter(string action) { AddAction(action); }
         public List<string> Actions { get; } = new List<string>();
         public void AddAction(string action) => Actions.Add(action);
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed partial class IntentFilterAttribute : Attribute
-    {
-        public IntentFilterAttribute(string[] actions) { Actions = actions; }
-        public string[] Actions { get; }
-        public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -19,7 +19,16 @@ namespace Java.Lang
         public static implicit operator Object(string value) => value == null ? null : new String(value);
         public static implicit operator Object(int value) => new Integer(value);
         public static implicit operator Object(bool value) => new Java.Lang.Boolean(value);
+        public static implicit operator Object(string[] value) => value == null ? null : new JavaArray(value);
         public static explicit operator string(Object value) => value?.ToString();
+        public static explicit operator int(Object value) => value is Integer i ? i.Value : Convert.ToInt32(value?.ToString(), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>A Java array held as a Java object (what the array conversions produce).</summary>
+        sealed partial class JavaArray : Object
+        {
+            public JavaArray(Array value) { Value = value; }
+            public Array Value { get; }
+        }
     }
 
     public partial class Class : Object
@@ -66,6 +75,18 @@ namespace Java.Lang
         public Exception(string message) : base(message) { }
     }
 
+    public partial class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+        public RuntimeException(string message) : base(message) { }
+    }
+
+    public partial class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException() { }
+        public IllegalArgumentException(string message) : base(message) { }
+    }
+
     public partial interface IRunnable
     {
         void Run();
@@ -103,8 +124,62 @@ namespace Android.Runtime
         public bool AllMembers { get; set; }
     }
 
+    public static partial class CharSequence
+    {
+        public static Java.Lang.ICharSequence[] ArrayFromStringArray(string[] val)
+        {
+            if (val == null) return null;
+            var ret = new Java.Lang.ICharSequence[val.Length];
+            for (int i = 0; i < val.Length; i++) ret[i] = new Java.Lang.String(val[i]);
+            return ret;
+        }
+    }
+
+    /// <summary>Called by the app's Resource tables; the stand-in has no library ids to update.</summary>
+    public static partial class ResourceIdManager
+    {
+        public static void UpdateIdValues() { }
+    }
+
     public static partial class Extensions
     {
         public static T JavaCast<T>(this IJavaObject instance) where T : class, IJavaObject => instance as T;
     }
+}
+
+// Namespaces the app imports without using their types; one type each keeps the namespace declared.
+namespace Java.Net
+{
+    public sealed partial class URL : Java.Lang.Object { }
+}
+
+namespace Java.Nio
+{
+    public abstract partial class ByteBuffer : Java.Lang.Object { }
+}
+
+namespace Java.Security
+{
+    public partial class KeyStore : Java.Lang.Object { }
+}
+
+namespace Java.Security.Cert
+{
+    public partial class CertificateFactory : Java.Lang.Object { }
+}
+
+namespace Java.Util
+{
+    public abstract partial class Calendar : Java.Lang.Object { }
+}
+
+namespace Javax.Security.Auth
+{
+    public partial interface IDestroyable : Android.Runtime.IJavaObject { }
+}
+
+namespace Javax.Crypto
+{
+    /// <summary>What a fingerprint CryptoObject carries; the stand-in does no cryptography.</summary>
+    public partial class Cipher : Java.Lang.Object { }
 }

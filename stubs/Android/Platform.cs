@@ -13,6 +13,19 @@ namespace Android.Net
         public virtual string Scheme => value.Contains(':') ? value.Substring(0, value.IndexOf(':')) : null;
         public override string ToString() => value;
     }
+
+    public partial class ConnectivityManager : Java.Lang.Object
+    {
+        /// <summary>Host hook: whether the device has a network (the `network` command sets it).</summary>
+        public static bool Connected { get; set; } = true;
+        public virtual NetworkInfo ActiveNetworkInfo => Connected ? new NetworkInfo(true) : null;
+    }
+
+    public partial class NetworkInfo : Java.Lang.Object
+    {
+        internal NetworkInfo(bool connected) { IsConnected = connected; }
+        public virtual bool IsConnected { get; }
+    }
 }
 
 namespace Android.Content.PM
