@@ -1,7 +1,6 @@
 using MeltaVo.Models.RequestTrip;
 using Google.Android.Material.FloatingActionButton;
 using System.Collections.Generic;
-using static MeltaVo.Views.ReservationsListView;
 
 namespace MeltaVo
 {

@@ -114,7 +114,7 @@ namespace MeltaVo.Droid {
 			}
 		}
 		
-		public class Layout {
+		public partial class Layout {
 			
 			// aapt resource value: 0x7f0b0000
 			public const int abc_action_bar_title_item = 2131427328;
@@ -629,7 +629,7 @@ namespace MeltaVo.Droid {
 			}
 		}
 		
-		public class String {
+		public partial class String {
 			
 			// aapt resource value: 0x7f0d0000
 			public const int AcceptTermsConditions = 2131558400;

@@ -2265,6 +2265,1794 @@ namespace MeltaVo.Droid
 			
 			// aapt resource value: 0x7f0a02f1
 			public const int wrap_reverse = 2131231473;
+			
+			// aapt resource value: 0x7f0802f2
+			public const int btnCallMe = 2131231474;
+			
+			// aapt resource value: 0x7f0802f3
+			public const int btnCallOk = 2131231475;
+			
+			// aapt resource value: 0x7f0802f4
+			public const int btnChooseFile = 2131231476;
+			
+			// aapt resource value: 0x7f0802f5
+			public const int btnChooseFromExisting = 2131231477;
+			
+			// aapt resource value: 0x7f0802f6
+			public const int btncopy = 2131231478;
+			
+			// aapt resource value: 0x7f0802f7
+			public const int btnDialogBoxNo = 2131231479;
+			
+			// aapt resource value: 0x7f0802f8
+			public const int btnLineCircle1 = 2131231480;
+			
+			// aapt resource value: 0x7f0802f9
+			public const int btnLineCircle2 = 2131231481;
+			
+			// aapt resource value: 0x7f0802fa
+			public const int btnLineCircle3 = 2131231482;
+			
+			// aapt resource value: 0x7f0802fb
+			public const int btnLineCircle4 = 2131231483;
+			
+			// aapt resource value: 0x7f0802fc
+			public const int btnNext = 2131231484;
+			
+			// aapt resource value: 0x7f0802fd
+			public const int btnnoPopUp = 2131231485;
+			
+			// aapt resource value: 0x7f0802fe
+			public const int btnPopUpCancel = 2131231486;
+			
+			// aapt resource value: 0x7f0802ff
+			public const int btnPopUpLeft = 2131231487;
+			
+			// aapt resource value: 0x7f080300
+			public const int btnPopUpOk = 2131231488;
+			
+			// aapt resource value: 0x7f080301
+			public const int btnPopUpRight = 2131231489;
+			
+			// aapt resource value: 0x7f080302
+			public const int btnReviewTripNEXT = 2131231490;
+			
+			// aapt resource value: 0x7f080303
+			public const int btnSubmit = 2131231491;
+			
+			// aapt resource value: 0x7f080304
+			public const int btnTakeFromCamera = 2131231492;
+			
+			// aapt resource value: 0x7f080305
+			public const int btnTakePicture = 2131231493;
+			
+			// aapt resource value: 0x7f080306
+			public const int btnTrackAssigendDriver = 2131231494;
+			
+			// aapt resource value: 0x7f080307
+			public const int btnupdateMobilityImgCancel = 2131231495;
+			
+			// aapt resource value: 0x7f080308
+			public const int btnupdateMobilityImgOk = 2131231496;
+			
+			// aapt resource value: 0x7f080309
+			public const int btnyesPopUp = 2131231497;
+			
+			// aapt resource value: 0x7f08030a
+			public const int button1 = 2131231498;
+			
+			// aapt resource value: 0x7f08030b
+			public const int buttonNext = 2131231499;
+			
+			// aapt resource value: 0x7f08030c
+			public const int container_Content = 2131231500;
+			
+			// aapt resource value: 0x7f08030d
+			public const int contentFrame = 2131231501;
+			
+			// aapt resource value: 0x7f08030e
+			public const int drawerLayout = 2131231502;
+			
+			// aapt resource value: 0x7f08030f
+			public const int drawerListView = 2131231503;
+			
+			// aapt resource value: 0x7f080310
+			public const int DriverContainer = 2131231504;
+			
+			// aapt resource value: 0x7f080311
+			public const int dropOffAddressSearchBox = 2131231505;
+			
+			// aapt resource value: 0x7f080312
+			public const int editFavRadioStation = 2131231506;
+			
+			// aapt resource value: 0x7f080313
+			public const int edtSearchTripText = 2131231507;
+			
+			// aapt resource value: 0x7f080314
+			public const int flContent = 2131231508;
+			
+			// aapt resource value: 0x7f080315
+			public const int fragmentContainer = 2131231509;
+			
+			// aapt resource value: 0x7f080316
+			public const int fragmentMemberHomePage = 2131231510;
+			
+			// aapt resource value: 0x7f080317
+			public const int frame_layout = 2131231511;
+			
+			// aapt resource value: 0x7f080318
+			public const int frameContainerMemberHome = 2131231512;
+			
+			// aapt resource value: 0x7f080319
+			public const int framelay_container = 2131231513;
+			
+			// aapt resource value: 0x7f08031a
+			public const int frameviewholder = 2131231514;
+			
+			// aapt resource value: 0x7f08031b
+			public const int header_textview_heading = 2131231515;
+			
+			// aapt resource value: 0x7f08031c
+			public const int header_textview_heading2 = 2131231516;
+			
+			// aapt resource value: 0x7f08031d
+			public const int headerpopup = 2131231517;
+			
+			// aapt resource value: 0x7f08031e
+			public const int headerRelativeLayout = 2131231518;
+			
+			// aapt resource value: 0x7f08031f
+			public const int homecontainer = 2131231519;
+			
+			// aapt resource value: 0x7f080320
+			public const int imageView = 2131231520;
+			
+			// aapt resource value: 0x7f080321
+			public const int imageView_PU = 2131231521;
+			
+			// aapt resource value: 0x7f080322
+			public const int imageView_PUIcon = 2131231522;
+			
+			// aapt resource value: 0x7f080323
+			public const int imageViewPUicon = 2131231523;
+			
+			// aapt resource value: 0x7f080324
+			public const int imageViewTriplegWarning = 2131231524;
+			
+			// aapt resource value: 0x7f080325
+			public const int imgCaret = 2131231525;
+			
+			// aapt resource value: 0x7f080326
+			public const int imgListWarnIcon = 2131231526;
+			
+			// aapt resource value: 0x7f080327
+			public const int lbl_BusinessName = 2131231527;
+			
+			// aapt resource value: 0x7f080328
+			public const int lbl_DropAddress = 2131231528;
+			
+			// aapt resource value: 0x7f080329
+			public const int lbl_DropAddressCityState = 2131231529;
+			
+			// aapt resource value: 0x7f08032a
+			public const int lbl_DropAddressTime = 2131231530;
+			
+			// aapt resource value: 0x7f08032b
+			public const int lbl_PickupAddress = 2131231531;
+			
+			// aapt resource value: 0x7f08032c
+			public const int lbl_PickupAddressTime = 2131231532;
+			
+			// aapt resource value: 0x7f08032d
+			public const int lbl_PickupCityState = 2131231533;
+			
+			// aapt resource value: 0x7f08032e
+			public const int lbl_Treatment = 2131231534;
+			
+			// aapt resource value: 0x7f08032f
+			public const int linearLayout_PUAddress = 2131231535;
+			
+			// aapt resource value: 0x7f080330
+			public const int linearTripCount = 2131231536;
+			
+			// aapt resource value: 0x7f080331
+			public const int listview = 2131231537;
+			
+			// aapt resource value: 0x7f080332
+			public const int ll_rate_your_ride = 2131231538;
+			
+			// aapt resource value: 0x7f080333
+			public const int lldropoff = 2131231539;
+			
+			// aapt resource value: 0x7f080334
+			public const int llLogInDialogHeader = 2131231540;
+			
+			// aapt resource value: 0x7f080335
+			public const int llMainMenuRow2 = 2131231541;
+			
+			// aapt resource value: 0x7f080336
+			public const int llpopup = 2131231542;
+			
+			// aapt resource value: 0x7f080337
+			public const int llTripCount1 = 2131231543;
+			
+			// aapt resource value: 0x7f080338
+			public const int llUploadImage = 2131231544;
+			
+			// aapt resource value: 0x7f080339
+			public const int llWillCallTime = 2131231545;
+			
+			// aapt resource value: 0x7f08033a
+			public const int lnr_requestrip_trip = 2131231546;
+			
+			// aapt resource value: 0x7f08033b
+			public const int lnr_requestrip_triptlabel2 = 2131231547;
+			
+			// aapt resource value: 0x7f08033c
+			public const int lstReservation = 2131231548;
+			
+			// aapt resource value: 0x7f08033d
+			public const int lstTripLegs = 2131231549;
+			
+			// aapt resource value: 0x7f08033e
+			public const int lstTrips = 2131231550;
+			
+			// aapt resource value: 0x7f08033f
+			public const int lvStates = 2131231551;
+			
+			// aapt resource value: 0x7f080340
+			public const int MainFrameLayout = 2131231552;
+			
+			// aapt resource value: 0x7f080341
+			public const int MainLinearLayout = 2131231553;
+			
+			// aapt resource value: 0x7f080342
+			public const int mapView = 2131231554;
+			
+			// aapt resource value: 0x7f080343
+			public const int memberMapView = 2131231555;
+			
+			// aapt resource value: 0x7f080344
+			public const int MenuItemTxt = 2131231556;
+			
+			// aapt resource value: 0x7f080345
+			public const int pickupAddressSearchBox = 2131231557;
+			
+			// aapt resource value: 0x7f080346
+			public const int placeholder = 2131231558;
+			
+			// aapt resource value: 0x7f080347
+			public const int popUp = 2131231559;
+			
+			// aapt resource value: 0x7f080348
+			public const int popupbody = 2131231560;
+			
+			// aapt resource value: 0x7f080349
+			public const int popupheader = 2131231561;
+			
+			// aapt resource value: 0x7f08034a
+			public const int profileImage = 2131231562;
+			
+			// aapt resource value: 0x7f08034b
+			public const int Ques1Star1 = 2131231563;
+			
+			// aapt resource value: 0x7f08034c
+			public const int Ques1Star2 = 2131231564;
+			
+			// aapt resource value: 0x7f08034d
+			public const int Ques1Star3 = 2131231565;
+			
+			// aapt resource value: 0x7f08034e
+			public const int Ques1Star4 = 2131231566;
+			
+			// aapt resource value: 0x7f08034f
+			public const int Ques1Star5 = 2131231567;
+			
+			// aapt resource value: 0x7f080350
+			public const int Ques2Star1 = 2131231568;
+			
+			// aapt resource value: 0x7f080351
+			public const int Ques2Star2 = 2131231569;
+			
+			// aapt resource value: 0x7f080352
+			public const int Ques2Star3 = 2131231570;
+			
+			// aapt resource value: 0x7f080353
+			public const int Ques2Star4 = 2131231571;
+			
+			// aapt resource value: 0x7f080354
+			public const int Ques2Star5 = 2131231572;
+			
+			// aapt resource value: 0x7f080355
+			public const int Ques3Star1 = 2131231573;
+			
+			// aapt resource value: 0x7f080356
+			public const int Ques3Star2 = 2131231574;
+			
+			// aapt resource value: 0x7f080357
+			public const int Ques3Star3 = 2131231575;
+			
+			// aapt resource value: 0x7f080358
+			public const int Ques3Star4 = 2131231576;
+			
+			// aapt resource value: 0x7f080359
+			public const int Ques3Star5 = 2131231577;
+			
+			// aapt resource value: 0x7f08035a
+			public const int recycleView = 2131231578;
+			
+			// aapt resource value: 0x7f08035b
+			public const int relative = 2131231579;
+			
+			// aapt resource value: 0x7f08035c
+			public const int relative_layout_popup = 2131231580;
+			
+			// aapt resource value: 0x7f08035d
+			public const int relativelayouttitlebar = 2131231581;
+			
+			// aapt resource value: 0x7f08035e
+			public const int rlCTA = 2131231582;
+			
+			// aapt resource value: 0x7f08035f
+			public const int rllHeader = 2131231583;
+			
+			// aapt resource value: 0x7f080360
+			public const int rllHeaderTitle = 2131231584;
+			
+			// aapt resource value: 0x7f080361
+			public const int rlParentLayout = 2131231585;
+			
+			// aapt resource value: 0x7f080362
+			public const int scrollViewMain = 2131231586;
+			
+			// aapt resource value: 0x7f080363
+			public const int shape_id = 2131231587;
+			
+			// aapt resource value: 0x7f080364
+			public const int spinnerreasonforappointment = 2131231588;
+			
+			// aapt resource value: 0x7f080365
+			public const int streetViewPanoramaFragment = 2131231589;
+			
+			// aapt resource value: 0x7f080366
+			public const int svpanorama = 2131231590;
+			
+			// aapt resource value: 0x7f080367
+			public const int swiperefresh = 2131231591;
+			
+			// aapt resource value: 0x7f080368
+			public const int switchFingerPrint = 2131231592;
+			
+			// aapt resource value: 0x7f080369
+			public const int switchLegCancell = 2131231593;
+			
+			// aapt resource value: 0x7f08036a
+			public const int tab_layout = 2131231594;
+			
+			// aapt resource value: 0x7f08036b
+			public const int tabFrame = 2131231595;
+			
+			// aapt resource value: 0x7f08036c
+			public const int tabLayout = 2131231596;
+			
+			// aapt resource value: 0x7f08036d
+			public const int textViewdate = 2131231597;
+			
+			// aapt resource value: 0x7f08036e
+			public const int textViewHeaderNavigateUp = 2131231598;
+			
+			// aapt resource value: 0x7f08036f
+			public const int textViewMessage = 2131231599;
+			
+			// aapt resource value: 0x7f080370
+			public const int textViewProfileUpdate = 2131231600;
+			
+			// aapt resource value: 0x7f080371
+			public const int timepicker = 2131231601;
+			
+			// aapt resource value: 0x7f080372
+			public const int trip = 2131231602;
+			
+			// aapt resource value: 0x7f080373
+			public const int trip_count = 2131231603;
+			
+			// aapt resource value: 0x7f080374
+			public const int tripcount = 2131231604;
+			
+			// aapt resource value: 0x7f080375
+			public const int txt_day = 2131231605;
+			
+			// aapt resource value: 0x7f080376
+			public const int txt_header = 2131231606;
+			
+			// aapt resource value: 0x7f080377
+			public const int txt_levelofservice = 2131231607;
+			
+			// aapt resource value: 0x7f080378
+			public const int txt_levelofservice_description = 2131231608;
+			
+			// aapt resource value: 0x7f080379
+			public const int txt_month = 2131231609;
+			
+			// aapt resource value: 0x7f08037a
+			public const int txt_trip = 2131231610;
+			
+			// aapt resource value: 0x7f08037b
+			public const int txt_triplegcount = 2131231611;
+			
+			// aapt resource value: 0x7f08037c
+			public const int txt_triplegcountsuffix = 2131231612;
+			
+			// aapt resource value: 0x7f08037d
+			public const int txt_triptcount = 2131231613;
+			
+			// aapt resource value: 0x7f08037e
+			public const int txt_triptext = 2131231614;
+			
+			// aapt resource value: 0x7f08037f
+			public const int txt_year = 2131231615;
+			
+			// aapt resource value: 0x7f080380
+			public const int txtambulatory = 2131231616;
+			
+			// aapt resource value: 0x7f080381
+			public const int txtAmount = 2131231617;
+			
+			// aapt resource value: 0x7f080382
+			public const int txtBody = 2131231618;
+			
+			// aapt resource value: 0x7f080383
+			public const int txtBox1 = 2131231619;
+			
+			// aapt resource value: 0x7f080384
+			public const int txtBussinessname = 2131231620;
+			
+			// aapt resource value: 0x7f080385
+			public const int txtBussinessnameid = 2131231621;
+			
+			// aapt resource value: 0x7f080386
+			public const int txtCancel = 2131231622;
+			
+			// aapt resource value: 0x7f080387
+			public const int txtChoicePhotoO = 2131231623;
+			
+			// aapt resource value: 0x7f080388
+			public const int txtClose = 2131231624;
+			
+			// aapt resource value: 0x7f080389
+			public const int txtConfirmPassword = 2131231625;
+			
+			// aapt resource value: 0x7f08038a
+			public const int txtCreateAccountheading = 2131231626;
+			
+			// aapt resource value: 0x7f08038b
+			public const int txtDialogMessage = 2131231627;
+			
+			// aapt resource value: 0x7f08038c
+			public const int txtdo = 2131231628;
+			
+			// aapt resource value: 0x7f08038d
+			public const int txtDoYou = 2131231629;
+			
+			// aapt resource value: 0x7f08038e
+			public const int txtDrop = 2131231630;
+			
+			// aapt resource value: 0x7f08038f
+			public const int txtDropoff = 2131231631;
+			
+			// aapt resource value: 0x7f080390
+			public const int txtDropOffValue = 2131231632;
+			
+			// aapt resource value: 0x7f080391
+			public const int txtFrgtTitle = 2131231633;
+			
+			// aapt resource value: 0x7f080392
+			public const int txtHeader = 2131231634;
+			
+			// aapt resource value: 0x7f080393
+			public const int txtHeadingConfirm = 2131231635;
+			
+			// aapt resource value: 0x7f080394
+			public const int txtLosDescription = 2131231636;
+			
+			// aapt resource value: 0x7f080395
+			public const int txtLosText = 2131231637;
+			
+			// aapt resource value: 0x7f080396
+			public const int txtMessage = 2131231638;
+			
+			// aapt resource value: 0x7f080397
+			public const int txtPasswordMatch = 2131231639;
+			
+			// aapt resource value: 0x7f080398
+			public const int txtPasswordRequirment = 2131231640;
+			
+			// aapt resource value: 0x7f080399
+			public const int txtPickup = 2131231641;
+			
+			// aapt resource value: 0x7f08039a
+			public const int txtPopUpBody = 2131231642;
+			
+			// aapt resource value: 0x7f08039b
+			public const int txtpopUpBody = 2131231643;
+			
+			// aapt resource value: 0x7f08039c
+			public const int txtPopUpHeader = 2131231644;
+			
+			// aapt resource value: 0x7f08039d
+			public const int txtpopUpHeader = 2131231645;
+			
+			// aapt resource value: 0x7f08039e
+			public const int txtPopUpMessage = 2131231646;
+			
+			// aapt resource value: 0x7f08039f
+			public const int txtPopUpMessageHeader = 2131231647;
+			
+			// aapt resource value: 0x7f0803a0
+			public const int txtProviderPu = 2131231648;
+			
+			// aapt resource value: 0x7f0803a1
+			public const int txtSepificationValue = 2131231649;
+			
+			// aapt resource value: 0x7f0803a2
+			public const int txtstatus = 2131231650;
+			
+			// aapt resource value: 0x7f0803a3
+			public const int txtSymbols = 2131231651;
+			
+			// aapt resource value: 0x7f0803a4
+			public const int txtTitle = 2131231652;
+			
+			// aapt resource value: 0x7f0803a5
+			public const int txttripcount = 2131231653;
+			
+			// aapt resource value: 0x7f0803a6
+			public const int txtTripLeg = 2131231654;
+			
+			// aapt resource value: 0x7f0803a7
+			public const int txtTripLegSuffix = 2131231655;
+			
+			// aapt resource value: 0x7f0803a8
+			public const int viewPager = 2131231656;
+			
+			// aapt resource value: 0x7f0803a9
+			public const int warnimgImage = 2131231657;
+		}
+		
+		public partial class Layout
+		{
+			// aapt resource value: 0x7f0b00a4
+			public const int activity_drivers_home = 2131427492;
+			
+			// aapt resource value: 0x7f0b00a5
+			public const int activity_email_validation = 2131427493;
+			
+			// aapt resource value: 0x7f0b00a6
+			public const int activity_home = 2131427494;
+			
+			// aapt resource value: 0x7f0b00a7
+			public const int activity_memberaccountsetupidentity = 2131427495;
+			
+			// aapt resource value: 0x7f0b00a8
+			public const int activity_memberaccountsetupnotidentify = 2131427496;
+			
+			// aapt resource value: 0x7f0b00a9
+			public const int activity_reset_password = 2131427497;
+			
+			// aapt resource value: 0x7f0b00aa
+			public const int AlertPopUp = 2131427498;
+			
+			// aapt resource value: 0x7f0b00ab
+			public const int CalbackConfirmationActivity = 2131427499;
+			
+			// aapt resource value: 0x7f0b00ac
+			public const int CreateAccount = 2131427500;
+			
+			// aapt resource value: 0x7f0b00ad
+			public const int custom_popup_layout = 2131427501;
+			
+			// aapt resource value: 0x7f0b00ae
+			public const int CustomDialog = 2131427502;
+			
+			// aapt resource value: 0x7f0b00af
+			public const int CustomDropDownItem = 2131427503;
+			
+			// aapt resource value: 0x7f0b00b0
+			public const int DriverAccountSetup = 2131427504;
+			
+			// aapt resource value: 0x7f0b00b1
+			public const int DriverAccountSetupOne = 2131427505;
+			
+			// aapt resource value: 0x7f0b00b2
+			public const int fragment_change_password = 2131427506;
+			
+			// aapt resource value: 0x7f0b00b3
+			public const int fragment_driver_settings = 2131427507;
+			
+			// aapt resource value: 0x7f0b00b4
+			public const int fragment_driver_trip_search = 2131427508;
+			
+			// aapt resource value: 0x7f0b00b5
+			public const int fragment_member_edit_profile = 2131427509;
+			
+			// aapt resource value: 0x7f0b00b6
+			public const int fragment_member_home = 2131427510;
+			
+			// aapt resource value: 0x7f0b00b7
+			public const int fragment_mobilityRequest_specification_ = 2131427511;
+			
+			// aapt resource value: 0x7f0b00b8
+			public const int fragment_pickupDropoff = 2131427512;
+			
+			// aapt resource value: 0x7f0b00b9
+			public const int fragment_provider_search_result_trip = 2131427513;
+			
+			// aapt resource value: 0x7f0b00ba
+			public const int fragment_provider_search_trip = 2131427514;
+			
+			// aapt resource value: 0x7f0b00bb
+			public const int fragment_requesttrip_appointmetroute = 2131427515;
+			
+			// aapt resource value: 0x7f0b00bc
+			public const int fragmentDriverLocation = 2131427516;
+			
+			// aapt resource value: 0x7f0b00bd
+			public const int fragmentRideDropOff = 2131427517;
+			
+			// aapt resource value: 0x7f0b00be
+			public const int fragmentTripCountLOS = 2131427518;
+			
+			// aapt resource value: 0x7f0b00bf
+			public const int frgt_member_rate_driver = 2131427519;
+			
+			// aapt resource value: 0x7f0b00c0
+			public const int ImagePicker = 2131427520;
+			
+			// aapt resource value: 0x7f0b00c1
+			public const int layout_reviewrequestfora_trip_screen = 2131427521;
+			
+			// aapt resource value: 0x7f0b00c2
+			public const int listview_layout = 2131427522;
+			
+			// aapt resource value: 0x7f0b00c3
+			public const int ListViewWithTableHeader = 2131427523;
+			
+			// aapt resource value: 0x7f0b00c4
+			public const int LOSTrip = 2131427524;
+			
+			// aapt resource value: 0x7f0b00c5
+			public const int member_home_pending_trips = 2131427525;
+			
+			// aapt resource value: 0x7f0b00c6
+			public const int member_track_driver_fragment_layout = 2131427526;
+			
+			// aapt resource value: 0x7f0b00c7
+			public const int MemberFragmentLayout = 2131427527;
+			
+			// aapt resource value: 0x7f0b00c8
+			public const int MemberScheduledTripsData = 2131427528;
+			
+			// aapt resource value: 0x7f0b00c9
+			public const int MemberSettings = 2131427529;
+			
+			// aapt resource value: 0x7f0b00ca
+			public const int MembershipListLayout = 2131427530;
+			
+			// aapt resource value: 0x7f0b00cb
+			public const int MemberTripCancellationFragment = 2131427531;
+			
+			// aapt resource value: 0x7f0b00cc
+			public const int MemberTripFragment = 2131427532;
+			
+			// aapt resource value: 0x7f0b00cd
+			public const int MemberTripViewView = 2131427533;
+			
+			// aapt resource value: 0x7f0b00ce
+			public const int MenuItem = 2131427534;
+			
+			// aapt resource value: 0x7f0b00cf
+			public const int MenuTitle = 2131427535;
+			
+			// aapt resource value: 0x7f0b00d0
+			public const int NavigationDialog = 2131427536;
+			
+			// aapt resource value: 0x7f0b00d1
+			public const int NMFragmentProviderEditProfile = 2131427537;
+			
+			// aapt resource value: 0x7f0b00d2
+			public const int NMFragmentProviderTripsList = 2131427538;
+			
+			// aapt resource value: 0x7f0b00d3
+			public const int OrderDetailListLayout = 2131427539;
+			
+			// aapt resource value: 0x7f0b00d4
+			public const int overlay = 2131427540;
+			
+			// aapt resource value: 0x7f0b00d5
+			public const int popUpUpdateVechileInformation = 2131427541;
+			
+			// aapt resource value: 0x7f0b00d6
+			public const int ProviderAccountSetup = 2131427542;
+			
+			// aapt resource value: 0x7f0b00d7
+			public const int ProviderAccountSetupDetails = 2131427543;
+			
+			// aapt resource value: 0x7f0b00d8
+			public const int providerhome_fragment = 2131427544;
+			
+			// aapt resource value: 0x7f0b00d9
+			public const int ProviderTrackDriver = 2131427545;
+			
+			// aapt resource value: 0x7f0b00da
+			public const int ProviderTripView = 2131427546;
+			
+			// aapt resource value: 0x7f0b00db
+			public const int ProviderTripViewItems = 2131427547;
+			
+			// aapt resource value: 0x7f0b00dc
+			public const int RateDialog = 2131427548;
+			
+			// aapt resource value: 0x7f0b00dd
+			public const int request_aditional_triplegdetails = 2131427549;
+			
+			// aapt resource value: 0x7f0b00de
+			public const int request_trip_for_appointment_dropoff_route = 2131427550;
+			
+			// aapt resource value: 0x7f0b00df
+			public const int request_trip_fragment_for_pu_time = 2131427551;
+			
+			// aapt resource value: 0x7f0b00e0
+			public const int RequestTripFirst = 2131427552;
+			
+			// aapt resource value: 0x7f0b00e1
+			public const int RequestTripForCreateTagFragment = 2131427553;
+			
+			// aapt resource value: 0x7f0b00e2
+			public const int RequestTripForReviewTripRequest = 2131427554;
+			
+			// aapt resource value: 0x7f0b00e3
+			public const int RequestTripForWalk = 2131427555;
+			
+			// aapt resource value: 0x7f0b00e4
+			public const int RequestTripLeg = 2131427556;
+			
+			// aapt resource value: 0x7f0b00e5
+			public const int RequestTripPopUpWithTwoButtons = 2131427557;
+			
+			// aapt resource value: 0x7f0b00e6
+			public const int ReservationOrderDetail = 2131427558;
+			
+			// aapt resource value: 0x7f0b00e7
+			public const int ReusablePopupForConflictTrip = 2131427559;
+			
+			// aapt resource value: 0x7f0b00e8
+			public const int ReusablePopupForMultiSelection = 2131427560;
+			
+			// aapt resource value: 0x7f0b00e9
+			public const int ReusablePopupForRequestTrip = 2131427561;
+			
+			// aapt resource value: 0x7f0b00ea
+			public const int RowReservationTripList = 2131427562;
+			
+			// aapt resource value: 0x7f0b00eb
+			public const int RRequestTripForWheelChair = 2131427563;
+			
+			// aapt resource value: 0x7f0b00ec
+			public const int RTFRTrip = 2131427564;
+			
+			// aapt resource value: 0x7f0b00ed
+			public const int SearchTripsLayout = 2131427565;
+			
+			// aapt resource value: 0x7f0b00ee
+			public const int SpinnerDropDownStyle = 2131427566;
+			
+			// aapt resource value: 0x7f0b00ef
+			public const int SpinnerStyle = 2131427567;
+			
+			// aapt resource value: 0x7f0b00f0
+			public const int timepicker_layout = 2131427568;
+			
+			// aapt resource value: 0x7f0b00f1
+			public const int UpcomingTripDetail = 2131427569;
+			
+			// aapt resource value: 0x7f0b00f2
+			public const int UpcomingTripsLayout = 2131427570;
+			
+			// aapt resource value: 0x7f0b00f3
+			public const int UploadImageLayout = 2131427571;
+			
+			// aapt resource value: 0x7f0b00f4
+			public const int ValidateMemberDialogFragment = 2131427572;
+			
+			// aapt resource value: 0x7f0b00f5
+			public const int VerificationCODEPopupLayout = 2131427573;
+		}
+		
+		public partial class String
+		{
+			// aapt resource value: 0x7f0d015b
+			public const int access_token = 2131558747;
+			
+			// aapt resource value: 0x7f0d015c
+			public const int accessPermissionOk = 2131558748;
+			
+			// aapt resource value: 0x7f0d015d
+			public const int AccessToken = 2131558749;
+			
+			// aapt resource value: 0x7f0d015e
+			public const int accesstoken = 2131558750;
+			
+			// aapt resource value: 0x7f0d015f
+			public const int accountcreated = 2131558751;
+			
+			// aapt resource value: 0x7f0d0160
+			public const int accountsetupconfirmmessage = 2131558752;
+			
+			// aapt resource value: 0x7f0d0161
+			public const int addDriverNotesProfile = 2131558753;
+			
+			// aapt resource value: 0x7f0d0162
+			public const int address_required = 2131558754;
+			
+			// aapt resource value: 0x7f0d0163
+			public const int addTrips = 2131558755;
+			
+			// aapt resource value: 0x7f0d0164
+			public const int Alert = 2131558756;
+			
+			// aapt resource value: 0x7f0d0165
+			public const int alert = 2131558757;
+			
+			// aapt resource value: 0x7f0d0166
+			public const int alert_address_msg = 2131558758;
+			
+			// aapt resource value: 0x7f0d0167
+			public const int alert_city_msg = 2131558759;
+			
+			// aapt resource value: 0x7f0d0168
+			public const int alert_company_msg = 2131558760;
+			
+			// aapt resource value: 0x7f0d0169
+			public const int alert_confirmpassword_msg = 2131558761;
+			
+			// aapt resource value: 0x7f0d016a
+			public const int alert_email_msg = 2131558762;
+			
+			// aapt resource value: 0x7f0d016b
+			public const int alert_firstname_msg = 2131558763;
+			
+			// aapt resource value: 0x7f0d016c
+			public const int alert_lastname_msg = 2131558764;
+			
+			// aapt resource value: 0x7f0d016d
+			public const int alert_Password_msg = 2131558765;
+			
+			// aapt resource value: 0x7f0d016e
+			public const int alert_password_validation_msg = 2131558766;
+			
+			// aapt resource value: 0x7f0d016f
+			public const int alert_phone_msg = 2131558767;
+			
+			// aapt resource value: 0x7f0d0170
+			public const int alert_state_msg = 2131558768;
+			
+			// aapt resource value: 0x7f0d0171
+			public const int alert_suite_msg = 2131558769;
+			
+			// aapt resource value: 0x7f0d0172
+			public const int alert_valid_email = 2131558770;
+			
+			// aapt resource value: 0x7f0d0173
+			public const int alert_valid_phone_msg = 2131558771;
+			
+			// aapt resource value: 0x7f0d0174
+			public const int alert_zip_msg = 2131558772;
+			
+			// aapt resource value: 0x7f0d0175
+			public const int ApiCatchMessage = 2131558773;
+			
+			// aapt resource value: 0x7f0d0176
+			public const int apiCheckProviderAccount = 2131558774;
+			
+			// aapt resource value: 0x7f0d0177
+			public const int apiGetStates = 2131558775;
+			
+			// aapt resource value: 0x7f0d0178
+			public const int apikey = 2131558776;
+			
+			// aapt resource value: 0x7f0d0179
+			public const int APIParam_Date = 2131558777;
+			
+			// aapt resource value: 0x7f0d017a
+			public const int apiProviderCreateAccount = 2131558778;
+			
+			// aapt resource value: 0x7f0d017b
+			public const int app_name = 2131558779;
+			
+			// aapt resource value: 0x7f0d017c
+			public const int appCrashMessage = 2131558780;
+			
+			// aapt resource value: 0x7f0d017d
+			public const int application_json = 2131558781;
+			
+			// aapt resource value: 0x7f0d017e
+			public const int AreyouAbletoWalk = 2131558782;
+			
+			// aapt resource value: 0x7f0d017f
+			public const int authCode = 2131558783;
+			
+			// aapt resource value: 0x7f0d0180
+			public const int AUTHENTICATION = 2131558784;
+			
+			// aapt resource value: 0x7f0d0181
+			public const int authorization = 2131558785;
+			
+			// aapt resource value: 0x7f0d0182
+			public const int AuthorizationCode = 2131558786;
+			
+			// aapt resource value: 0x7f0d0183
+			public const int AuthToken = 2131558787;
+			
+			// aapt resource value: 0x7f0d0184
+			public const int call_contact_number = 2131558788;
+			
+			// aapt resource value: 0x7f0d0185
+			public const int callNum = 2131558789;
+			
+			// aapt resource value: 0x7f0d0186
+			public const int callStart = 2131558790;
+			
+			// aapt resource value: 0x7f0d0187
+			public const int camera_permission = 2131558791;
+			
+			// aapt resource value: 0x7f0d0188
+			public const int cancel = 2131558792;
+			
+			// aapt resource value: 0x7f0d0189
+			public const int CancelRequestTrip = 2131558793;
+			
+			// aapt resource value: 0x7f0d018a
+			public const int CannotContainSpace = 2131558794;
+			
+			// aapt resource value: 0x7f0d018b
+			public const int catchExceptionPart1 = 2131558795;
+			
+			// aapt resource value: 0x7f0d018c
+			public const int checkinternet = 2131558796;
+			
+			// aapt resource value: 0x7f0d018d
+			public const int checkInternetConnection = 2131558797;
+			
+			// aapt resource value: 0x7f0d018e
+			public const int ChkConnection = 2131558798;
+			
+			// aapt resource value: 0x7f0d018f
+			public const int city_required = 2131558799;
+			
+			// aapt resource value: 0x7f0d0190
+			public const int common_return_home = 2131558800;
+			
+			// aapt resource value: 0x7f0d0191
+			public const int companyname_required = 2131558801;
+			
+			// aapt resource value: 0x7f0d0192
+			public const int confirmPasswordValidation = 2131558802;
+			
+			// aapt resource value: 0x7f0d0193
+			public const int connection_error = 2131558803;
+			
+			// aapt resource value: 0x7f0d0194
+			public const int connection_failesafe = 2131558804;
+			
+			// aapt resource value: 0x7f0d0195
+			public const int ConnectivityProblem = 2131558805;
+			
+			// aapt resource value: 0x7f0d0196
+			public const int containsSpace = 2131558806;
+			
+			// aapt resource value: 0x7f0d0197
+			public const int Content_Type = 2131558807;
+			
+			// aapt resource value: 0x7f0d0198
+			public const int Content_Type_Label = 2131558808;
+			
+			// aapt resource value: 0x7f0d0199
+			public const int Content_Type_Value = 2131558809;
+			
+			// aapt resource value: 0x7f0d019a
+			public const int contentDisposition = 2131558810;
+			
+			// aapt resource value: 0x7f0d019b
+			public const int contentType = 2131558811;
+			
+			// aapt resource value: 0x7f0d019c
+			public const int contenttype = 2131558812;
+			
+			// aapt resource value: 0x7f0d019d
+			public const int curr_location_error = 2131558813;
+			
+			// aapt resource value: 0x7f0d019e
+			public const int current_smallCase = 2131558814;
+			
+			// aapt resource value: 0x7f0d019f
+			public const int currentLocationNullText = 2131558815;
+			
+			// aapt resource value: 0x7f0d01a0
+			public const int DateofBirth = 2131558816;
+			
+			// aapt resource value: 0x7f0d01a1
+			public const int dateofbirthEmpty = 2131558817;
+			
+			// aapt resource value: 0x7f0d01a2
+			public const int dateOfService = 2131558818;
+			
+			// aapt resource value: 0x7f0d01a3
+			public const int dd_mm_yyyy = 2131558819;
+			
+			// aapt resource value: 0x7f0d01a4
+			public const int dob = 2131558820;
+			
+			// aapt resource value: 0x7f0d01a5
+			public const int driverComingSoon = 2131558821;
+			
+			// aapt resource value: 0x7f0d01a6
+			public const int DriverId = 2131558822;
+			
+			// aapt resource value: 0x7f0d01a7
+			public const int DriverMemberInfoEntity = 2131558823;
+			
+			// aapt resource value: 0x7f0d01a8
+			public const int DriverNote = 2131558824;
+			
+			// aapt resource value: 0x7f0d01a9
+			public const int DriverUserName = 2131558825;
+			
+			// aapt resource value: 0x7f0d01aa
+			public const int EditTripsPopUpBody = 2131558826;
+			
+			// aapt resource value: 0x7f0d01ab
+			public const int EditTripsPopUpHeader = 2131558827;
+			
+			// aapt resource value: 0x7f0d01ac
+			public const int emptyString = 2131558828;
+			
+			// aapt resource value: 0x7f0d01ad
+			public const int enter_validationcode = 2131558829;
+			
+			// aapt resource value: 0x7f0d01ae
+			public const int ERROR = 2131558830;
+			
+			// aapt resource value: 0x7f0d01af
+			public const int error_map = 2131558831;
+			
+			// aapt resource value: 0x7f0d01b0
+			public const int error_message = 2131558832;
+			
+			// aapt resource value: 0x7f0d01b1
+			public const int ErrorInCallingApi = 2131558833;
+			
+			// aapt resource value: 0x7f0d01b2
+			public const int exception_is = 2131558834;
+			
+			// aapt resource value: 0x7f0d01b3
+			public const int exception_message = 2131558835;
+			
+			// aapt resource value: 0x7f0d01b4
+			public const int exception_occurred = 2131558836;
+			
+			// aapt resource value: 0x7f0d01b5
+			public const int failedText = 2131558837;
+			
+			// aapt resource value: 0x7f0d01b6
+			public const int favRadioStation = 2131558838;
+			
+			// aapt resource value: 0x7f0d01b7
+			public const int file = 2131558839;
+			
+			// aapt resource value: 0x7f0d01b8
+			public const int filepath = 2131558840;
+			
+			// aapt resource value: 0x7f0d01b9
+			public const int firstname_required = 2131558841;
+			
+			// aapt resource value: 0x7f0d01ba
+			public const int firstname_valid = 2131558842;
+			
+			// aapt resource value: 0x7f0d01bb
+			public const int followTrips = 2131558843;
+			
+			// aapt resource value: 0x7f0d01bc
+			public const int formData = 2131558844;
+			
+			// aapt resource value: 0x7f0d01bd
+			public const int FullReservationId = 2131558845;
+			
+			// aapt resource value: 0x7f0d01be
+			public const int GetDriverProfile = 2131558846;
+			
+			// aapt resource value: 0x7f0d01bf
+			public const int GetMemberInfo = 2131558847;
+			
+			// aapt resource value: 0x7f0d01c0
+			public const int getprovider_methodname = 2131558848;
+			
+			// aapt resource value: 0x7f0d01c1
+			public const int getstates_methodname = 2131558849;
+			
+			// aapt resource value: 0x7f0d01c2
+			public const int google_guidance_api = 2131558850;
+			
+			// aapt resource value: 0x7f0d01c3
+			public const int googleMapGeoCoord = 2131558851;
+			
+			// aapt resource value: 0x7f0d01c4
+			public const int hasError = 2131558852;
+			
+			// aapt resource value: 0x7f0d01c5
+			public const int header_accept = 2131558853;
+			
+			// aapt resource value: 0x7f0d01c6
+			public const int header_tripLegId = 2131558854;
+			
+			// aapt resource value: 0x7f0d01c7
+			public const int HitCompletedDriverTripsURL = 2131558855;
+			
+			// aapt resource value: 0x7f0d01c8
+			public const int HitDriverTripsURL = 2131558856;
+			
+			// aapt resource value: 0x7f0d01c9
+			public const int HomeAddress = 2131558857;
+			
+			// aapt resource value: 0x7f0d01ca
+			public const int http_auth_header = 2131558858;
+			
+			// aapt resource value: 0x7f0d01cb
+			public const int HttpType_Get = 2131558859;
+			
+			// aapt resource value: 0x7f0d01cc
+			public const int IncorrectPhoneNumber = 2131558860;
+			
+			// aapt resource value: 0x7f0d01cd
+			public const int insuranceEmpty = 2131558861;
+			
+			// aapt resource value: 0x7f0d01ce
+			public const int insuranceidtextfield = 2131558862;
+			
+			// aapt resource value: 0x7f0d01cf
+			public const int Interminentmessage = 2131558863;
+			
+			// aapt resource value: 0x7f0d01d0
+			public const int internet_error_message = 2131558864;
+			
+			// aapt resource value: 0x7f0d01d1
+			public const int INTERNET_NOTAVAILABLE = 2131558865;
+			
+			// aapt resource value: 0x7f0d01d2
+			public const int internet_problemMessage = 2131558866;
+			
+			// aapt resource value: 0x7f0d01d3
+			public const int internetConnectionError = 2131558867;
+			
+			// aapt resource value: 0x7f0d01d4
+			public const int InternetConnectionErrorMessage = 2131558868;
+			
+			// aapt resource value: 0x7f0d01d5
+			public const int INVALID_AUTH_CODE = 2131558869;
+			
+			// aapt resource value: 0x7f0d01d6
+			public const int invalid_insurance_number = 2131558870;
+			
+			// aapt resource value: 0x7f0d01d7
+			public const int invalidaddress = 2131558871;
+			
+			// aapt resource value: 0x7f0d01d8
+			public const int invalidCode = 2131558872;
+			
+			// aapt resource value: 0x7f0d01d9
+			public const int invalidCodeMessage = 2131558873;
+			
+			// aapt resource value: 0x7f0d01da
+			public const int invalidEmail = 2131558874;
+			
+			// aapt resource value: 0x7f0d01db
+			public const int isRemembered = 2131558875;
+			
+			// aapt resource value: 0x7f0d01dc
+			public const int Json_ErrorCode = 2131558876;
+			
+			// aapt resource value: 0x7f0d01dd
+			public const int Json_StatusCode = 2131558877;
+			
+			// aapt resource value: 0x7f0d01de
+			public const int keyAccessToken = 2131558878;
+			
+			// aapt resource value: 0x7f0d01df
+			public const int lastname_required = 2131558879;
+			
+			// aapt resource value: 0x7f0d01e0
+			public const int log_tag = 2131558880;
+			
+			// aapt resource value: 0x7f0d01e1
+			public const int logError = 2131558881;
+			
+			// aapt resource value: 0x7f0d01e2
+			public const int loggedDriverId = 2131558882;
+			
+			// aapt resource value: 0x7f0d01e3
+			public const int map_failed_to_deserialized = 2131558883;
+			
+			// aapt resource value: 0x7f0d01e4
+			public const int memberCreatedSuccessMessage = 2131558884;
+			
+			// aapt resource value: 0x7f0d01e5
+			public const int memberget = 2131558885;
+			
+			// aapt resource value: 0x7f0d01e6
+			public const int memberId = 2131558886;
+			
+			// aapt resource value: 0x7f0d01e7
+			public const int MemberInfoPopUpBody = 2131558887;
+			
+			// aapt resource value: 0x7f0d01e8
+			public const int MemberInfoPopUpHeader = 2131558888;
+			
+			// aapt resource value: 0x7f0d01e9
+			public const int memberProfile = 2131558889;
+			
+			// aapt resource value: 0x7f0d01ea
+			public const int MemberProfileUpdateSuccessfully = 2131558890;
+			
+			// aapt resource value: 0x7f0d01eb
+			public const int membersearch = 2131558891;
+			
+			// aapt resource value: 0x7f0d01ec
+			public const int membershipInformationExit = 2131558892;
+			
+			// aapt resource value: 0x7f0d01ed
+			public const int memberUpdateURL = 2131558893;
+			
+			// aapt resource value: 0x7f0d01ee
+			public const int mobileno_required = 2131558894;
+			
+			// aapt resource value: 0x7f0d01ef
+			public const int mobileno_valid = 2131558895;
+			
+			// aapt resource value: 0x7f0d01f0
+			public const int Msg_FireBase_Token_Error = 2131558896;
+			
+			// aapt resource value: 0x7f0d01f1
+			public const int mt_upcomingTrip = 2131558897;
+			
+			// aapt resource value: 0x7f0d01f2
+			public const int multipartFormData = 2131558898;
+			
+			// aapt resource value: 0x7f0d01f3
+			public const int multipartFormDataContent = 2131558899;
+			
+			// aapt resource value: 0x7f0d01f4
+			public const int MySettings = 2131558900;
+			
+			// aapt resource value: 0x7f0d01f5
+			public const int networkAlert = 2131558901;
+			
+			// aapt resource value: 0x7f0d01f6
+			public const int NetworkConnectionMessage = 2131558902;
+			
+			// aapt resource value: 0x7f0d01f7
+			public const int no_internet = 2131558903;
+			
+			// aapt resource value: 0x7f0d01f8
+			public const int no_internet_connection_error = 2131558904;
+			
+			// aapt resource value: 0x7f0d01f9
+			public const int no_pending_trip_message = 2131558905;
+			
+			// aapt resource value: 0x7f0d01fa
+			public const int NoDataFound = 2131558906;
+			
+			// aapt resource value: 0x7f0d01fb
+			public const int NoFutureTripsFound = 2131558907;
+			
+			// aapt resource value: 0x7f0d01fc
+			public const int Nointernet = 2131558908;
+			
+			// aapt resource value: 0x7f0d01fd
+			public const int noInternet = 2131558909;
+			
+			// aapt resource value: 0x7f0d01fe
+			public const int nointernetconnection = 2131558910;
+			
+			// aapt resource value: 0x7f0d01ff
+			public const int notificationTripId = 2131558911;
+			
+			// aapt resource value: 0x7f0d0200
+			public const int OCPKey = 2131558912;
+			
+			// aapt resource value: 0x7f0d0201
+			public const int octetStream = 2131558913;
+			
+			// aapt resource value: 0x7f0d0202
+			public const int ok = 2131558914;
+			
+			// aapt resource value: 0x7f0d0203
+			public const int OkAlertBtnAlert = 2131558915;
+			
+			// aapt resource value: 0x7f0d0204
+			public const int OverlapFooter = 2131558916;
+			
+			// aapt resource value: 0x7f0d0205
+			public const int OverlapHeader = 2131558917;
+			
+			// aapt resource value: 0x7f0d0206
+			public const int password = 2131558918;
+			
+			// aapt resource value: 0x7f0d0207
+			public const int password_tit_tst_pasd_not_match = 2131558919;
+			
+			// aapt resource value: 0x7f0d0208
+			public const int passwordMismatch = 2131558920;
+			
+			// aapt resource value: 0x7f0d0209
+			public const int PasswordMustBe = 2131558921;
+			
+			// aapt resource value: 0x7f0d020a
+			public const int passwordValidation = 2131558922;
+			
+			// aapt resource value: 0x7f0d020b
+			public const int PAST = 2131558923;
+			
+			// aapt resource value: 0x7f0d020c
+			public const int past_smallCase = 2131558924;
+			
+			// aapt resource value: 0x7f0d020d
+			public const int PENDING = 2131558925;
+			
+			// aapt resource value: 0x7f0d020e
+			public const int permissionCamera = 2131558926;
+			
+			// aapt resource value: 0x7f0d020f
+			public const int phoneno = 2131558927;
+			
+			// aapt resource value: 0x7f0d0210
+			public const int PhoneNumber = 2131558928;
+			
+			// aapt resource value: 0x7f0d0211
+			public const int phoneNumber = 2131558929;
+			
+			// aapt resource value: 0x7f0d0212
+			public const int Phonenumbererrormessage = 2131558930;
+			
+			// aapt resource value: 0x7f0d0213
+			public const int PleaseEnterTenDigitPhoneNumber = 2131558931;
+			
+			// aapt resource value: 0x7f0d0214
+			public const int pref_email = 2131558932;
+			
+			// aapt resource value: 0x7f0d0215
+			public const int pref_token = 2131558933;
+			
+			// aapt resource value: 0x7f0d0216
+			public const int PrefAccessToken = 2131558934;
+			
+			// aapt resource value: 0x7f0d0217
+			public const int PREFS_TOKEN = 2131558935;
+			
+			// aapt resource value: 0x7f0d0218
+			public const int profile_update_success = 2131558936;
+			
+			// aapt resource value: 0x7f0d0219
+			public const int providerId = 2131558937;
+			
+			// aapt resource value: 0x7f0d021a
+			public const int provideridKey = 2131558938;
+			
+			// aapt resource value: 0x7f0d021b
+			public const int ProviderMemberTripsEntity = 2131558939;
+			
+			// aapt resource value: 0x7f0d021c
+			public const int providerProfileData = 2131558940;
+			
+			// aapt resource value: 0x7f0d021d
+			public const int PROVIDERTrackAssignedDriver = 2131558941;
+			
+			// aapt resource value: 0x7f0d021e
+			public const int REQUEST_METHOD_TYPE_GET = 2131558942;
+			
+			// aapt resource value: 0x7f0d021f
+			public const int requestCameraAllowAccessPermission = 2131558943;
+			
+			// aapt resource value: 0x7f0d0220
+			public const int RequestFingerOnKey = 2131558944;
+			
+			// aapt resource value: 0x7f0d0221
+			public const int requestGalleryAllowAccessPermission = 2131558945;
+			
+			// aapt resource value: 0x7f0d0222
+			public const int requiredEmail = 2131558946;
+			
+			// aapt resource value: 0x7f0d0223
+			public const int ReservationStatsus = 2131558947;
+			
+			// aapt resource value: 0x7f0d0224
+			public const int ReservationStatsuWait = 2131558948;
+			
+			// aapt resource value: 0x7f0d0225
+			public const int response_hasError = 2131558949;
+			
+			// aapt resource value: 0x7f0d0226
+			public const int ScoringResultHeader = 2131558950;
+			
+			// aapt resource value: 0x7f0d0227
+			public const int select_Picture = 2131558951;
+			
+			// aapt resource value: 0x7f0d0228
+			public const int select_picture = 2131558952;
+			
+			// aapt resource value: 0x7f0d0229
+			public const int selectImage = 2131558953;
+			
+			// aapt resource value: 0x7f0d022a
+			public const int selectPicture = 2131558954;
+			
+			// aapt resource value: 0x7f0d022b
+			public const int serverDateTimeFormat = 2131558955;
+			
+			// aapt resource value: 0x7f0d022c
+			public const int service_date = 2131558956;
+			
+			// aapt resource value: 0x7f0d022d
+			public const int service_driver_memberdetails = 2131558957;
+			
+			// aapt resource value: 0x7f0d022e
+			public const int service_not_accessible = 2131558958;
+			
+			// aapt resource value: 0x7f0d022f
+			public const int service_signout = 2131558959;
+			
+			// aapt resource value: 0x7f0d0230
+			public const int setting_failure = 2131558960;
+			
+			// aapt resource value: 0x7f0d0231
+			public const int setting_success = 2131558961;
+			
+			// aapt resource value: 0x7f0d0232
+			public const int settings = 2131558962;
+			
+			// aapt resource value: 0x7f0d0233
+			public const int sharedPreferenceNotificationRequestID = 2131558963;
+			
+			// aapt resource value: 0x7f0d0234
+			public const int sharedPreferenceToken = 2131558964;
+			
+			// aapt resource value: 0x7f0d0235
+			public const int sharedprefjobject = 2131558965;
+			
+			// aapt resource value: 0x7f0d0236
+			public const int sharedprefUserToken = 2131558966;
+			
+			// aapt resource value: 0x7f0d0237
+			public const int some_error = 2131558967;
+			
+			// aapt resource value: 0x7f0d0238
+			public const int something_went_wrong = 2131558968;
+			
+			// aapt resource value: 0x7f0d0239
+			public const int somethingWentWrong = 2131558969;
+			
+			// aapt resource value: 0x7f0d023a
+			public const int SOMETHINGWENTWRONGPLEASETRYAGAIN = 2131558970;
+			
+			// aapt resource value: 0x7f0d023b
+			public const int state_required = 2131558971;
+			
+			// aapt resource value: 0x7f0d023c
+			public const int status = 2131558972;
+			
+			// aapt resource value: 0x7f0d023d
+			public const int statusCode = 2131558973;
+			
+			// aapt resource value: 0x7f0d023e
+			public const int StatusText = 2131558974;
+			
+			// aapt resource value: 0x7f0d023f
+			public const int storage_permission = 2131558975;
+			
+			// aapt resource value: 0x7f0d0240
+			public const int str_callSupport = 2131558976;
+			
+			// aapt resource value: 0x7f0d0241
+			public const int str_memberTrip = 2131558977;
+			
+			// aapt resource value: 0x7f0d0242
+			public const int str_next_day = 2131558978;
+			
+			// aapt resource value: 0x7f0d0243
+			public const int str_noInterInConnection = 2131558979;
+			
+			// aapt resource value: 0x7f0d0244
+			public const int str_placingaTrip = 2131558980;
+			
+			// aapt resource value: 0x7f0d0245
+			public const int str_providerHome = 2131558981;
+			
+			// aapt resource value: 0x7f0d0246
+			public const int str_today = 2131558982;
+			
+			// aapt resource value: 0x7f0d0247
+			public const int str_tomorrow = 2131558983;
+			
+			// aapt resource value: 0x7f0d0248
+			public const int str_tpca_call_number = 2131558984;
+			
+			// aapt resource value: 0x7f0d0249
+			public const int str_unableToGetMap = 2131558985;
+			
+			// aapt resource value: 0x7f0d024a
+			public const int str_userId = 2131558986;
+			
+			// aapt resource value: 0x7f0d024b
+			public const int suite_required = 2131558987;
+			
+			// aapt resource value: 0x7f0d024c
+			public const int sysException = 2131558988;
+			
+			// aapt resource value: 0x7f0d024d
+			public const int telUri = 2131558989;
+			
+			// aapt resource value: 0x7f0d024e
+			public const int Text_Copy_Clipboard = 2131558990;
+			
+			// aapt resource value: 0x7f0d024f
+			public const int there_is_no_internet_connectivity = 2131558991;
+			
+			// aapt resource value: 0x7f0d0250
+			public const int timeout_error = 2131558992;
+			
+			// aapt resource value: 0x7f0d0251
+			public const int titleComingSoonPopups = 2131558993;
+			
+			// aapt resource value: 0x7f0d0252
+			public const int tokenid = 2131558994;
+			
+			// aapt resource value: 0x7f0d0253
+			public const int tokenkey = 2131558995;
+			
+			// aapt resource value: 0x7f0d0254
+			public const int tripAddedSuccessfully = 2131558996;
+			
+			// aapt resource value: 0x7f0d0255
+			public const int TripBeyondTwentyfourHours1 = 2131558997;
+			
+			// aapt resource value: 0x7f0d0256
+			public const int tripId = 2131558998;
+			
+			// aapt resource value: 0x7f0d0257
+			public const int tripLegId = 2131558999;
+			
+			// aapt resource value: 0x7f0d0258
+			public const int TripLegId_Label = 2131559000;
+			
+			// aapt resource value: 0x7f0d0259
+			public const int TripstatusPickup = 2131559001;
+			
+			// aapt resource value: 0x7f0d025a
+			public const int txtCheckInternetConnection = 2131559002;
+			
+			// aapt resource value: 0x7f0d025b
+			public const int txtError = 2131559003;
+			
+			// aapt resource value: 0x7f0d025c
+			public const int txtImageUpload = 2131559004;
+			
+			// aapt resource value: 0x7f0d025d
+			public const int txtLOS = 2131559005;
+			
+			// aapt resource value: 0x7f0d025e
+			public const int txtMessageBackbutton = 2131559006;
+			
+			// aapt resource value: 0x7f0d025f
+			public const int txtMyTrip = 2131559007;
+			
+			// aapt resource value: 0x7f0d0260
+			public const int txtNewTripRequestCompleted = 2131559008;
+			
+			// aapt resource value: 0x7f0d0261
+			public const int txtPassword = 2131559009;
+			
+			// aapt resource value: 0x7f0d0262
+			public const int txtPleaseWait = 2131559010;
+			
+			// aapt resource value: 0x7f0d0263
+			public const int txtRateYourRide = 2131559011;
+			
+			// aapt resource value: 0x7f0d0264
+			public const int txtSettings = 2131559012;
+			
+			// aapt resource value: 0x7f0d0265
+			public const int txtSomeoneLoggedMessage = 2131559013;
+			
+			// aapt resource value: 0x7f0d0266
+			public const int txtTitle = 2131559014;
+			
+			// aapt resource value: 0x7f0d0267
+			public const int txtTryAgain = 2131559015;
+			
+			// aapt resource value: 0x7f0d0268
+			public const int txtUpcomingTrips = 2131559016;
+			
+			// aapt resource value: 0x7f0d0269
+			public const int type = 2131559017;
+			
+			// aapt resource value: 0x7f0d026a
+			public const int uiCommonError = 2131559018;
+			
+			// aapt resource value: 0x7f0d026b
+			public const int uiSubmitRequestFailed = 2131559019;
+			
+			// aapt resource value: 0x7f0d026c
+			public const int unablecreateaccount = 2131559020;
+			
+			// aapt resource value: 0x7f0d026d
+			public const int UPCOMING = 2131559021;
+			
+			// aapt resource value: 0x7f0d026e
+			public const int updateprovider_methodname = 2131559022;
+			
+			// aapt resource value: 0x7f0d026f
+			public const int urlmemberupdate = 2131559023;
+			
+			// aapt resource value: 0x7f0d0270
+			public const int user_not_active = 2131559024;
+			
+			// aapt resource value: 0x7f0d0271
+			public const int user_not_exists = 2131559025;
+			
+			// aapt resource value: 0x7f0d0272
+			public const int userAccessToken = 2131559026;
+			
+			// aapt resource value: 0x7f0d0273
+			public const int username = 2131559027;
+			
+			// aapt resource value: 0x7f0d0274
+			public const int validateAuthorizationCode = 2131559028;
+			
+			// aapt resource value: 0x7f0d0275
+			public const int validationSettingMessage = 2131559029;
+			
+			// aapt resource value: 0x7f0d0276
+			public const int validPassword = 2131559030;
+			
+			// aapt resource value: 0x7f0d0277
+			public const int VerifyMemberDevice = 2131559031;
+			
+			// aapt resource value: 0x7f0d0278
+			public const int w_API_GetMemberDetail = 2131559032;
+			
+			// aapt resource value: 0x7f0d0279
+			public const int w_API_Role_Member = 2131559033;
+			
+			// aapt resource value: 0x7f0d027a
+			public const int warning = 2131559034;
+			
+			// aapt resource value: 0x7f0d027b
+			public const int wrong = 2131559035;
+			
+			// aapt resource value: 0x7f0d027c
+			public const int yes = 2131559036;
+			
+			// aapt resource value: 0x7f0d027d
+			public const int yourtrip = 2131559037;
+			
+			// aapt resource value: 0x7f0d027e
+			public const int zipcode = 2131559038;
+			
+			// aapt resource value: 0x7f0d027f
+			public const int zipcode_required = 2131559039;
+			
+			// aapt resource value: 0x7f0d0280
+			public const int zipCodetextfield = 2131559040;
+			
+			// aapt resource value: 0x7f0d0281
+			public const int zipEmpty = 2131559041;
+		}
+		
+		public partial class Drawable
+		{
+			// aapt resource value: 0x7f070000
+			public const int BackButton = 2131165184;
+			
+			// aapt resource value: 0x7f070001
+			public const int ChevronDown = 2131165185;
+			
+			// aapt resource value: 0x7f070002
+			public const int ChevronRight = 2131165186;
+			
+			// aapt resource value: 0x7f070003
+			public const int defaultriderimge = 2131165187;
+			
+			// aapt resource value: 0x7f070004
+			public const int EditSelector = 2131165188;
+			
+			// aapt resource value: 0x7f070005
+			public const int end_dot = 2131165189;
+			
+			// aapt resource value: 0x7f070006
+			public const int etCloseIcon = 2131165190;
+			
+			// aapt resource value: 0x7f070007
+			public const int gradient_border = 2131165191;
+			
+			// aapt resource value: 0x7f070008
+			public const int gradient_borderLinearlayout = 2131165192;
+			
+			// aapt resource value: 0x7f070009
+			public const int hide = 2131165193;
+			
+			// aapt resource value: 0x7f07000a
+			public const int hide_password = 2131165194;
+			
+			// aapt resource value: 0x7f07000b
+			public const int icon_car_mark = 2131165195;
+			
+			// aapt resource value: 0x7f07000c
+			public const int location = 2131165196;
+			
+			// aapt resource value: 0x7f07000d
+			public const int round_up_button_selected = 2131165197;
+			
+			// aapt resource value: 0x7f07000e
+			public const int SelectLocMapPin64 = 2131165198;
+			
+			// aapt resource value: 0x7f07000f
+			public const int show_password = 2131165199;
+			
+			// aapt resource value: 0x7f070010
+			public const int signin_password_off = 2131165200;
+			
+			// aapt resource value: 0x7f070011
+			public const int signin_password_on = 2131165201;
+			
+			// aapt resource value: 0x7f070012
+			public const int star_grey = 2131165202;
+			
+			// aapt resource value: 0x7f070013
+			public const int star_yellow = 2131165203;
+			
+			// aapt resource value: 0x7f070014
+			public const int starborder = 2131165204;
+			
+			// aapt resource value: 0x7f070015
+			public const int stargold = 2131165205;
+			
+			// aapt resource value: 0x7f070016
+			public const int start_dot = 2131165206;
+			
+			// aapt resource value: 0x7f070017
+			public const int transport_Now = 2131165207;
+			
+			// aapt resource value: 0x7f070018
+			public const int trip_Card_Confirm_Icon = 2131165208;
+			
+			// aapt resource value: 0x7f070019
+			public const int trip_Card_Pending_Icon = 2131165209;
+			
+			// aapt resource value: 0x7f07001a
+			public const int unShow = 2131165210;
+		}
+		
+		public partial class Style
+		{
+			// aapt resource value: 0x7f0e0000
+			public const int AlertDialogCustom = 2131623936;
+			
+			// aapt resource value: 0x7f0e0001
+			public const int datepickerStyle = 2131623937;
+		}
+		
+		public partial class Mipmap
+		{
+			// aapt resource value: 0x7f0f0000
+			public const int ic_launcher_round = 2131689472;
 		}
 	}
 }

@@ -10,10 +10,6 @@ using MeltaVo;
 using MeltaVo.Droid.Activities;
 using Android.OS;
 using Android;
-using MeltaVo.Droid.Utilities;
-using MeltaVo.Helpers;
-using MeltaVo.ViewModels.RequestTrip;
-using MeltaVo.Views.EditReservations;
 using Android.Util;
 
 namespace PushNotificationTest
@@ -68,7 +64,7 @@ namespace PushNotificationTest
                 // if that channel already exists. The title argument is ignored in favour of a
                 // fixed title.
                 var notificationBuilder = new NotificationCompat.Builder(this, SplashActivity.CHANNEL_ID)
-                .SetSmallIcon(Resource.Mipmap.ic_launcher_round)
+                .SetSmallIcon(MeltaVo.Droid.Resource.Mipmap.ic_launcher_round)
                 .SetContentTitle("TELBEZO-Go")
                 .SetContentText(messageBody)
                 .SetAutoCancel(true)

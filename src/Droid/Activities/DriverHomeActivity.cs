@@ -19,7 +19,6 @@ using AndroidX.Core.Content;
 using AndroidX.SwipeRefreshLayout.Widget;
 using MeltaVo.Droid.Adapter;
 using MeltaVo.Droid.AndroidModels;
-using MeltaVo.Droid.AsyncTasks;
 using MeltaVo.Droid.Fragments;
 using MeltaVo.Droid.Helper;
 using Newtonsoft.Json.Linq;

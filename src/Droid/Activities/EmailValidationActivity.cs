@@ -7,7 +7,6 @@ using AndroidX.AppCompat.Widget;
 using Android.Views;
 using Google.Android.Material.TextField;
 using System;
-using static MeltaVo.Droid.MainActivity;
 using MeltaVo.Droid.Helper;
 
 

@@ -25,7 +25,6 @@ using MeltaVo.Droid.Fragments;
 using MeltaVo.Droid.Helper;
 using MeltaVo.Enums;
 using MeltaVo.Models.MemberModel;
-using MeltaVo.Models.ReservationTrip;
 using MeltaVo.Models.RequestTrip;
 using MeltaVo.Services;
 using MeltaVo.Models.RequestTrip;

@@ -12,11 +12,9 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using MeltaVo.Droid.Helper;
 using MeltaVo.Models;
-using MeltaVo.Models.DriverReponseModel;
 using MeltaVo.Services;
 using Google.Android.Material.TextField;
 using Newtonsoft.Json;
-using Xamarin.Essentials;
 
 using static Android.Resource;
 

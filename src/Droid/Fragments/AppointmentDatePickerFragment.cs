@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using MeltaVo.Models.AppointmentModel;
 
 namespace MeltaVo.Droid.Fragments
 {

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Text.Format;
 using Android.Util;
 using Android.Widget;
-using MeltaVo.Models.AppointmentModel;
 
 namespace MeltaVo.Droid.Fragments
 {

@@ -11,7 +11,6 @@ using MeltaVo.Droid.Helper;
 using MeltaVo.Enums;
 using MeltaVo.Models.DriverModel;
 using Java.Lang;
-using Xamarin.Essentials;
 
 namespace MeltaVo.Droid.Fragments
 {

@@ -16,9 +16,6 @@ using MeltaVo.Droid.Helper;
 using MeltaVo.Models.MemberModel;
 using MeltaVo.Services;
 using Newtonsoft.Json;
-using Xamarin.Essentials;
-using Plugin.CurrentActivity;
-using Plugin.Permissions;
 using Firebase.Iid;
 
 namespace MeltaVo.Droid.Fragments

@@ -11,7 +11,6 @@ using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Helper;
 using MeltaVo.Enums;
 using MeltaVo.Models.MemberModel;
-using Plugin.Permissions;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -14,7 +14,6 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Helper;
-using MeltaVo.Droid.Resources;
 using MeltaVo.Models;
 using MeltaVo.Services;
 using Microsoft.AspNet.SignalR.Client;

@@ -18,7 +18,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using static MeltaVo.Utils.AndroidUtils;
 
 namespace MeltaVo.Droid.Fragments
 {

@@ -12,15 +12,13 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Core.App;
 using MeltaVo.Droid.Activities;
-using MeltaVo.DTO;
 using MeltaVo.Models;
-using MeltaVo.RestAPI;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading.Tasks;
-using static MeltaVo.Models.Constants;
+using static MeltaVo.Constants;
 
 namespace MeltaVo.Droid.Fragments
 {

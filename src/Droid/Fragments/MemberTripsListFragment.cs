@@ -16,7 +16,6 @@ using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Adapter;
 using MeltaVo.Droid.Helper;
 using MeltaVo.Models;
-using SM.Mobile.Core.Constants;
 using MeltaVo.Models.MemberModel;
 using MeltaVo.Services;
 

@@ -16,7 +16,6 @@ using MeltaVo.Models;
 using MeltaVo.Models.MemberModel;
 using MeltaVo.Services;
 using Newtonsoft.Json;
-using static Xamarin.Essentials.Permissions;
 
 namespace MeltaVo.Droid.Fragments
 {

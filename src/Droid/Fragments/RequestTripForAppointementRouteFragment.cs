@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Text;
 using Android.Gms.Maps;
 using Google.Places;
-using Plugin.CurrentActivity;
 using Android.Gms.Maps.Model;
 using MeltaVo.Droid.Activities;
 using Android.Graphics;

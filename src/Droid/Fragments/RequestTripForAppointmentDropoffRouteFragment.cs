@@ -12,7 +12,6 @@ using AndroidX.Fragment.App;
 using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Helper;
 using MeltaVo.Models;
-using MeltaVo.Models.Response;
 using MeltaVo.Models.RequestTrip;
 using MeltaVo.Models.RequestTrip;
 using Newtonsoft.Json;

@@ -6,8 +6,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
-using MeltaVo.Business_Logic;
-using MeltaVo.DomainModels.RequestTrip;
 using MeltaVo.Droid.Activities;
 using MeltaVo.Enums;
 using MeltaVo.Models.RequestTrip;
@@ -15,15 +13,12 @@ using CModels = MeltaVo.Models.RequestTrip;
 using TripListDetails = MeltaVo.Models.RequestTrip.TripListDetails;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using MeltaVo.Droid.Helper;
-using MeltaVo.Droid.VolleyHelper;
-using MeltaVo.Interfaces;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using static MeltaVo.Droid.HttpService.RestApi;
 
 namespace MeltaVo.Droid.Fragments
 {

@@ -7,7 +7,6 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Helper;
-using MeltaVo.Models.Member;
 using MeltaVo.Models.RequestTrip;
 using MeltaVo.Models.RequestTrip;
 using System;

@@ -5,14 +5,10 @@ using AndroidX.Fragment.App;
 using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Adapter;
 using MeltaVo.Droid.Helper;
-using MeltaVo.Models.ApiClasses;
 using MeltaVo.Models.RequestTrip;
 using Newtonsoft.Json;
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Xamarin.Essentials;
-using static Android.Icu.Text.CaseMap;
-using static Java.Util.Jar.Attributes;
 
 namespace MeltaVo.Droid.Fragments
 {

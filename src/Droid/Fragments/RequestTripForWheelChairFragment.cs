@@ -11,13 +11,11 @@ using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Adapter;
 using MeltaVo.Droid.Helper;
 using MeltaVo.Enums;
-using MeltaVo.Models.PayloadDataScoring;
 using MeltaVo.Models.RequestTrip;
 using Newtonsoft.Json;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Xamarin.Essentials;
 
 namespace MeltaVo.Droid.Fragments
 {

@@ -7,9 +7,7 @@ using AndroidX.RecyclerView.Widget;
 using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Adapter;
 using MeltaVo.Droid.Helper;
-using MeltaVo.Models.ApiClasses;
 using MeltaVo.Models.RequestTrip;
-using MeltaVo.Models.RiderProfile;
 using Java.Util;
 using Newtonsoft.Json;
 using System;
@@ -17,9 +15,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
-using Xamarin.Essentials;
 using Android.Locations;
-using static Android.Provider.UserDictionary.Words;
 using AndroidX.SwipeRefreshLayout.Widget;
 
 namespace MeltaVo.Droid.Fragments

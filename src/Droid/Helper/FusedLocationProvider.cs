@@ -1,5 +1,4 @@
 using Android.Gms.Location;
-using Xamarin.Essentials;
 
 namespace MeltaVo.Droid.Helper
 {

@@ -13,7 +13,6 @@ using AndroidX.Core.Content;
 
 using MeltaVo.Droid;
 using MeltaVo.Droid.Activities;
-using MeltaVo.Droid.Adapters;
 using MeltaVo.Droid.Fragments;
 using MeltaVo.Enums;
 using MeltaVo.Models;
@@ -23,7 +22,6 @@ using MeltaVo.Models.RequestTrip;
 using MeltaVo.Models.RequestTrip;
 using MeltaVo.Services;
 using Microsoft.AspNet.SignalR.Client;
-using ModernHttpClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
