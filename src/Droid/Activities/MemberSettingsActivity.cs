@@ -9,7 +9,6 @@ using AndroidX.AppCompat.App;
 using AndroidX.AppCompat.Widget;
 using MeltaVo.Droid.Helper;
 using MeltaVo.Models.MemberModel;
-using static Android.Widget.CompoundButton;
 
 namespace MeltaVo.Droid.Activities
 {

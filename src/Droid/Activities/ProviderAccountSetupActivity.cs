@@ -16,7 +16,6 @@ using MeltaVo.Services;
 using Google.Android.Material.TextField;
 using Newtonsoft.Json;
 
-using static Android.Resource;
 
 namespace MeltaVo.Droid.Activities
 {

@@ -9,7 +9,6 @@ using Java.Nio;
 using MeltaVo.Models;
 using MeltaVo.Droid.Activities;
 using Java.Security.Cert;
-using static Android.Widget.AdapterView;
 using Android.App;
 
 namespace MeltaVo.Droid.Adapter

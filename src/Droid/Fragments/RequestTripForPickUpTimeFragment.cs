@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Threading.Tasks;
-using static Android.Gms.Maps.GoogleMap;
 using Android.Gms.Maps;
 using Android.Gms.Maps.Model;
 

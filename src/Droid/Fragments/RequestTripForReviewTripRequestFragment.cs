@@ -21,8 +21,6 @@ using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
-using static Android.Resource;
-using static AndroidX.RecyclerView.Widget.RecyclerView;
 using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace MeltaVo.Droid.Fragments

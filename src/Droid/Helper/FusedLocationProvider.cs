@@ -9,7 +9,6 @@ namespace MeltaVo.Droid.Helper
     using Android.OS;
     using Android.Util;
     using Android.Widget;
-    using static Android.Manifest;
 
     /// <summary>
     /// One shared instance acts as its own location callback, so the same object is both registered

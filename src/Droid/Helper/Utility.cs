@@ -30,7 +30,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using static Android.Gms.Maps.GoogleMap;
 
 namespace MeltaVo.Droid.Helper
 {
@@ -219,7 +218,7 @@ namespace MeltaVo.Droid.Helper
             return oMatch.Success;
         }
 
-        public static void SettingFonts(EditText[] editTxtList, TextView[] txtViewsList, Button[] btnList)
+        public static void SettingFonts(EditText[] arrBackupEditText = null, TextView[] arrBackupTextView = null, Button[] arrBackupPost = null)
         {
             try
             {
@@ -228,9 +227,9 @@ namespace MeltaVo.Droid.Helper
                 Typeface robotBold = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "DroidSans-Bold.ttf");
 
                 //Set Font at runtime
-                if (txtViewsList != null)
+                if (arrBackupTextView != null)
                 {
-                    foreach (TextView txt in txtViewsList)
+                    foreach (TextView txt in arrBackupTextView)
                     {
                         if (txt != null)
                         {
@@ -245,16 +244,16 @@ namespace MeltaVo.Droid.Helper
                         }
                     }
                 }
-                if (btnList != null)
+                if (arrBackupPost != null)
                 {
-                    foreach (Button btn in btnList)
+                    foreach (Button btn in arrBackupPost)
                     {
                         btn.SetTypeface(robotoLight, TypefaceStyle.Normal);
                     }
                 }
-                if (editTxtList != null)
+                if (arrBackupEditText != null)
                 {
-                    foreach (EditText edt in editTxtList)
+                    foreach (EditText edt in arrBackupEditText)
                     {
                         edt.SetTypeface(robotoLight, TypefaceStyle.Normal);
                     }
@@ -1241,7 +1240,7 @@ namespace MeltaVo.Droid.Helper
             }
         }
 
-        public async Task<bool> SubmitDriverEventDetail(string tripID, string driverID, string memberID, string eventType, bool isBackPressed)
+        public async Task<bool> SubmitDriverEventDetail(string tripID, string driverID, string memberID, string eventType, bool isBackPressed = false)
         {
             bool isSuccess = false;
             try
