@@ -142,6 +142,14 @@ namespace MeltaVo
         public const string Member = "Member";
         public const string Provider = "Provider";
 
+        /// <summary>
+        /// Reply StatusCode of a successful call; the sign-in grant type; the form content-type header.
+        /// </summary>
+        public const int SUCCESS_RESULT = 200;
+        public const string GRANT_TYPE = "password";
+        public const string CONTENT_TYPE = "Content-Type";
+        public const string APPLICATION_X_WWW_FORM_URLENCODED = "application/x-www-form-urlencoded";
+
         public const string alert = "Alert";
         public const string confirm = "Confirm";
         public const string cancel = "Cancel";

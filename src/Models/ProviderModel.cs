@@ -272,6 +272,14 @@ namespace MeltaVo.Models
         public bool Willcall { get; set; }
         public string Status { get; set; }
         public string DateOfService { get; set; }
+        /// <summary>
+        /// The member's own profile (member detail reply); Image is a data URI "prefix,base64".
+        /// </summary>
+        public string Image { get; set; }
+        public string FirstName { get; set; }
+        public string MiddleName { get; set; }
+        public string LastName { get; set; }
+        public string FavRadioStation { get; set; }
     }
 
     public class MemberDriverDetail

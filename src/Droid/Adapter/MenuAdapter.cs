@@ -257,7 +257,7 @@ namespace MeltaVo.Droid.Adapter
                     // The dialog is built per tap. The photo's click handler is the only caller
                     // here.
                     Dialog dialog = new Dialog(context);
-                    dialog.RequestWindowFeature(Android.Views.WindowFeatures.NoTitle);
+                    dialog.RequestWindowFeature((int)Android.Views.WindowFeatures.NoTitle);
                     dialog.SetContentView(Resource.Layout.ImagePicker);
                     dialog.Show();
                     RelativeLayout relativelayouttitlebar = dialog.FindViewById<RelativeLayout>(Resource.Id.relativelayouttitlebar);

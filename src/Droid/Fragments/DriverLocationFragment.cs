@@ -11,7 +11,6 @@ using Android.Widget;
 using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Adapter;
 using MeltaVo.Droid.Helper;
-using MeltaVo.Models;
 using MeltaVo.Services;
 using Exception = System.Exception;
 

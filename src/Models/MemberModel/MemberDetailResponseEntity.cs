@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MeltaVo.Models.Common;
 
 namespace MeltaVo.Models.MemberModel
 {
