@@ -1,7 +1,6 @@
 using MeltaVo.Models.RequestTrip;
 using Google.Android.Material.FloatingActionButton;
 using System.Collections.Generic;
-using static MeltaVo.Views.ReservationsListView;
 
 namespace MeltaVo
 {
@@ -142,6 +141,14 @@ namespace MeltaVo
         public const string SubContractorDriver = "SubContractorDriver";
         public const string Member = "Member";
         public const string Provider = "Provider";
+
+        /// <summary>
+        /// Reply StatusCode of a successful call; the sign-in grant type; the form content-type header.
+        /// </summary>
+        public const int SUCCESS_RESULT = 200;
+        public const string GRANT_TYPE = "password";
+        public const string CONTENT_TYPE = "Content-Type";
+        public const string APPLICATION_X_WWW_FORM_URLENCODED = "application/x-www-form-urlencoded";
 
         public const string alert = "Alert";
         public const string confirm = "Confirm";

@@ -12,10 +12,8 @@ using AndroidX.RecyclerView.Widget;
 using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Adapter;
 using MeltaVo.Droid.Helper;
-using MeltaVo.Droid.Helpers;
 using MeltaVo.Enums;
 using MeltaVo.Models.RequestTrip;
-using MeltaVo.Models.ReviewTrip;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -23,8 +21,6 @@ using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
-using static Android.Resource;
-using static AndroidX.RecyclerView.Widget.RecyclerView;
 using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace MeltaVo.Droid.Fragments
