@@ -1,5 +1,4 @@
 using MeltaVo.Models.RequestTrip;
-using Google.Android.Material.FloatingActionButton;
 using System.Collections.Generic;
 
 namespace MeltaVo

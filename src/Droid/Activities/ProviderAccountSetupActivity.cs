@@ -5,7 +5,6 @@ using Android.App;
 using Android.Content;
 using Android.Net;
 using Android.OS;
-using Android.Text.Method;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

@@ -5,7 +5,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Text;
-using Android.Text.Method;
 using Android.Text.Style;
 using Android.Views;
 using Android.Widget;

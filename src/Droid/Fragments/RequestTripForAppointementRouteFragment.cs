@@ -13,7 +13,6 @@ using Google.Places;
 using Android.Gms.Maps.Model;
 using MeltaVo.Droid.Activities;
 using Android.Graphics;
-using Google.Places.Widget;
 using Android.App;
 using Color = Android.Graphics.Color;
 using Android.Views.InputMethods;

@@ -100,6 +100,7 @@ namespace AndroidX.Fragment.App
         public virtual bool IsAdded => Activity != null && !removing;
         public virtual bool IsVisible => IsAdded && View != null && View.Visibility == ViewStates.Visible;
         public virtual Android.Content.Res.Resources Resources => Activity?.Resources ?? Android.Content.Res.Resources.System;
+        public virtual LayoutInflater LayoutInflater => LayoutInflater.From(Activity);
         public virtual FragmentManager FragmentManager => manager;
         public virtual FragmentManager ParentFragmentManager => manager;
         FragmentManager childFragmentManager;

@@ -1,0 +1,42 @@
+using Xunit;
+using System.Net;
+using System.Net.Sockets;
+using AndroidHost;
+using MeltaVo.Server;
+using Microsoft.AspNetCore.Builder;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MeltaVo.Tests
+{
+    /// <summary>The replacement server, started in-process on a free loopback port, once for all tests.</summary>
+    public sealed class ServerFixture : IAsyncLifetime
+    {
+        public WebApplication App { get; private set; }
+        public string Url { get; private set; }
+
+        public async Task InitializeAsync()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Url = "http://127.0.0.1:" + port;
+            App = await ServerEntry.StartAsync(Url);
+        }
+
+        public async Task DisposeAsync() => await App.StopAsync();
+
+        /// <summary>A freshly installed app on a new device pointed at this server; the launcher is started.</summary>
+        public AndroidDevice NewDevice(out string screen)
+        {
+            var data = Path.Combine(Path.GetTempPath(), "meltavo-test-" + Guid.NewGuid().ToString("N"));
+            var device = MeltaVo.Device.Program.Boot(Url, data);
+            screen = device.Start();
+            return device;
+        }
+    }
+
+    [CollectionDefinition("app")]
+    public sealed class AppCollection : ICollectionFixture<ServerFixture> { }
+}
