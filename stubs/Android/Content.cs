@@ -126,7 +126,18 @@ namespace Android.Content
                 return p;
             }
         }
-        public static void Reset() { lock (files) files.Clear(); }
+        /// <summary>A new device: every open preferences file reloads its values from the new data folder.</summary>
+        public static void Reset()
+        {
+            lock (files)
+            {
+                foreach (var p in files.Values)
+                {
+                    p.values.Clear();
+                    foreach (var kv in OnLoad?.Invoke(p.name) ?? new Dictionary<string, object>()) p.values[kv.Key] = kv.Value;
+                }
+            }
+        }
         public IDictionary<string, object> All => new Dictionary<string, object>(values);
         public bool Contains(string key) => values.ContainsKey(key);
         T Read<T>(string key, T defValue) => values.TryGetValue(key, out var v) && v is T t ? t : defValue;

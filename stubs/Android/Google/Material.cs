@@ -104,6 +104,7 @@ namespace Google.Android.Material.Tabs
             public virtual string Text { get; set; }
             /// <summary>A tap on the tab.</summary>
             public virtual void Select() => parent.SelectTab(this);
+            public virtual bool IsSelected => parent.selected == this;
         }
 
         public partial interface IOnTabSelectedListener : global::Android.Runtime.IJavaObject
