@@ -37,6 +37,17 @@ namespace MeltaVo.Tests
         }
     }
 
+    public static class DeviceSteps
+    {
+        /// <summary>Signs in on the sign-in screen with typed commands; returns the screen after it.</summary>
+        public static string SignIn(this AndroidDevice device, string email, string password)
+        {
+            device.Execute("type editEmail " + email);
+            device.Execute("type editPassword " + password);
+            return device.Execute("tap btnSignin");
+        }
+    }
+
     [CollectionDefinition("app")]
     public sealed class AppCollection : ICollectionFixture<ServerFixture> { }
 }

@@ -3,6 +3,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Views;
+using Android.Webkit;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using MeltaVo.Droid.Helper;
@@ -26,6 +27,7 @@ namespace MeltaVo.Droid.Activities
             SetContentView(Resource.Layout.TermsConditionsLayout);
             btnAccept = FindViewById<Button>(Resource.Id.btnAccept);
             btnReject = FindViewById<Button>(Resource.Id.btnReject);
+            FindViewById<WebView>(Resource.Id.webViewTermsCondition).LoadData(GetString(Resource.String.TermConditionText), "text/html", "utf-8");
             btnAccept.SetOnClickListener(this);
             btnReject.SetOnClickListener(this);
         }

@@ -226,13 +226,14 @@ namespace AndroidHost
             var name = view.Id > 0 ? Resources.Name("Id", view.Id) : null;
             var text = (view as TextView)?.Text;
             if (view is Android.Webkit.WebView web) text = web.Data;
-            if (name != null || !string.IsNullOrEmpty(text))
+            if (name != null || !string.IsNullOrEmpty(text) || (view is ImageView shown && shown.ImageResource != 0))
             {
                 sb.Append(new string(' ', depth * 2));
                 if (name != null) sb.Append('[').Append(name).Append("] ");
                 sb.Append(view.GetType().Name);
                 if (!string.IsNullOrEmpty(text)) sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
                 if (view is TextView field && string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(field.Hint)) sb.Append(" hint \"").Append(field.Hint).Append('"');
+                if (view is ImageView image && image.ImageResource != 0) sb.Append(" image ").Append(Resources.Name("Drawable", image.ImageResource));
                 if (view is CompoundButton box) sb.Append(box.Checked ? " (checked)" : " (unchecked)");
                 if (!view.Enabled) sb.Append(" (disabled)");
                 if (view is TextView tv && !string.IsNullOrEmpty(tv.Error)) sb.Append(" error: ").Append(tv.Error);
