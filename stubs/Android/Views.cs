@@ -79,8 +79,28 @@ namespace Android.Views
         public virtual View RootView { get { View v = this; while (v.Parent is View p) v = p; return v; } }
         public virtual bool Post(Action action) { Android.App.ActivityHost.Post(action); return true; }
         public virtual bool PostDelayed(Action action, long delayMillis) => Post(action);
-        public virtual bool RequestFocus() { IsFocused = true; return true; }
-        public virtual void ClearFocus() { IsFocused = false; }
+        /// <summary>Moves the window's focus here: the view that had it hears it lose focus, then this one hears it gain it.</summary>
+        public virtual bool RequestFocus()
+        {
+            if (IsFocused) return true;
+            FocusedIn(RootView)?.RaiseFocusChange(false);
+            RaiseFocusChange(true);
+            return true;
+        }
+        public virtual void ClearFocus() { if (IsFocused) RaiseFocusChange(false); }
+        static View FocusedIn(View view)
+        {
+            if (view.IsFocused) return view;
+            if (view is ViewGroup group)
+            {
+                foreach (var child in group.Children)
+                {
+                    var focused = FocusedIn(child);
+                    if (focused != null) return focused;
+                }
+            }
+            return null;
+        }
         public virtual void SetBackgroundColor(Android.Graphics.Color color) { BackgroundColor = color; }
         public Android.Graphics.Color BackgroundColor { get; private set; }
         public virtual void SetBackgroundResource(int resid) { BackgroundResource = resid; }

@@ -19,8 +19,11 @@ namespace MeltaVo.Server
             var builder = WebApplication.CreateBuilder();
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             builder.WebHost.UseUrls(url);
+            var store = Store.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            // Tests read and change the data through app.Services (GetRequiredService<Store>()).
+            builder.Services.AddSingleton(store);
             var app = builder.Build();
-            Routes.Map(app, Store.Load(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+            Routes.Map(app, store);
             await app.StartAsync();
             return app;
         }

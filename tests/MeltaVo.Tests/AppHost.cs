@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using AndroidHost;
 using MeltaVo.Server;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -14,6 +15,8 @@ namespace MeltaVo.Tests
     {
         public WebApplication App { get; private set; }
         public string Url { get; private set; }
+        /// <summary>The server's data (take Store.Gate while reading or changing it).</summary>
+        public Store Store => App.Services.GetRequiredService<Store>();
 
         public async Task InitializeAsync()
         {

@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Content;
+using Android.Hardware.Fingerprints;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -12,6 +13,7 @@ namespace MeltaVo.Droid.Activities
     /// <summary>
     /// Sign-in screen: checks the typed e-mail and password, stores them and signs in through
     /// Utility.HitSignInAPI; also sends the forgotten-password mail and opens account creation.
+    /// With the fingerprint setting on, a recognised finger signs in with the stored credentials.
     /// </summary>
     [Activity(WindowSoftInputMode = SoftInput.StateAlwaysHidden)]
     public class SignInActivity : AppCompatActivity, View.IOnClickListener
@@ -38,6 +40,15 @@ namespace MeltaVo.Droid.Activities
             if (SplashActivity.sharedPreferences.GetBoolean(GetString(Resource.String.isRemembered), false))
             {
                 editEmail.Text = SplashActivity.sharedPreferences.GetString("email", string.Empty);
+            }
+
+            // True when the device has no usable fingerprint; the member's settings then hide the switch.
+            FingerprintManager fingerprintManager = (FingerprintManager)GetSystemService(FingerprintService);
+            Constants.isFingerprintOnDevice = fingerprintManager == null || !fingerprintManager.IsHardwareDetected || !fingerprintManager.HasEnrolledFingerprints;
+            if (!Constants.isFingerprintOnDevice && SplashActivity.sharedPreferences.GetBoolean(GetString(Resource.String.RequestFingerOnKey), false))
+            {
+                // A recognised finger signs in with the stored credentials.
+                new FingerprintHandler(this).StartAuthentication(fingerprintManager, null);
             }
         }
 

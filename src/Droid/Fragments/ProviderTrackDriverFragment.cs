@@ -113,7 +113,7 @@ namespace MeltaVo.Droid.Fragments
         }
         public async void StartHub()
         {
-            hubconnection = new HubConnection("http://203.0.113.10:8081/");
+            hubconnection = new HubConnection(Constants.hubURL);
             chathubProxy = hubconnection.CreateHubProxy("MainClass");
             chathubProxy.On<MyLocation>("SendLocation", (location) =>
             {

@@ -1222,7 +1222,7 @@ namespace MeltaVo.Droid.Helper
                 }
                 else
                 {
-                    return 0;
+                    return 5;
                 }
             }
             catch (System.Exception e)

@@ -124,6 +124,11 @@ namespace AndroidHost
                 var hint = (string)element.Attribute(android + "hint");
                 if (hint != null) text.Hint = Text(hint);
             }
+            var src = (string)element.Attribute(android + "src");
+            if (src != null && src.StartsWith("@drawable/") && view is Android.Widget.ImageView image)
+            {
+                image.SetImageResource(Id("Drawable", src.Substring(10)));
+            }
             if ((string)element.Attribute(android + "checked") == "true")
             {
                 type.GetProperty("Checked")?.SetValue(view, true);
