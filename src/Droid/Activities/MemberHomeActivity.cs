@@ -184,10 +184,10 @@ namespace MeltaVo.Droid.Activities
                 }
                 if (fragment != null)
                 {
-                    // The entry is added under the menu item's name, and the drawer row at
-                    // position + 1 is marked as checked.
+                    // The entry is added under the menu item's name, and the tapped drawer row
+                    // is marked as checked.
                     SupportFragmentManager.BeginTransaction().AddToBackStack(item).Replace(Resource.Id.content_frame, fragment).Commit();
-                    drawerListView.SetItemChecked(position + 1, true);
+                    drawerListView.SetItemChecked(position, true);
                 }
                 drawerLayout.CloseDrawers();
             }
@@ -874,7 +874,7 @@ namespace MeltaVo.Droid.Activities
 
                     ServiceHelper serviceHelper = new ServiceHelper();
                     string json = "";
-                    var result = await serviceHelper.GetRequest(json, BaseContext.Resources.GetString(Resource.String.memberget), true, slist, BaseContext.Resources.GetString(Resource.String.txtPleaseWait));
+                    var result = await serviceHelper.GetRequest(json, BaseContext.Resources.GetString(Resource.String.memberget), true, slist, "GET");
 
                     if (!string.IsNullOrEmpty(result))
                     {
