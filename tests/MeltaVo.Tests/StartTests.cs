@@ -210,14 +210,14 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
-        public void SignOut_ShowsSignInAndRefusesTheOldToken()
+        public void SignOut_FromMemberMenu_ShowsSignInAndRefusesTheOldToken()
         {
             var device = server.NewDevice(out _);
             device.SignIn("bob.brown@meltavo.example", "Member#Pass1");
             var token = SplashActivity.sharedPreferences.GetString("token", null);
 
-            device.Ui.Invoke(() => new MeltaVo.Droid.Helper.Utility(device.Top).LogoutAPI());
-            var screen = device.Idle();
+            device.Execute("tap imgHamburger");
+            var screen = device.Execute("tap left_drawer 5");
             Relaunch(device, out var next);
 
             Assert.StartsWith("== SignInActivity", screen);
