@@ -53,12 +53,31 @@ namespace Java.Lang
         public override int GetHashCode() => value.GetHashCode();
     }
 
-    public partial class Integer : Object
+    /// <summary>Convertible like Mono.Android's boxed numbers, so Convert.ToInt32(view.Tag) reads the value.</summary>
+    public partial class Integer : Object, IConvertible
     {
         public int Value { get; }
         public Integer(int value) { Value = value; }
         public int IntValue() => Value;
         public override string ToString() => Value.ToString();
+        IConvertible Convertible => Value;
+        public TypeCode GetTypeCode() => TypeCode.Int32;
+        bool IConvertible.ToBoolean(IFormatProvider provider) => Convertible.ToBoolean(provider);
+        byte IConvertible.ToByte(IFormatProvider provider) => Convertible.ToByte(provider);
+        char IConvertible.ToChar(IFormatProvider provider) => Convertible.ToChar(provider);
+        DateTime IConvertible.ToDateTime(IFormatProvider provider) => Convertible.ToDateTime(provider);
+        decimal IConvertible.ToDecimal(IFormatProvider provider) => Convertible.ToDecimal(provider);
+        double IConvertible.ToDouble(IFormatProvider provider) => Convertible.ToDouble(provider);
+        short IConvertible.ToInt16(IFormatProvider provider) => Convertible.ToInt16(provider);
+        int IConvertible.ToInt32(IFormatProvider provider) => Value;
+        long IConvertible.ToInt64(IFormatProvider provider) => Value;
+        sbyte IConvertible.ToSByte(IFormatProvider provider) => Convertible.ToSByte(provider);
+        float IConvertible.ToSingle(IFormatProvider provider) => Value;
+        string IConvertible.ToString(IFormatProvider provider) => Value.ToString(provider);
+        object IConvertible.ToType(Type conversionType, IFormatProvider provider) => Convertible.ToType(conversionType, provider);
+        ushort IConvertible.ToUInt16(IFormatProvider provider) => Convertible.ToUInt16(provider);
+        uint IConvertible.ToUInt32(IFormatProvider provider) => Convertible.ToUInt32(provider);
+        ulong IConvertible.ToUInt64(IFormatProvider provider) => Convertible.ToUInt64(provider);
     }
 
     public partial class Boolean : Object

@@ -263,7 +263,7 @@ namespace MeltaVo.Droid.Adapter
                 Fragment fragment = null;
                 fragment = new ReservationOrderDetailFragment(context);
                 // The fragment is added to the back stack so Back returns to this list.
-                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.relative, fragment).AddToBackStack(null).Commit();
+                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment).AddToBackStack(null).Commit();
             }
             catch (Exception except)
             {

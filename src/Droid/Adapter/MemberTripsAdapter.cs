@@ -164,7 +164,7 @@ namespace MeltaVo.Droid.Adapter
             Fragment cFragment = null;
             cFragment = new MemberTripViewFragment(context);
             // Adding to the back stack lets Back return to this list.
-            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.placeholder, cFragment, null).AddToBackStack(null).Commit();
+            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, cFragment, null).AddToBackStack(null).Commit();
         }
     }
 }

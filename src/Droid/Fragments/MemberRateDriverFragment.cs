@@ -61,7 +61,7 @@ namespace MeltaVo.Droid.Fragments
                 // The heading is looked up on the host activity, not in this fragment's layout,
                 // because the title bar belongs to the activity. The lookup runs in OnCreate, so
                 // OnCreateView can set its text later.
-                txtHeading = context.FindViewById<TextView>(Resource.Id.txtFrgtTitle);
+                txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeading);
             }
             catch (Exception E)
             {
@@ -465,9 +465,10 @@ namespace MeltaVo.Droid.Fragments
                             MemberHomeFragment.selectedTab = Constants.current;
                             AndroidX.Fragment.App.Fragment frgtmemberhome = null;
                             frgtmemberhome = new MemberHomeFragment(context);
-                            // The replace is added to the back stack, so Back from the home screen
-                            // can return to this rating screen.
-                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frameviewholder, frgtmemberhome, "TabDriverFragment").AddToBackStack(null).Commit();
+                            // The home screen is the page shown now, so Back from it leaves the app
+                            // instead of returning to this rating screen.
+                            MemberHomeActivity.MemberAppPageName = "My Reservations";
+                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, frgtmemberhome, "TabDriverFragment").AddToBackStack(null).Commit();
                         }
                         else
                         {

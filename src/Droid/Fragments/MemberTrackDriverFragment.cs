@@ -174,7 +174,7 @@ namespace MeltaVo.Droid.Fragments
             providerMemberTripsEntity = JsonConvert.DeserializeObject<ProviderMemberTripsEntity>(strProviderMemberTripsEntity);
             MemberHomeActivity.MemberAppPageName = nameof(MemberTrackDriverFragment);
 
-            txtHeading = context.FindViewById<TextView>(Resource.Id.header_textview_heading);
+            txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeading);
             txtHeading2 = context.FindViewById<TextView>(Resource.Id.header_textview_heading2);
             txtDriverName = view.FindViewById<TextView>(Resource.Id.txtDriverName);
             txtDriver = view.FindViewById<TextView>(Resource.Id.txtDriver);
@@ -356,7 +356,7 @@ namespace MeltaVo.Droid.Fragments
                 // added to the back stack, so Back returns here.
                 Fragment fragment = null;
                 fragment = new MemberRateDriverFragment(context);
-                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.MainFrameLayout, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
+                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
             }
             catch (System.Exception ex)
             {
@@ -651,7 +651,7 @@ namespace MeltaVo.Droid.Fragments
 
                             Fragment fragment = null;
                             fragment = new MemberRateDriverFragment(context);
-                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.MainFrameLayout, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
+                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
                         }
                     }
                 }

@@ -35,6 +35,7 @@ namespace MeltaVo.Droid.Fragments
         ArrayAdapter<string> adapter;
         Spinner spinner1;
         int spinerPosition = 0;
+        bool isReasonChosen;
         List<CancellationReason> cancellationReason;
         MemberTripCancellationEntity memberTripCancellationEntity = new MemberTripCancellationEntity();
         ProviderMemberTripsEntity providerMemberTripsEntity;
@@ -64,7 +65,7 @@ namespace MeltaVo.Droid.Fragments
             try
             {
                 //header text
-                txtHeading = memberHomeActivity.FindViewById<TextView>(Resource.Id.txtHeadingConfirm);
+                txtHeading = memberHomeActivity.FindViewById<TextView>(Resource.Id.txtHeading);
             }
             catch (Exception exception)
             {
@@ -198,9 +199,13 @@ namespace MeltaVo.Droid.Fragments
                     answers.Add(new Answers { QuestionId = questionId });
                     SetFeedbackEntity setFeedbackEntity = new SetFeedbackEntity();
                     setFeedbackEntity.Answers = answers;
-                    // Every selection opens the confirmation. This includes the one the spinner
-                    // fires by itself after its adapter is set.
-                    CustomCancellationPopup();
+                    // The first selection is the one the spinner fires by itself after its adapter
+                    // is set; only the rider's own selections open the confirmation.
+                    if (isReasonChosen)
+                    {
+                        CustomCancellationPopup();
+                    }
+                    isReasonChosen = true;
                 }
         }
         //Dialog box reason for cancellation
@@ -295,9 +300,10 @@ namespace MeltaVo.Droid.Fragments
                         Toast.MakeText(memberHomeActivity, (string)json["Message"], ToastLength.Long).Show();
                         AndroidX.Fragment.App.Fragment memberHomeFragment = null;
                         memberHomeFragment = new MemberHomeFragment(memberHomeActivity);
-                        // The home screen replaces this fragment. Because of AddToBackStack, back
-                        // returns to this screen.
-                        memberHomeActivity.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.fragmentMemberHomePage, memberHomeFragment, "TabDriverFragment").AddToBackStack(null).Commit();
+                        // The home screen replaces this fragment and is the page shown now, so
+                        // Back from it leaves the app instead of returning to this screen.
+                        MemberHomeActivity.MemberAppPageName = "My Reservations";
+                        memberHomeActivity.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, memberHomeFragment, "TabDriverFragment").AddToBackStack(null).Commit();
                     }
                     else
                     {
@@ -367,8 +373,8 @@ namespace MeltaVo.Droid.Fragments
                                 spinner1.Adapter = adapter;
                                 // The handler is attached after the adapter is set. Running this
                                 // method more than once would attach it again.
+                                isReasonChosen = false;
                                 spinner1.ItemSelected += spinner_ItemSelected;
-                                spinner1.SetSelection(adapter.GetPosition(questions));
                             }
                         }
                     }

@@ -482,9 +482,9 @@ namespace MeltaVo.Droid.Fragments
                     Constants.isNotificationRecevied = false;
                     AndroidX.Fragment.App.Fragment fragment = null;
                     fragment = new MemberTrackDriverFragment(context);
-                    // Replaces this screen in the activity's tab frame and adds it to the back
+                    // Replaces this screen in the activity's content frame and adds it to the back
                     // stack, so Back returns here.
-                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.tabFrame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                     break;
                 case Resource.Id.btnCancelTrip:
                     Helper.Utility utility = new Helper.Utility(context);
@@ -497,7 +497,7 @@ namespace MeltaVo.Droid.Fragments
                     }
                     AndroidX.Fragment.App.Fragment fragment1 = null;
                     fragment1 = new MemberTripCancellationFragment(context);
-                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.tabFrame, fragment1, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment1, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                     break;
                 case Resource.Id.btnRateYourRide:
                     Helper.Utility utility2 = new Helper.Utility(context);
@@ -508,7 +508,7 @@ namespace MeltaVo.Droid.Fragments
                     }
                     AndroidX.Fragment.App.Fragment fragment3 = null;
                     fragment3 = new MemberRateDriverFragment(context);
-                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.tabFrame, fragment3, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment3, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                     break;
             }
 

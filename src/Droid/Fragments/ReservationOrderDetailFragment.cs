@@ -226,9 +226,8 @@ namespace MeltaVo.Droid.Fragments
                 txtLOSValue.Text = reservationdetailsReposone.ReservationOrderDetails[0].LOS;
 
                 string createTagValue = SplashActivity.sharedPreferences.GetString("CreateTagValue", null);
-                // Trim throws on a null Tag, which skips the rest of the setup, including the leg
-                // rows.
-                string tagValue = reservationdetailsReposone.ReservationOrderDetails[0].Tag.Trim();
+                // A reservation without a tag leaves the specification empty.
+                string tagValue = reservationdetailsReposone.ReservationOrderDetails[0].Tag?.Trim();
                 txtSpecificationValue.Text = tagValue;
                 txttripCount.Text = countTrip.ToString();
                 if (utility == null)

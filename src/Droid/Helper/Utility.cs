@@ -495,7 +495,7 @@ namespace MeltaVo.Droid.Helper
             polyLineRequest.DestinationLong = latLngDO.Longitude.ToString();
 
             polyLineResponse = await GetPolyLineAPI(polyLineRequest);
-            if (polyLineResponse != null)
+            if (polyLineResponse?.Result != null)
             {
                 context.RunOnUiThread(() =>
                 {
@@ -637,7 +637,7 @@ namespace MeltaVo.Droid.Helper
             polyLineRequest.DestinationLong = latLngDO.Longitude.ToString();
 
             polyLineResponse = await GetPolyLineAPI(polyLineRequest);
-            if (polyLineResponse != null)
+            if (polyLineResponse?.Result != null)
             {
                 FnSetDirectionQueryAPI(polyLineResponse);
             }

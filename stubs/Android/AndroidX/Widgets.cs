@@ -73,6 +73,14 @@ namespace AndroidX.SwipeRefreshLayout.Widget
             Refreshing = true;
             Refresh?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>The device has no swipe command: a tap on the layout stands for the pull-down gesture.</summary>
+        public override bool PerformClick()
+        {
+            if (!Enabled || Refreshing) return false;
+            PerformRefresh();
+            return true;
+        }
     }
 }
 
