@@ -2817,6 +2817,9 @@ namespace MeltaVo.Droid
 			
 			// aapt resource value: 0x7f0803a9
 			public const int warnimgImage = 2131231657;
+			
+			// aapt resource value: 0x7f0803aa
+			public const int btnProvider = 2131231658;
 		}
 		
 		public partial class Layout
@@ -3954,6 +3957,12 @@ namespace MeltaVo.Droid
 			
 			// aapt resource value: 0x7f0d0281
 			public const int zipEmpty = 2131559041;
+			
+			// aapt resource value: 0x7f0d0282
+			public const int lastname_valid = 2131559042;
+			
+			// aapt resource value: 0x7f0d0283
+			public const int zipcode_valid = 2131559043;
 		}
 		
 		public partial class Drawable

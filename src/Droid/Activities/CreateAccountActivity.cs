@@ -61,6 +61,7 @@ namespace MeltaVo.Droid.Activities
             txtHeading = FindViewById<TextView>(Resource.Id.txtCreateAccountheading);
             btnMember = FindViewById<Button>(Resource.Id.btnMember);
             btnDriver = FindViewById<Button>(Resource.Id.btnDriver);
+            btnProvider = FindViewById<Button>(Resource.Id.btnProvider);
             btnBack = FindViewById<Button>(Resource.Id.btnBack);
             txtAreYoua = FindViewById<TextView>(Resource.Id.txtAreYoua);
             _imageView = FindViewById<ImageView>(Resource.Id.imageView);
@@ -75,6 +76,7 @@ namespace MeltaVo.Droid.Activities
             btnChooseGallery = FindViewById<Button>(Resource.Id.btnChooseGallery);
             btnMember.SetOnClickListener(this);
             btnDriver.SetOnClickListener(this);
+            btnProvider.SetOnClickListener(this);
             btnBack.SetOnClickListener(this);
             imgCross.SetOnClickListener(this);
             btnTakePhoto.SetOnClickListener(this);
@@ -104,6 +106,9 @@ namespace MeltaVo.Droid.Activities
                 case Resource.Id.btnDriver:
                     PopupAlert popupAlert = new PopupAlert(this);
                     popupAlert.ShowAlertDialogWithOK(this.Resources.GetString(Resource.String.titleComingSoonPopups), this.Resources.GetString(Resource.String.driverComingSoon));
+                    break;
+                case Resource.Id.btnProvider:
+                    StartActivity(new Intent(this, typeof(ProviderAccountSetupActivity)));
                     break;
                 case Resource.Id.btnChooseGallery:
                     var imageIntent = new Intent();

@@ -123,9 +123,14 @@ namespace MeltaVo.Droid.Activities
                     ServiceHelper serviceHelper = new ServiceHelper();
 
                     string requestContent = "";
-                    // The response is not examined, so the details screen opens whenever the
-                    // request finishes without throwing.
+                    // The details screen opens only when the server reports the code valid.
                     string response = await serviceHelper.GetRequest(requestContent, this.Resources.GetString(Resource.String.apiCheckProviderAccount), true, keyValues, this.Resources.GetString(Resource.String.emptyString), 1);
+                    AuthCodeResponseEntity authCodeResponseEntity = JsonConvert.DeserializeObject<AuthCodeResponseEntity>(response);
+                    if (authCodeResponseEntity.StatusCode != 200 || authCodeResponseEntity.IsValid != 1)
+                    {
+                        txtInputLayoutAuthorizationCode.Error = this.Resources.GetString(Resource.String.invalidCodeMessage);
+                        return;
+                    }
                     Intent intent = new Intent(this, typeof(ProviderAccountSetupDetailsActivity));
                     intent.SetFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
                     // The extra is keyed by the e-mail text itself; the details screen reads the

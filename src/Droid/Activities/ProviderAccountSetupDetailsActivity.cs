@@ -149,11 +149,11 @@ namespace MeltaVo.Droid.Activities
 
         public void OnDismiss(IDialogInterface dialog)
         {
-            // Reads a static field shared by every picker dialog, so a choice left over from an
-            // earlier dialog is picked up again here.
+            // -1 means the dialog closed without a choice, so the current state is kept.
             if (StateDialogActivity.position != -1)
             {
                 position = StateDialogActivity.position;
+                editState.Text = lstStates[position].Text;
             }
 
         }
@@ -257,8 +257,6 @@ namespace MeltaVo.Droid.Activities
         //Checks that all field are entered correctly.
         private bool IsValidateFields()
         {
-            // The state layout is not cleared here, so its error stays visible after a state is
-            // chosen.
             txtInputLayoutFirstname.ErrorEnabled = false;
             txtInputLayoutLastname.ErrorEnabled = false;
             txtInputLayoutMobile.ErrorEnabled = false;
@@ -266,6 +264,7 @@ namespace MeltaVo.Droid.Activities
             txtInputLayoutAddress.ErrorEnabled = false;
             txtInputLayoutSuite.ErrorEnabled = false;
             txtInputLayoutCity.ErrorEnabled = false;
+            txtInputLayoutState.ErrorEnabled = false;
             txtInputLayoutZip.ErrorEnabled = false;
             txtInputLayoutEmail.ErrorEnabled = false;
             txtInputLayoutPassword.ErrorEnabled = false;

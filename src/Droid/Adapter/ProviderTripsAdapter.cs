@@ -68,11 +68,13 @@ namespace MeltaVo.Droid.Adapter
                 txtPuValue.Text = item.PickupTime.ToUpper() + ", " + item.PickupAddress.ToUpper();
                 txtDoValue.Text = item.DropOffTime.ToUpper() + ", " + item.DropoffAddress.ToUpper();
                 txtTripDateValue.Text = item.DateOfService.ToString() + " - " + item.Rider.ToUpper();
-                // A handler is added on every bind, and recycled rows keep their old ones, so one
-                // tap can run several handlers, including those for trips the view showed before.
+                // The handler is added once, to a new row, and reads the row's trip from the Tag
+                // that every bind sets.
+                btnActive.Tag = position;
+                if (convertView == null)
                 btnActive.Click += (a, e) =>
                 {
-                    var j = JsonConvert.SerializeObject(item);
+                    var j = JsonConvert.SerializeObject(lstProviderMemberTripsEntity[(int)((View)a).Tag]);
                     // The trip is passed as JSON under "providerTripSelected" rather than through
                     // the fragment's arguments; Commit writes it synchronously before the fragment
                     // is created.

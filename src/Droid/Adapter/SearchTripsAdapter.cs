@@ -48,8 +48,8 @@ namespace MeltaVo.Droid.Adapter
                 + ", " + lstProviderMemberTripsEntity[position].DropoffAddress.ToUpper();
             myHolder.mtxtTripDateValue.Text = lstProviderMemberTripsEntity[position].DateOfService.ToString()
                 + " - " + lstProviderMemberTripsEntity[position].Rider.ToUpper();
-            // The button text is never reset on bind, so a recycled holder keeps "Add" or "Remove"
-            // from the position it showed before.
+            // The button text follows the selection, also on a recycled holder.
+            myHolder.mbtnAdd.Text = lstSelectedTrips.Contains(lstProviderMemberTripsEntity[position].TripLegId.ToString()) ? "Remove" : "Add";
             myHolder.mbtnAdd.Tag = position;
             myHolder.mbtnAdd.SetOnClickListener(this);
         }
@@ -84,8 +84,7 @@ namespace MeltaVo.Droid.Adapter
                 lstSelectedTrips.Remove(lstProviderMemberTripsEntity[position].TripLegId.ToString());
                 btn.Text = "Add";
             }
-            // Rebinds every row. Rows keep their current button text, because bind does not set
-            // it.
+            // Rebinds every row.
             NotifyDataSetChanged();
         }
 

@@ -95,10 +95,7 @@ namespace MeltaVo.Droid.Fragments
             editState.Focusable = false;
             editState.SetOnTouchListener(this);
 
-            // Both calls are async void and are not awaited, so they run at the same time.
-            // GetProiderDetail indexes lstStates, and if the states have not arrived yet that
-            // throws; the exception is caught and the fields stay empty.
-            GetStates();
+            // GetProiderDetail loads the states first, because it indexes lstStates.
             GetProiderDetail();
             return view;
         }
@@ -145,6 +142,7 @@ namespace MeltaVo.Droid.Fragments
         {
             try
             {
+                await GetStates();
                 using (MeltaVo.Droid.Helper.Utility util = new Helper.Utility(Activity))
                 {
                     var hasInternet = util.CheckInternetConnection();
@@ -272,7 +270,7 @@ namespace MeltaVo.Droid.Fragments
         /// Fills lstStates used by the state dialog and by GetProiderDetail. Failures are
         /// swallowed, which leaves lstStates null.
         /// </summary>
-        private async void GetStates()
+        private async System.Threading.Tasks.Task GetStates()
         {
             try
             {
@@ -424,8 +422,7 @@ namespace MeltaVo.Droid.Fragments
                 {
                     if (!TEXT_REGEX.IsMatch(editLastName.Text.Trim()))
                     {
-                        // The last name and zip format errors both use the firstname_valid string.
-                        txtInputLayoutLastname.Error = Resources.GetString(Resource.String.firstname_valid);
+                        txtInputLayoutLastname.Error = Resources.GetString(Resource.String.lastname_valid);
                         isValid = false;
                     }
                 }
@@ -433,7 +430,7 @@ namespace MeltaVo.Droid.Fragments
                 {
                     if (!ZIPCODE_REGEX.IsMatch(editZip.Text.Trim()))
                     {
-                        txtInputLayoutZip.Error = Resources.GetString(Resource.String.firstname_valid);
+                        txtInputLayoutZip.Error = Resources.GetString(Resource.String.zipcode_valid);
                         isValid = false;
                     }
                 }

@@ -90,9 +90,6 @@ namespace MeltaVo.Droid.Fragments
             ProviderAddTripRequestEntity providerAddTripRequestEntity = new ProviderAddTripRequestEntity();
             // Leg IDs are sent as one comma-separated string, e.g. ["12","40"] becomes "12,40".
             providerAddTripRequestEntity.TripLegIds = string.Join(",", SearchTripsAdapter.lstSelectedTrips);
-            // The shared selection is cleared before the network check, so when there is no
-            // connection the chosen legs are already lost.
-            SearchTripsAdapter.lstSelectedTrips = null;
             using (Utility util = new Utility(this.Activity))
             {
                 bool isInternetAvail = util.CheckInternetConnection();
@@ -118,6 +115,7 @@ namespace MeltaVo.Droid.Fragments
                     // any other value the message from the service is shown.
                     if (data.StatusCode == 200 && data.HasError == 0)
                     {
+                        SearchTripsAdapter.lstSelectedTrips.Clear();
                         AndroidX.Fragment.App.Fragment fragment = null;
 
                         fragment = new ProviderHomeFragment(providerHomeActivity);

@@ -207,7 +207,7 @@ namespace MeltaVo.Droid.Fragments
             switch(id)
             {
                 case Resource.Id.btnCallCenter:
-                    var uri = Uri.Parse(Resources.GetString(Resource.String.phoneNumber) + "5550100123");
+                    var uri = Uri.Parse(Resources.GetString(Resource.String.phoneNumber) + providerMemberTripsEntity.CallCenterNumber);
                     var intent = new Intent(Intent.ActionDial, uri);
                     StartActivity(intent);
                     break;
@@ -215,7 +215,7 @@ namespace MeltaVo.Droid.Fragments
                     Fragment fragment = null;
                     fragment = new ProviderHomeFragment(context);
                     ((FragmentActivity)context).SupportFragmentManager.BeginTransaction().
-                        Replace(Resource.Id.container, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
+                        Replace(Resource.Id.contentFrame, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
                     break;
             }
         }

@@ -73,6 +73,7 @@ namespace MeltaVo.Droid.Fragments
             txtPuValue.Text = providerMemberTripsEntity.PickupTime + ", " + providerMemberTripsEntity.PickupAddress + ", " + providerMemberTripsEntity.PickUpCity + ", " + providerMemberTripsEntity.PickupSate + ", " + providerMemberTripsEntity.PickUpZipcode;
             txtDoValue.Text = providerMemberTripsEntity.DropOffTime + ", " + providerMemberTripsEntity.DropoffAddress + ", " + providerMemberTripsEntity.DropOffCity + ", " + providerMemberTripsEntity.DropOffState + ", " + providerMemberTripsEntity.DroppOffZipcode;
             txtTripDateValue.Text = providerMemberTripsEntity.DateOfService.Value.ToShortDateString();
+            txtStatusValue.Text = providerMemberTripsEntity.Status;
 
             btnTrackDriver.SetOnClickListener(this);
             btnCallCenter.SetOnClickListener(this);
@@ -151,7 +152,7 @@ namespace MeltaVo.Droid.Fragments
             switch(v.Id)
             {
                 case Resource.Id.btnCallCenter:
-                    var uri = Uri.Parse(Resources.GetString(Resource.String.phoneNumber) + "5550100123");
+                    var uri = Uri.Parse(Resources.GetString(Resource.String.phoneNumber) + providerMemberTripsEntity.CallCenterNumber);
                     var intent = new Intent(Intent.ActionDial, uri);
                     StartActivity(intent);
                     break;
@@ -159,7 +160,7 @@ namespace MeltaVo.Droid.Fragments
                     Fragment fragment = null;
                     fragment = new ProviderTrackDriverFragment(context);
                     ((FragmentActivity)context).SupportFragmentManager.BeginTransaction().
-                        Replace(Resource.Id.container, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
+                        Replace(Resource.Id.contentFrame, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
                     break;
             }
         }
@@ -169,6 +170,8 @@ namespace MeltaVo.Droid.Fragments
             map = googleMap;
             map.MapType = GoogleMap.MapTypeNormal;
             Helper.Utility utility = new Utility(context);
+            utility.ShowMarkerOnMap(providerMemberTripsEntity.PickupAddress, new LatLng(Convert.ToDouble(providerMemberTripsEntity.PickUpLatitude), Convert.ToDouble(providerMemberTripsEntity.PickUpLongitude)), map);
+            utility.ShowMarkerOnMap(providerMemberTripsEntity.DropoffAddress, new LatLng(Convert.ToDouble(providerMemberTripsEntity.DropOffLatitude), Convert.ToDouble(providerMemberTripsEntity.DropOffLongitude)), map, 1);
         }
     }
 }

@@ -61,15 +61,14 @@ namespace MeltaVo.Droid.Fragments
             swipeRefreshLayout = view.FindViewById<SwipeRefreshLayout>(Resource.Id.swiperefresh);
             // Setting style for swipe refresh
             swipeRefreshLayout.SetColorSchemeResources(new int[] { Android.Resource.Color.HoloBlueBright, Android.Resource.Color.HoloGreenLight, Android.Resource.Color.HoloOrangeLight, Android.Resource.Color.HoloRedLight });
-            // Pull-to-refresh only clears the spinner; it does not call LoadTrips again, so the
-            // list only changes when the view is recreated.
+            // Pull-to-refresh loads the trips again.
             swipeRefreshLayout.Refresh += HandleRefresh;
             LoadTrips(tripType);
             return view;
         }
         void HandleRefresh(object sender, EventArgs e)
         {
-            // This blocks sets the activity to not refreshing and has nothing to do with fetching data or anything.
+            LoadTrips(tripType);
             swipeRefreshLayout.Refreshing = false;
         }
         /// <summary>

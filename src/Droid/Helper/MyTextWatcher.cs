@@ -14,18 +14,14 @@ namespace MeltaVo.Droid.Helper
         }
 
         /// <summary>
-        /// Only text exactly 10 characters long goes through the format string. Any other length is
-        /// written back unchanged.
+        /// Ten digits are shown as (###)###-####; the text is set only when it changes, so setting
+        /// it does not come back here without end. Any other text is left as typed.
         /// </summary>
         public void AfterTextChanged(IEditable s)
         {
-            if (s.ToString().Length == 10)
+            if (s.ToString().Length == 10 && long.TryParse(s.ToString(), out long number))
             {
-                view.Text = string.Format("{0:(###)###-####}", s);
-            }
-            else
-	        {
-                view.Text = s.ToString();
+                view.Text = number.ToString("(###)###-####");
             }
         }
         public void BeforeTextChanged(ICharSequence s, int start, int count, int after)

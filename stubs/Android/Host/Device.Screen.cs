@@ -189,6 +189,13 @@ namespace AndroidHost
 
         static void Click(View view)
         {
+            // A tap is a touch (down, up) first: a touch listener that takes it stops the click; on a pull-to-refresh list it is the pull.
+            if (view is AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout pull)
+            {
+                pull.PerformRefresh();
+                return;
+            }
+            if (view.HasTouchHandler && view.RaiseTouch(new MotionEvent(MotionEventActions.Down, 0, 0)) | view.RaiseTouch(new MotionEvent(MotionEventActions.Up, 0, 0))) return;
             var clicked = view;
             while (clicked != null && !clicked.HasClickHandler && !(clicked is CompoundButton)) clicked = clicked.Parent as View;
             if (clicked is CompoundButton box && !box.HasClickHandler) box.Toggle();
