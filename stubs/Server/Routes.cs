@@ -14,6 +14,7 @@ namespace MeltaVo.Server
             var api = app.MapGroup("/api");
             MapAccount(app, api, store);
             MapMember(app, store);
+            MapProvider(app, store);
         }
     }
 }
