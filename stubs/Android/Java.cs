@@ -53,12 +53,32 @@ namespace Java.Lang
         public override int GetHashCode() => value.GetHashCode();
     }
 
-    public partial class Integer : Object
+    public partial class Integer : Object, IConvertible
     {
         public int Value { get; }
         public Integer(int value) { Value = value; }
         public int IntValue() => Value;
         public override string ToString() => Value.ToString();
+
+        // As in Mono.Android, a boxed Java integer converts like an int (Convert.ToInt32(view.Tag)).
+        IConvertible Int => Value;
+        public TypeCode GetTypeCode() => TypeCode.Int32;
+        public bool ToBoolean(IFormatProvider provider) => Int.ToBoolean(provider);
+        public byte ToByte(IFormatProvider provider) => Int.ToByte(provider);
+        public char ToChar(IFormatProvider provider) => Int.ToChar(provider);
+        public DateTime ToDateTime(IFormatProvider provider) => Int.ToDateTime(provider);
+        public decimal ToDecimal(IFormatProvider provider) => Int.ToDecimal(provider);
+        public double ToDouble(IFormatProvider provider) => Int.ToDouble(provider);
+        public short ToInt16(IFormatProvider provider) => Int.ToInt16(provider);
+        public int ToInt32(IFormatProvider provider) => Value;
+        public long ToInt64(IFormatProvider provider) => Value;
+        public sbyte ToSByte(IFormatProvider provider) => Int.ToSByte(provider);
+        public float ToSingle(IFormatProvider provider) => Value;
+        public string ToString(IFormatProvider provider) => Value.ToString(provider);
+        public object ToType(Type conversionType, IFormatProvider provider) => Int.ToType(conversionType, provider);
+        public ushort ToUInt16(IFormatProvider provider) => Int.ToUInt16(provider);
+        public uint ToUInt32(IFormatProvider provider) => Int.ToUInt32(provider);
+        public ulong ToUInt64(IFormatProvider provider) => Int.ToUInt64(provider);
     }
 
     public partial class Boolean : Object

@@ -124,8 +124,8 @@ namespace MeltaVo.Droid.Activities
                     llContainer.Visibility = ViewStates.Visible;
                     llPopup.Visibility = ViewStates.Gone;
                     break;
-                // This path does not set uploadValue to 1, so its result is read as a gallery URI.
                 case Resource.Id.btnTakePicture:
+                    uploadValue = 1;
                     OpenCamera();
                     break;
                 case Resource.Id.txtClose:
@@ -170,12 +170,11 @@ namespace MeltaVo.Droid.Activities
             }
             catch (System.Exception)
             {
-                throw;
             }
         }
 
         /// <summary>
-        /// Set to 1 only by the dialog's take-photo button; cleared after a camera result is shown.
+        /// Set to 1 by the take-picture buttons; cleared after a camera result is shown.
         /// </summary>
         public int uploadValue;
         /// <summary>

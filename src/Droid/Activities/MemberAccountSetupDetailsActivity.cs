@@ -219,7 +219,7 @@ namespace MeltaVo.Droid.Activities
                     // missing; the request is still built and sent with that empty value.
                     memberCreateAccountRequestEntity.MemberId = SplashActivity.sharedPreferences.GetString(Resources.GetString(Resource.String.MemberId), "");
                     // A gallery pick sets imgUri and its path goes into FilePath. A camera capture
-                    // only sets bitmap, which CreateMember sends when FilePath is empty.
+                    // clears imgUri and sets bitmap, which CreateMember sends when FilePath is empty.
                     if (imgUri != null)
                     {
                         Utility utility = new Utility(this);
@@ -425,7 +425,7 @@ namespace MeltaVo.Droid.Activities
                         }
                         var fileContent = Convert.FromBase64String(strBase64String);
                         var byteContent = new ByteArrayContent(fileContent);
-                        byteContent.Headers.Add(this.Resources.GetString(Resource.String.contentType), this.Resources.GetString(Resource.String.formData));
+                        byteContent.Headers.Add(this.Resources.GetString(Resource.String.contentType), this.Resources.GetString(Resource.String.octetStream));
                         // DateTime.Now.ToString() follows the current culture, so the file name
                         // can contain spaces, slashes or colons, for example "Profile
                         // Image1/2/2024 3:04:05 PM.png".
@@ -909,6 +909,7 @@ namespace MeltaVo.Droid.Activities
                     if (uploadValue == 1)
                     {
                         bitmap = (Bitmap)data.Extras.Get("data");
+                        imgUri = null;
                         imgProfile.Visibility = ViewStates.Visible;
                         imgProfile.SetImageBitmap(bitmap);
                         // The flags are swapped after each result (camera to 0, gallery to 1), but

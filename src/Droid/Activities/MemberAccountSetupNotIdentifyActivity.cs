@@ -41,7 +41,7 @@ namespace MeltaVo.Droid.Activities
             txtMemeberAccountSetup = FindViewById<TextView>(Resource.Id.txtMemeberAccountSetup);
             txtInfo = FindViewById<TextView>(Resource.Id.txtInfo);
             btnBack = FindViewById<Button>(Resource.Id.btnBack);
-            btnCallCallCenter = FindViewById<Button>(Resource.Id.btnBack);
+            btnCallCallCenter = FindViewById<Button>(Resource.Id.btnCallMe);
             btnBack.SetOnClickListener(this);
             btnCallCallCenter.SetOnClickListener(this);
             TextView[] textviews = { txtMemeberAccountSetup, txtInfo };

@@ -233,7 +233,7 @@ namespace MeltaVo.Droid.Activities
 
                     ServiceHelper serviceHelper = new ServiceHelper();
                     string url = "";
-                    var response = await serviceHelper.GetRequest(url, Resources.GetString(Resource.String.membersearch), true, lstData, Resources.GetString(Resource.String.wrong), 1);
+                    var response = await serviceHelper.GetRequest(url, Resources.GetString(Resource.String.membersearch), true, lstData, "POST", 1);
                     
                     string responseResult = response;
                   
@@ -300,6 +300,7 @@ namespace MeltaVo.Droid.Activities
                             }
                             alert.SetNegativeButton(Resources.GetString(Resource.String.cancel), (senderAlert, args) =>
                             {
+                                StartActivity(new Intent(this, typeof(MemberAccountSetupNotIdentifyActivity)));
                             });
                             var dialog = alert.Create();
                             dialog.Show();

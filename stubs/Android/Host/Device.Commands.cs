@@ -159,7 +159,7 @@ namespace AndroidHost
             }
             else
             {
-                data.SetData(Android.Net.Uri.Parse("file://" + Path.GetFullPath(file)));
+                data.SetData(AddMedia(Path.GetFullPath(file)));
             }
             if (stack.Contains(caller)) Call(caller, "OnActivityResult", requestCode, Result.Ok, data);
             return null;

@@ -189,6 +189,14 @@ namespace AndroidHost
 
         static void Click(View view)
         {
+            // A view with a touch listener gets the tap as a touch (down, then up) at its right end, where an end icon
+            // sits; the click follows only if neither was consumed, as on Android.
+            if (view.HasTouchHandler)
+            {
+                var down = view.RaiseTouch(new MotionEvent(MotionEventActions.Down, view.Right, view.Bottom));
+                var up = view.RaiseTouch(new MotionEvent(MotionEventActions.Up, view.Right, view.Bottom));
+                if (down || up) return;
+            }
             var clicked = view;
             while (clicked != null && !clicked.HasClickHandler && !(clicked is CompoundButton)) clicked = clicked.Parent as View;
             if (clicked is CompoundButton box && !box.HasClickHandler) box.Toggle();

@@ -123,6 +123,10 @@ namespace AndroidHost
                 if (value != null) text.Text = Text(value);
                 var hint = (string)element.Attribute(android + "hint");
                 if (hint != null) text.Hint = Text(hint);
+                // Compound drawables (left/start, top, right/end, bottom), as the app reads them back with GetCompoundDrawables.
+                int Drawable(params string[] names) => names.Select(n => ((string)element.Attribute(android + n) ?? "").Replace("@drawable/", "")).Where(n => n.Length > 0).Select(n => Id("Drawable", n)).FirstOrDefault();
+                int left = Drawable("drawableLeft", "drawableStart"), top = Drawable("drawableTop"), right = Drawable("drawableRight", "drawableEnd"), bottom = Drawable("drawableBottom");
+                if (left != 0 || top != 0 || right != 0 || bottom != 0) text.SetCompoundDrawablesWithIntrinsicBounds(left, top, right, bottom);
             }
             if ((string)element.Attribute(android + "checked") == "true")
             {
