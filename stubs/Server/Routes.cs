@@ -15,6 +15,7 @@ namespace MeltaVo.Server
             MapAccount(app, api, store);
             MapMember(app, store);
             MapProvider(app, store);
+            MapSignUp(app, store);
         }
     }
 }

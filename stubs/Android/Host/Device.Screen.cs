@@ -189,13 +189,19 @@ namespace AndroidHost
 
         static void Click(View view)
         {
-            // A tap is a touch (down, up) first: a touch listener that takes it stops the click; on a pull-to-refresh list it is the pull.
+            // A tap on a pull-to-refresh list is the pull. A view with a touch listener gets the tap as a touch (down, then up)
+            // at its right end, where an end icon sits; the click follows only if neither was consumed, as on Android.
             if (view is AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout pull)
             {
                 pull.PerformRefresh();
                 return;
             }
-            if (view.HasTouchHandler && view.RaiseTouch(new MotionEvent(MotionEventActions.Down, 0, 0)) | view.RaiseTouch(new MotionEvent(MotionEventActions.Up, 0, 0))) return;
+            if (view.HasTouchHandler)
+            {
+                var down = view.RaiseTouch(new MotionEvent(MotionEventActions.Down, view.Right, view.Bottom));
+                var up = view.RaiseTouch(new MotionEvent(MotionEventActions.Up, view.Right, view.Bottom));
+                if (down || up) return;
+            }
             var clicked = view;
             while (clicked != null && !clicked.HasClickHandler && !(clicked is CompoundButton)) clicked = clicked.Parent as View;
             if (clicked is CompoundButton box && !box.HasClickHandler) box.Toggle();
