@@ -26,12 +26,13 @@ namespace PushNotificationTest
         private static string place = string.Empty;
         static NotificationManager manager;
         private static int countNotification = 0;
-        // Throws on a data-only message, because GetNotification() returns null and nothing here
-        // checks for it.
+        // A data-only message has no notification part; its title is then the data's
+        // NotificationTitle.
         public override void OnMessageReceived(RemoteMessage message)
         {
-            var title = message.GetNotification().Title;
-            SendNotification(title, message.GetNotification().Body, message.Data);
+            var notification = message.GetNotification();
+            message.Data.TryGetValue(Constants.NotificationTitle, out string title);
+            SendNotification(notification?.Title ?? title, notification?.Body, message.Data);
             // Clears the background flag once a message is handled in the service.
             Constants.isNotificationBackground = false;
         }
@@ -61,11 +62,10 @@ namespace PushNotificationTest
                 // OneShot lets the intent fire only once.
                 var pendingIntent = PendingIntent.GetActivity(this, pending, intent, PendingIntentFlags.OneShot);
                 // Uses the channel from SplashActivity, and Android 8+ shows the notification only
-                // if that channel already exists. The title argument is ignored in favour of a
-                // fixed title.
+                // if that channel already exists.
                 var notificationBuilder = new NotificationCompat.Builder(this, SplashActivity.CHANNEL_ID)
                 .SetSmallIcon(MeltaVo.Droid.Resource.Mipmap.ic_launcher_round)
-                .SetContentTitle("TELBEZO-Go")
+                .SetContentTitle(messageTitle)
                 .SetContentText(messageBody)
                 .SetAutoCancel(true)
                 .SetContentIntent(pendingIntent);

@@ -340,10 +340,10 @@ namespace Android.App
         /// <summary>Host hook: a notification was cancelled.</summary>
         public static Action<int> OnCancel;
         readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
-        readonly Dictionary<int, Notification> active = new Dictionary<int, Notification>();
+        readonly List<KeyValuePair<int, Notification>> active = new List<KeyValuePair<int, Notification>>();
 
-        /// <summary>The notifications posted and not cancelled, by id.</summary>
-        public IReadOnlyDictionary<int, Notification> Active => active;
+        /// <summary>The notifications posted and not cancelled (id, notification), oldest first.</summary>
+        public IReadOnlyList<KeyValuePair<int, Notification>> Active => active;
 
         public virtual void CreateNotificationChannel(NotificationChannel channel) { if (channel != null) channels[channel.Id] = channel; }
         public virtual NotificationChannel GetNotificationChannel(string channelId) => channelId != null && channels.TryGetValue(channelId, out var c) ? c : null;
@@ -352,11 +352,12 @@ namespace Android.App
             // From Android 8 on, a notification whose channel was never created is dropped.
             if (notification == null) return;
             if (notification.ChannelId != null && !channels.ContainsKey(notification.ChannelId)) return;
-            active[id] = notification;
+            active.RemoveAll(p => p.Key == id);
+            active.Add(new KeyValuePair<int, Notification>(id, notification));
             OnNotify?.Invoke(id, notification);
         }
-        public virtual void Cancel(int id) { if (active.Remove(id)) OnCancel?.Invoke(id); }
-        public virtual void CancelAll() { foreach (var id in new List<int>(active.Keys)) Cancel(id); }
+        public virtual void Cancel(int id) { if (active.RemoveAll(p => p.Key == id) > 0) OnCancel?.Invoke(id); }
+        public virtual void CancelAll() { foreach (var p in active.ToArray()) Cancel(p.Key); }
     }
 
     public partial class PendingIntent : Java.Lang.Object

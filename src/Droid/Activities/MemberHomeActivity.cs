@@ -930,10 +930,9 @@ namespace MeltaVo.Droid.Activities
                     Console.WriteLine("Notification recevied");
                     string title = SplashActivity.sharedPreferences.GetString("NotificaionTitleMSG", null);
                     // The notification is handled only when both stored usernames match, ignoring
-                    // case. If either value is missing, ToLower throws, the catch ends the method,
-                    // and nothing opens.
-                    string userName = SplashActivity.sharedPreferences.GetString(this.Resources.GetString(Resource.String.username), null).ToLower();
-                    string memberUserName = SplashActivity.sharedPreferences.GetString("username", null).ToLower();
+                    // case; a missing one counts as empty.
+                    string userName = SplashActivity.sharedPreferences.GetString(this.Resources.GetString(Resource.String.username), "").ToLower();
+                    string memberUserName = SplashActivity.sharedPreferences.GetString("username", "").ToLower();
                     if (memberUserName.Equals(userName))
                     {
                         switch (title)

@@ -38,6 +38,9 @@ namespace AndroidHost
                     case "back":
                         Ui.Post(Back);
                         break;
+                    case "tap" when words.Count > 1 && words[1] == "notification":
+                        Ui.Invoke(() => error = TapNotification(words.Count > 2 ? int.Parse(words[2]) : 0));
+                        break;
                     case "tap":
                         Ui.Invoke(() => error = Tap(words[1], words.Count > 2 ? int.Parse(words[2]) : -1));
                         break;
@@ -179,6 +182,29 @@ namespace AndroidHost
             var service = app.GetTypes().FirstOrDefault(t => typeof(Firebase.Messaging.FirebaseMessagingService).IsAssignableFrom(t) && !t.IsAbstract);
             if (service == null) return "the app has no messaging service";
             ((Firebase.Messaging.FirebaseMessagingService)Activator.CreateInstance(service)).OnMessageReceived(new Firebase.Messaging.RemoteMessage(bundle));
+            return null;
+        }
+
+        static NotificationManager Notifications => (NotificationManager)Android.Content.Host.GetSystemService(Context.NotificationService);
+
+        /// <summary>The notifications in the tray, newest first as the shade lists them ("tap notification N" takes item N).</summary>
+        static List<KeyValuePair<int, Notification>> Tray() => Notifications.Active.Reverse().ToList();
+
+        /// <summary>A tap on a notification: an auto-cancel one leaves the tray, then its content intent is sent.</summary>
+        static string TapNotification(int index)
+        {
+            var tray = Tray();
+            if (index < 0 || index >= tray.Count) return "no notification " + index;
+            var (id, notification) = tray[index];
+            if (notification.Flags.HasFlag(NotificationFlags.AutoCancel)) Notifications.Cancel(id);
+            try
+            {
+                notification.ContentIntent?.Send();
+            }
+            catch (PendingIntent.CanceledException)
+            {
+                return "the notification's intent was already sent";
+            }
             return null;
         }
 

@@ -209,7 +209,7 @@ namespace AndroidHost
         }
 
         /// <summary>The screen: the activity's name, one line a visible view with an id or text (list items indented with their
-        /// index), the dialogs with their buttons, the maps' markers and routes, then what happened since the last print.</summary>
+        /// index), the dialogs with their buttons, the maps' markers and routes, the notifications in the tray, then what happened since the last print.</summary>
         public string Screen()
         {
             LayoutAll();
@@ -228,6 +228,10 @@ namespace AndroidHost
                 if (d is Dialog dialog) Print(sb, dialog.ContentView, 1);
                 foreach (var b in DialogButtons(d)) sb.AppendLine("  button \"" + b.Text + "\"");
             }
+            var tray = Tray();
+            if (tray.Count > 0) sb.AppendLine("-- notifications");
+            for (var i = 0; i < tray.Count; i++)
+                sb.AppendLine($"  notification {i} \"{tray[i].Value.Extras?.GetString(Notification.ExtraTitle)}\" \"{tray[i].Value.Extras?.GetString(Notification.ExtraText)}\"");
             foreach (var m in messages) sb.AppendLine(m);
             messages.Clear();
             return sb.ToString();
