@@ -1,0 +1,92 @@
+using AndroidHost;
+using MeltaVo.Droid.Activities;
+using MeltaVo.Server;
+using Xunit;
+
+namespace MeltaVo.Tests
+{
+    [Collection("app")]
+    public class PushTests
+    {
+        const string Bob = "bob.brown@meltavo.example";
+        readonly ServerFixture server;
+
+        public PushTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        AndroidDevice SignedInBob()
+        {
+            var device = server.NewDevice(out _);
+            device.SignIn(Bob, "Member#Pass1");
+            return device;
+        }
+
+        [Fact]
+        public void SignIn_SendsTheFirebaseToken_ServerKeepsItWithTheUser()
+        {
+            string userName;
+            lock (server.Store.Gate)
+            {
+                var copy = server.Store.FindUser(Bob).DeepClone().AsObject();
+                copy.Remove("DeviceId");
+                copy["UserName"] = userName = "push." + Guid.NewGuid().ToString("N").Substring(0, 8) + "." + Bob;
+                server.Store.Users.Add(copy);
+            }
+            var device = server.NewDevice(out _);
+
+            device.SignIn(userName, "Member#Pass1");
+
+            lock (server.Store.Gate) Assert.Equal(Firebase.Iid.FirebaseInstanceId.Instance.Token, server.Store.FindUser(userName).Str("DeviceId"));
+        }
+
+        [Fact]
+        public void Push_ShowsTheMessage_TapStartsSplashWithItsData()
+        {
+            var device = SignedInBob();
+
+            var shown = device.Execute("push title=\"Rate Your Ride\" body=\"How was your ride?\" NotificationTitle=\"Rate Your Ride\" UserName=" + Bob + " TripLegId=1001");
+            var tapped = device.Execute("tap notification");
+
+            Assert.Contains("notification 0 \"Rate Your Ride\" \"How was your ride?\"", shown);
+            Assert.DoesNotContain("-- notifications", tapped);
+            Assert.Equal("Rate Your Ride", SplashActivity.sharedPreferences.GetString("NotificaionTitleMSG", null));
+            Assert.Equal("1001", SplashActivity.sharedPreferences.GetString("NotificationTripLegId", null));
+        }
+
+        [Fact]
+        public void TapOnTripRequestProcessed_OpensTheOrderDetails()
+        {
+            var device = SignedInBob();
+            device.Execute("push title=\"Trip Request Processed\" body=\"Trip 501 is processed\" NotificationTitle=\"Trip Request Processed\" UserName=" + Bob + " TripId=501");
+
+            var screen = device.Execute("tap notification");
+
+            Assert.Contains("[txtHeading] TextView \"RESERVATION ORDER DETAIL\"", screen);
+            Assert.Contains("[txtBussinessname] TextView \"Springfield Physical Therapy\"", screen);
+        }
+
+        [Fact]
+        public void TapOnAnotherUsersMessage_ToastsAndShowsTheReservations()
+        {
+            var device = SignedInBob();
+            device.Execute("push title=\"Upcoming Reservation\" body=\"Tomorrow\" NotificationTitle=\"Upcoming Reservation\" UserName=alice.walker@meltavo.example TripLegId=1103");
+
+            var screen = device.Execute("tap notification");
+
+            Assert.Contains("toast: This notification is for another user.", screen);
+            Assert.Contains("[txtHeading] TextView \"My Reservations\"", screen);
+        }
+
+        [Fact]
+        public void DataOnlyMessage_IsShownUnderItsNotificationTitle()
+        {
+            var device = SignedInBob();
+
+            var screen = device.Execute("push NotificationTitle=\"Upcoming Reservation\" UserName=" + Bob + " TripLegId=1103");
+
+            Assert.Contains("notification 0 \"Upcoming Reservation\" \"\"", screen);
+        }
+    }
+}
