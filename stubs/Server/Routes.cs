@@ -16,6 +16,7 @@ namespace MeltaVo.Server
             MapMember(app, store);
             MapProvider(app, store);
             MapSignUp(app, store);
+            MapSettings(app, store);
         }
     }
 }

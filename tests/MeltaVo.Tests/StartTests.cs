@@ -230,8 +230,11 @@ namespace MeltaVo.Tests
         {
             var device = server.NewDevice(out _);
             device.SignIn("bob.brown@meltavo.example", "Member#Pass1");
-            SplashActivity.sharedPreferences.Edit().PutBoolean("RequestFingerOn", true).PutString("isLoggedOut", "true").Commit();
-            device = Relaunch(device, out _);
+            device.Execute("tap imgHamburger");
+            device.Execute("tap left_drawer 3");
+            device.Execute("check switchFingerPrint");
+            device.Execute("tap imgHamburger");
+            device.Execute("tap left_drawer 5");
 
             var failed = device.Execute("fingerprint fail");
             var signedIn = device.Execute("fingerprint ok");

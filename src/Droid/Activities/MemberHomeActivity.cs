@@ -161,6 +161,11 @@ namespace MeltaVo.Droid.Activities
                         txtHeading.Text = this.Resources.GetString(Resource.String.txtSettings);
                         MemberAppPageName = this.Resources.GetString(Resource.String.txtSettings);
                         break;
+                    // The header row (greeting and photo) opens the member's profile.
+                    case "FIRST":
+                        fragment = new MemberEditProfileFragment(this);
+                        txtHeading.Text = this.Resources.GetString(Resource.String.EDITPROFILE);
+                        break;
                     case "Password":
                         fragment = new ChangePasswordFragment(this);
                         txtHeading.Text = this.Resources.GetString(Resource.String.txtPassword);
@@ -209,8 +214,8 @@ namespace MeltaVo.Droid.Activities
             try
             {
                 // The order in which items are added sets their positions. The click handler looks
-                // names up by position, and the "FIRST" entry at position 0 matches no case in
-                // ListItemClicked.
+                // names up by position, and the "FIRST" entry at position 0 is the header row,
+                // which opens the profile in ListItemClicked.
                 System.Collections.Generic.List<MenuEntity> lstMenuItems = new System.Collections.Generic.List<MenuEntity>();
                 MenuEntity menuEntity=  new MenuEntity { ItemName = "FIRST" };
                 MenuEntity menuEntityTwo = new MenuEntity { ItemName = "My Reservations" };
@@ -282,8 +287,8 @@ namespace MeltaVo.Droid.Activities
                         adptrMenuList.uploadValue = 0;
                         Android.Net.Uri tempUri = data.Data;
                         // A camera thumbnail is always marked for upload, with no size check.
-                        // imgUri keeps any earlier gallery pick, so ProfileImageUpload may still
-                        // send that earlier file path.
+                        // An earlier gallery pick is dropped, so the thumbnail is what is sent.
+                        imgUri = null;
                         UpdatedImage = 1;
                     }
                     else
@@ -485,6 +490,7 @@ namespace MeltaVo.Droid.Activities
                             MemberAppPageName = "My Reservations";
                             break;
                         case "ChangePasswordFragment":
+                        case "MemberEditProfileFragment":
                             MemberAppPageName = "My Reservations";
                             break;
                         case "MemberTripCancellationFragment":

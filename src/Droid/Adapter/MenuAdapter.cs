@@ -311,8 +311,8 @@ namespace MeltaVo.Droid.Adapter
         {
             // The camera needs both Camera and storage read permissions. When either is missing,
             // the user is sent to app settings rather than prompted.
-            if ((ContextCompat.CheckSelfPermission(context, Manifest.Permission.Camera) == (int)Permission.Granted) &&
-                (ContextCompat.CheckSelfPermission(context, Manifest.Permission.ReadExternalStorage) == (int)Permission.Granted))
+            if ((ContextCompat.CheckSelfPermission(context, Manifest.Permission.Camera) == Permission.Granted) &&
+                (ContextCompat.CheckSelfPermission(context, Manifest.Permission.ReadExternalStorage) == Permission.Granted))
             {
                 Intent intent = new Intent(Android.Provider.MediaStore.ActionImageCapture);
                 context.StartActivityForResult(intent, 0);
@@ -340,7 +340,7 @@ namespace MeltaVo.Droid.Adapter
         }
         public void OpenInternalStorage()
         {
-            if ((ContextCompat.CheckSelfPermission(context, Manifest.Permission.ReadExternalStorage) == (int)Permission.Granted))
+            if ((ContextCompat.CheckSelfPermission(context, Manifest.Permission.ReadExternalStorage) == Permission.Granted))
             {
                 Intent intent = new Intent();
                 intent.SetType("image/*");

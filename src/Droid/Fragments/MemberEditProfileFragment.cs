@@ -235,11 +235,12 @@ namespace MeltaVo.Droid.Fragments
                         {
                             img64 = _member.MemberDetail.Image;
                             favRadioStation = _member.MemberDetail.FavRadioStation;
+                            editFavRadioStation.Text = _member.MemberDetail.FavRadioStation;
                             // The stored image is expected as a data URI, meaning a header, a
                             // comma, then Base64; only the part after the first comma is decoded,
-                            // so a value with no comma throws and the catch below handles it.
+                            // so a value with no comma (or no image) throws and the catch below
+                            // handles it, after the station is shown.
                             byte[] imgByteArr = System.Convert.FromBase64String(img64.Split(',')[1]);
-                            editFavRadioStation.Text = _member.MemberDetail.FavRadioStation;
                             SetUserImage(imgByteArr);
 
                         }

@@ -301,6 +301,7 @@ namespace MeltaVo.Droid.Fragments
                     // though fontSizeSelected already holds the spinner's last pick.
                     txtFonSizeValue.Text = fontSizeSelected;
                     SplashActivity.sharedPreferences.Edit().PutString("FontSizeValue", fontSizeSelected).Commit();
+                    utility1.SetFontSize();
                 };
 
                 btnCancel.Click += (object e, EventArgs a) =>
