@@ -64,23 +64,27 @@ namespace MeltaVo
         public static bool isSaveReviewTrips = false;
         public static bool isArrivalTimeFormDropOff = false;
 
+        /// <summary>
+        /// Scheme and host of Google's web APIs; every Google URL below starts with it.
+        /// </summary>
+        public static string strGoogleMapsHost = "https://maps.googleapis.com";
         public static string strGoogleServerKey= "YOUR_GOOGLE_SERVER_KEY";
         /// <summary>
         /// Built once at type initialisation, so a later change to strGoogleServerKey does not
         /// alter this URL. {0} is origin, {1} destination.
         /// </summary>
-        public static string strGoogleDirectionUrl = "https://maps.googleapis.com/maps/api/directions/json?origin={0}&destination={1}&key="+ Constants.strGoogleServerKey;
+        public static string strGoogleDirectionUrl = strGoogleMapsHost + "/maps/api/directions/json?origin={0}&destination={1}&key="+ Constants.strGoogleServerKey;
         /// <summary>
         /// Imperial units, so distance text comes back in miles while value stays in metres.
         /// </summary>
-        public static string strGoogleDistancematrixUrl = "https://maps.googleapis.com/maps/api/distancematrix/json?units=imperial&origins={0}&destinations={1}&key="+ Constants.strGoogleServerKey;
+        public static string strGoogleDistancematrixUrl = strGoogleMapsHost + "/maps/api/distancematrix/json?units=imperial&origins={0}&destinations={1}&key="+ Constants.strGoogleServerKey;
         public static string strGooglePlaceAPILey = "YOUR_GOOGLE_PLACES_API_KEY";
         /// <summary>
         /// Here the key goes in as {2}, passed in by the caller.
         /// </summary>
-        public static string strGoogleDirectionUrlPolyLine = "https://maps.googleapis.com/maps/api/directions/json?origin={0}&destination={1}&key={2}";
-        public const string strGoogleDirectionMatrix = "https://maps.googleapis.com/maps/api/distancematrix/json";
-        public const string strPlaceCodeUrl = "https://maps.googleapis.com/maps/api/place/details/json";
+        public static string strGoogleDirectionUrlPolyLine = strGoogleMapsHost + "/maps/api/directions/json?origin={0}&destination={1}&key={2}";
+        public static string strGoogleDirectionMatrix => strGoogleMapsHost + "/maps/api/distancematrix/json";
+        public static string strPlaceCodeUrl => strGoogleMapsHost + "/maps/api/place/details/json";
 
 
         /// <summary>

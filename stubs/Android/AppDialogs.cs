@@ -118,7 +118,15 @@ namespace Android.App
         public int Year { get; private set; }
         public int Month { get; private set; }
         public int DayOfMonth { get; private set; }
-        public virtual void UpdateDate(int year, int month, int dayOfMonth) { Year = year; Month = month; DayOfMonth = dayOfMonth; }
+        /// <summary>Sets the date; as on a device it keeps to the picker's MinDate..MaxDate (milliseconds since 1970, where set).</summary>
+        public virtual void UpdateDate(int year, int month, int dayOfMonth)
+        {
+            var date = new DateTime(year, month + 1, dayOfMonth);
+            var epoch = new DateTime(1970, 1, 1);
+            if (DatePicker.MinDate != 0 && date < epoch.AddMilliseconds(DatePicker.MinDate).Date) date = epoch.AddMilliseconds(DatePicker.MinDate).Date;
+            if (DatePicker.MaxDate != 0 && date > epoch.AddMilliseconds(DatePicker.MaxDate).Date) date = epoch.AddMilliseconds(DatePicker.MaxDate).Date;
+            Year = date.Year; Month = date.Month - 1; DayOfMonth = date.Day;
+        }
 
         public partial interface IOnDateSetListener : Android.Runtime.IJavaObject
         {

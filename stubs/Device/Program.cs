@@ -15,6 +15,7 @@ namespace MeltaVo.Device
             Constants.baseURL = server + "/api";
             Constants.hubURL = server + "/";
             Constants.ForgotPasswordUrl = server + "/Account/ForgotPasswordApi";
+            Constants.strGoogleMapsHost = server;
             Constants.strGoogleDirectionUrl = Constants.strGoogleDirectionUrl.Replace("https://maps.googleapis.com", server);
             Constants.strGoogleDistancematrixUrl = Constants.strGoogleDistancematrixUrl.Replace("https://maps.googleapis.com", server);
             Constants.strGoogleDirectionUrlPolyLine = Constants.strGoogleDirectionUrlPolyLine.Replace("https://maps.googleapis.com", server);

@@ -378,6 +378,7 @@ namespace MeltaVo.Droid.Activities
                 SplashActivity.sharedPreferences.Edit().PutString("CreateTagValue", null).Commit();
                 Constants.isRowEditable = false;
                 Constants.isNoBackOnReviewYourTrip= false;
+                Constants.tripAppointmentDate = string.Empty;
                 // Both branches end with a fresh MemberTripModel holding an empty TripModel. Any
                 // legs from an earlier request are dropped.
                 if (TripListDetails.memberTripModel != null)

@@ -84,7 +84,7 @@ namespace MeltaVo.Droid.Fragments
             Fragment fragment = null;
             fragment = new RequestTripForWalkFragment(context);
             ((FragmentActivity)context).SupportFragmentManager.BeginTransaction().
-                Replace(Resource.Id.container, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
         }
     }
 }

@@ -375,7 +375,7 @@ namespace MeltaVo.Droid.Fragments
                 // and rebuilds the heading from the legs, including any leg added by YES.
                 context.SupportFragmentManager
                             .BeginTransaction()
-                            .Replace(Resource.Id.container_Content, nextScreen, Constants.TabDriverFragment)
+                            .Replace(Resource.Id.content_frame, nextScreen, Constants.TabDriverFragment)
                             .AddToBackStack(null)
                             .Commit();
             }
@@ -395,7 +395,7 @@ namespace MeltaVo.Droid.Fragments
                 nextScreen = new RequestTripForReviewTripRequestFragment(context);
                 context.SupportFragmentManager
                        .BeginTransaction()
-                       .Replace(Resource.Id.container_Content, nextScreen, Constants.TabDriverFragment)
+                       .Replace(Resource.Id.content_frame, nextScreen, Constants.TabDriverFragment)
                        .AddToBackStack(null)
                        .Commit();
                

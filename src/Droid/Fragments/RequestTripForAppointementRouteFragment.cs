@@ -50,9 +50,8 @@ namespace MeltaVo.Droid.Fragments
         GoogleMap map12;
         bool txtPUAddress = false;
         RequestTripAddressLatLong requestTripAddressLatLong;
-        private const string strAutoCompleteGoogleApi = "https://maps.googleapis.com/maps/api/place/autocomplete/json?input=";
-        private const string strGoogleApiKey = "YOUR_GOOGLE_API_KEY";
-        private const string strGeoCodingUrl = "https://maps.googleapis.com/maps/api/geocode/json";
+        private static string strAutoCompleteGoogleApi => Constants.strGoogleMapsHost + "/maps/api/place/autocomplete/json?input=";
+        private static string strGeoCodingUrl => Constants.strGoogleMapsHost + "/maps/api/geocode/json";
         AutoCompleteTextView txtAutoPickupAddress, txtAutoDropOffAddress;
         ArrayAdapter adapter, adapter2;
         GoogleMapPlaceClass objMapClass;
@@ -154,21 +153,23 @@ namespace MeltaVo.Droid.Fragments
 
                 if (isReturnToHome)
                 {
-                    // The leg and trip are saved to preferences only when no copy exists yet. An
-                    // earlier saved copy is kept and is not overwritten. The leg saved is the one
-                    // at editRowIndex, not requestTripIndex.
-                    string tripCountFirstLeg = SplashActivity.sharedPreferences.GetString("TripLegModel", null);
-                    string trip = SplashActivity.sharedPreferences.GetString("TripModel", null);
-                    if (tripCountFirstLeg == null)
+                    // While a row is edited, the leg and trip are saved to preferences only when no
+                    // copy exists yet. An earlier saved copy is kept and is not overwritten.
+                    if (Constants.isRowEditable)
                     {
-                        tripCountFirstLeg = JsonConvert.SerializeObject(TripListDetails.memberTripModel.TripLegModel[Constants.editRowIndex]);
-                        SplashActivity.sharedPreferences.Edit().PutString("TripLegModel", tripCountFirstLeg).Commit();
-                    }
+                        string tripCountFirstLeg = SplashActivity.sharedPreferences.GetString("TripLegModel", null);
+                        string trip = SplashActivity.sharedPreferences.GetString("TripModel", null);
+                        if (tripCountFirstLeg == null)
+                        {
+                            tripCountFirstLeg = JsonConvert.SerializeObject(TripListDetails.memberTripModel.TripLegModel[Constants.editRowIndex]);
+                            SplashActivity.sharedPreferences.Edit().PutString("TripLegModel", tripCountFirstLeg).Commit();
+                        }
 
-                    if (trip == null)
-                    {
-                        trip = JsonConvert.SerializeObject(TripListDetails.memberTripModel.TripModel);
-                        SplashActivity.sharedPreferences.Edit().PutString("TripModel", trip).Commit();
+                        if (trip == null)
+                        {
+                            trip = JsonConvert.SerializeObject(TripListDetails.memberTripModel.TripModel);
+                            SplashActivity.sharedPreferences.Edit().PutString("TripModel", trip).Commit();
+                        }
                     }
 
                     txtLevelofSerivce.Text = "Your return trip";
@@ -270,10 +271,9 @@ namespace MeltaVo.Droid.Fragments
                                      requestTripIndex = TripListDetails.memberTripModel.TripLegModel.Count - 1;
                                  }
 
-                                 // The typed text goes into the query string as is.
                                  // fnDownloadString returns the literal "Exception" on any
                                  // failure, and that sentinel stops the handler quietly.
-                                 autoCompleteOptions = await fnDownloadString(strAutoCompleteGoogleApi + txtAutoPickupAddress.Text + "&key=" + strGoogleApiKey);
+                                 autoCompleteOptions = await fnDownloadString(strAutoCompleteGoogleApi + Uri.EscapeDataString(txtAutoPickupAddress.Text) + "&key=" + Constants.strGooglePlaceAPILey);
                                  if (autoCompleteOptions == "Exception")
                                      return;
                                  objMapClass = JsonConvert.DeserializeObject<GoogleMapPlaceClass>(autoCompleteOptions);
@@ -319,7 +319,7 @@ namespace MeltaVo.Droid.Fragments
             {
                 try
                 {
-                    autoCompleteOptions = await fnDownloadString(strAutoCompleteGoogleApi + txtAutoDropOffAddress.Text + "&key=" + strGoogleApiKey);
+                    autoCompleteOptions = await fnDownloadString(strAutoCompleteGoogleApi + Uri.EscapeDataString(txtAutoDropOffAddress.Text) + "&key=" + Constants.strGooglePlaceAPILey);
                     if (autoCompleteOptions == "Exception")
                         return;
                     objMapClass = JsonConvert.DeserializeObject<GoogleMapPlaceClass>(autoCompleteOptions);
@@ -364,7 +364,7 @@ namespace MeltaVo.Droid.Fragments
                 // The Places SDK is initialised once per process. Later fragments reuse it.
                 if (!PlacesApi.IsInitialized)
                 {
-                    PlacesApi.Initialize(context, "YOUR_GOOGLE_PLACES_API_KEY");
+                    PlacesApi.Initialize(context, Constants.strGooglePlaceAPILey);
                 }
 
                 // The counter shows legs already completed. When adding, that is Count - 1 because
@@ -499,8 +499,8 @@ namespace MeltaVo.Droid.Fragments
 
                     StringBuilder requestUrl = new StringBuilder();
                     requestUrl.Append(strGeoCodingUrl);
-                    requestUrl.Append("?address=").Append(txtAutoDropOffAddress.Text);
-                    requestUrl.Append("&key=").Append(strGoogleApiKey);
+                    requestUrl.Append("?address=").Append(Uri.EscapeDataString(txtAutoDropOffAddress.Text));
+                    requestUrl.Append("&key=").Append(Constants.strGooglePlaceAPILey);
                     string downloadString = await fnDownloadString(requestUrl.ToString());
 
                     // Execution continues after the toast. Parsing the sentinel then throws and
@@ -559,17 +559,17 @@ namespace MeltaVo.Droid.Fragments
             }
         }
         /// <summary>
-        /// Looks up the place's name and phone. For "DO" it writes only the drop-off phone, and any
+        /// Looks up the place's name and phone. For "DO" it writes the drop-off phone and
+        /// businessName, which Next reads, so it must be set before SetDataWithAddress runs. Any
         /// other type writes only the pickup name. A closed or non-operational place leaves the
-        /// name empty. For pickup, an empty name becomes "Member Residence". businessName is also
-        /// read later by Next, so it must be set before SetDataWithAddress runs.
+        /// name empty. For pickup, an empty name becomes "Member Residence".
         /// </summary>
         public async void GetBusinessNameAndPhoneNumber(string placeId, string addressType)
         {
             try
             {
                 StringBuilder requestUrl = new StringBuilder();
-                requestUrl.Append("https://maps.googleapis.com/maps/api/place/details/json");
+                requestUrl.Append(Constants.strPlaceCodeUrl);
                 requestUrl.Append("?place_id=").Append(placeId);
                 requestUrl.Append("&fields=name,rating,formatted_phone_number,business_status");
                 requestUrl.Append("&key=").Append(Constants.strGooglePlaceAPILey);
@@ -577,13 +577,14 @@ namespace MeltaVo.Droid.Fragments
                 string downloadString = await utility.fnForMapDownloadString(requestUrl.ToString());
 
                 placeDetailGoogleJSON = JsonConvert.DeserializeObject<PlaceDetailGoogleJSON>(downloadString);
+                string placeName;
                 if (placeDetailGoogleJSON.result.business_status == "OPERATIONAL")
                 {
-                    businessName = placeDetailGoogleJSON.result.name;
+                    placeName = placeDetailGoogleJSON.result.name;
                 }
                 else
                 {
-                    businessName = string.Empty;
+                    placeName = string.Empty;
                 }
 
                 string phoneNumber = placeDetailGoogleJSON.result.formatted_phone_number;
@@ -604,15 +605,16 @@ namespace MeltaVo.Droid.Fragments
 
                     if (addressType == "DO")
                     {
+                        businessName = placeName;
                         TripListDetails.memberTripModel.TripLegModel[requesttripindex].DropPhone = phoneNumber;
                         return;
                     }
 
-                    if (string.IsNullOrEmpty(businessName))
+                    if (string.IsNullOrEmpty(placeName))
                     {
-                        businessName = "Member Residence";
+                        placeName = "Member Residence";
                     }
-                    TripListDetails.memberTripModel.TripLegModel[requesttripindex].PickUpName = businessName;
+                    TripListDetails.memberTripModel.TripLegModel[requesttripindex].PickUpName = placeName;
                 }
             }
             catch (Exception)
@@ -758,8 +760,8 @@ namespace MeltaVo.Droid.Fragments
                     // Google map coordinates.   
                     StringBuilder requestUrl = new StringBuilder();
                     requestUrl.Append(strGeoCodingUrl);
-                    requestUrl.Append("?address=").Append(txtAutoPickupAddress.Text);
-                    requestUrl.Append("&key=").Append(strGoogleApiKey);
+                    requestUrl.Append("?address=").Append(Uri.EscapeDataString(txtAutoPickupAddress.Text));
+                    requestUrl.Append("&key=").Append(Constants.strGooglePlaceAPILey);
                     string downloadString = await fnDownloadString(requestUrl.ToString());
 
                     if (downloadString == "Exception")
@@ -879,7 +881,7 @@ namespace MeltaVo.Droid.Fragments
             string address = string.Empty;
             try
             {
-                var url = $"https://maps.googleapis.com/maps/api/geocode/json?latlng={lat},{lng}&sensor=false&key={Constants.strGooglePlaceAPILey}";
+                var url = $"{strGeoCodingUrl}?latlng={lat},{lng}&sensor=false&key={Constants.strGooglePlaceAPILey}";
 
                 string downloadString = await utility.fnForMapDownloadString(url);
                 objGeoCodeJSONClass = JsonConvert.DeserializeObject<GeoCodeJSONClass>(downloadString);
@@ -1241,7 +1243,7 @@ namespace MeltaVo.Droid.Fragments
             // validate addresses by making api call
             StringBuilder requestUrl = new StringBuilder();
             requestUrl.Append(strGeoCodingUrl);
-            requestUrl.Append("?address=").Append(address);
+            requestUrl.Append("?address=").Append(Uri.EscapeDataString(address));
             requestUrl.Append("&key=").Append(Constants.strGooglePlaceAPILey);
 
             string downloadString = await utility.fnForMapDownloadString(requestUrl.ToString());
@@ -1310,10 +1312,9 @@ namespace MeltaVo.Droid.Fragments
                     {
                         appTime = Convert.ToDateTime(TripListDetails.memberTripModel.TripLegModel[requestTripIndex].AppTime);
                         StringBuilder requestUrl = new StringBuilder();
-                        requestUrl.Append("https://maps.googleapis.com/maps/api/distancematrix/json");
-                        requestUrl.Append("?origins=").Append(txtAutoPickupAddress.Text);
-                        requestUrl.Append("&destinations=").Append(txtAutoDropOffAddress.Text);
-                        requestUrl.Append("&arrival_time=").Append(appTime.ToString());
+                        requestUrl.Append(Constants.strGoogleDirectionMatrix);
+                        requestUrl.Append("?origins=").Append(Uri.EscapeDataString(txtAutoPickupAddress.Text));
+                        requestUrl.Append("&destinations=").Append(Uri.EscapeDataString(txtAutoDropOffAddress.Text));
                         requestUrl.Append("&mode=driving");
                         requestUrl.Append("&key=").Append(Constants.strGooglePlaceAPILey);
                         requestUrl.Append("&avoid=highways&avoid=tolls");
@@ -1325,9 +1326,7 @@ namespace MeltaVo.Droid.Fragments
                         string downloadString = await utility.fnForMapDownloadString(requestUrl.ToString());
 
                         objGoogleMapArriveTime = JsonConvert.DeserializeObject<GoogleMapArriveTime>(downloadString);
-                        string EstimatedTimeString = objGoogleMapArriveTime.rows[0].elements[0].duration.text;
-
-                        int totalMinits = await CalculateHourToMintues(EstimatedTimeString);
+                        int totalMinits = await CalculateHourToMintues(objGoogleMapArriveTime.rows[0].elements[0].duration.value);
 
                         // Pickup is the appointment time minus travel time plus delay. For
                         // example, a 10:00 AM appointment with 80 minutes gives 08:40 AM.
@@ -1337,21 +1336,18 @@ namespace MeltaVo.Droid.Fragments
                         // AM". Only the time of day survives in the leg and in "trippicktime"; the
                         // date is dropped.
                         TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupTime = puTime.ToString("hh:mm tt", CultureInfo.InvariantCulture);
-                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex].EstMiles = (convertKMToMIles(objGoogleMapArriveTime.rows[0].elements[0].distance.text)).ToString();
+                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex].EstMiles = (convertKMToMIles(objGoogleMapArriveTime.rows[0].elements[0].distance.value)).ToString();
 
                         string tripPickTime = puTime.ToString("hh:mm tt", CultureInfo.InvariantCulture);
                         SplashActivity.sharedPreferences.Edit().PutString("trippicktime", tripPickTime).Commit();
                     }
                     else
                     {
-                        // Without an appointment time the request still sends the current time as
-                        // arrival_time. Only the distance is used; the duration read on the next
-                        // lines is ignored.
+                        // Without an appointment time only the distance is used.
                         StringBuilder requestUrl = new StringBuilder();
-                        requestUrl.Append("https://maps.googleapis.com/maps/api/distancematrix/json");
-                        requestUrl.Append("?origins=").Append(txtAutoPickupAddress.Text);
-                        requestUrl.Append("&destinations=").Append(txtAutoDropOffAddress.Text);
-                        requestUrl.Append("&arrival_time=").Append(appTime.ToString());
+                        requestUrl.Append(Constants.strGoogleDirectionMatrix);
+                        requestUrl.Append("?origins=").Append(Uri.EscapeDataString(txtAutoPickupAddress.Text));
+                        requestUrl.Append("&destinations=").Append(Uri.EscapeDataString(txtAutoDropOffAddress.Text));
                         requestUrl.Append("&mode=driving");
                         requestUrl.Append("&key=").Append(Constants.strGooglePlaceAPILey);
                         requestUrl.Append("&avoid=highways&avoid=tolls");
@@ -1363,9 +1359,8 @@ namespace MeltaVo.Droid.Fragments
                         string downloadString = await utility.fnForMapDownloadString(requestUrl.ToString());
 
                         objGoogleMapArriveTime = JsonConvert.DeserializeObject<GoogleMapArriveTime>(downloadString);
-                        string EstimatedTimeString = objGoogleMapArriveTime.rows[0].elements[0].duration.text;
 
-                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex].EstMiles = (convertKMToMIles(objGoogleMapArriveTime.rows[0].elements[0].distance.text)).ToString();
+                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex].EstMiles = (convertKMToMIles(objGoogleMapArriveTime.rows[0].elements[0].distance.value)).ToString();
                     }
 
                     return true;
@@ -1401,41 +1396,28 @@ namespace MeltaVo.Droid.Fragments
             }
         }
         /// <summary>
-        /// Turns a duration text into minutes and adds the level-of-service delay. Two tokens, such
-        /// as "25 mins", give 25. Any other count reads tokens 0 and 2 as hours and minutes, so "1
-        /// hour 5 mins" gives 60 + 5 = 65. With a delay of 15 the result is 80. A text with only an
-        /// hour part, such as "1 hour" (2 tokens), is read as 1 minute.
+        /// Turns a duration in seconds into minutes and adds the level-of-service delay. For
+        /// example, 3900 seconds give 65 minutes; with a delay of 15 the result is 80.
         /// </summary>
-        public async Task<int> CalculateHourToMintues(string hourMintue)
+        public async Task<int> CalculateHourToMintues(int durationSeconds)
         {
-            string[] hour = hourMintue.Split(' ');
             int totalMinits = 0;
-            // The delay is fetched and stored in preferences on every call, before the duration is
-            // parsed. This means the "LOSDelayValue" preference is refreshed even when parsing
-            // later throws.
+            // The delay is fetched and stored in preferences on every call.
             int LosDelayTime = await GetLOSDeayTime();
             SplashActivity.sharedPreferences.Edit().PutInt("LOSDelayValue", LosDelayTime).Commit();
 
-            if (hour.Length == 2)
-            {
-                totalMinits = Convert.ToInt32(hour[0]);
-            }
-            else
-                totalMinits = (Convert.ToInt32(hour[0]) * 60) + Convert.ToInt32(hour[2]);
+            totalMinits = (int)Math.Round(durationSeconds / 60.0);
 
             totalMinits = totalMinits + LosDelayTime;
 
             return totalMinits;
         }
         /// <summary>
-        /// Takes the number before the first space and multiplies it by 0.62137, whatever the unit
-        /// word is. For example, "12.5 km" gives 7.767125. The number is parsed with the current
-        /// culture.
+        /// Turns a distance in metres into miles. For example, 12500 metres give 7.767.
         /// </summary>
-        public double convertKMToMIles(string KM)
+        public double convertKMToMIles(int metres)
         {
-            string[] kmtomiles = KM.Split(' ');
-            double miles = Convert.ToDouble(kmtomiles[0]) * 0.62137;
+            double miles = metres * 0.000621371;
             return miles;
 
         }

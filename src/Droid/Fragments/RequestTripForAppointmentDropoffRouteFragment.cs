@@ -333,7 +333,7 @@ namespace MeltaVo.Droid.Fragments
                             fragment = new RequestTripForPickUpTimeFragment(context);
                             // Added to the back stack so Back returns here, where OnCreateView
                             // reloads the saved name and phone.
-                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.homecontainer, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                         }
                     }
                     else

@@ -526,7 +526,7 @@ namespace MeltaVo.Droid.Fragments
                             TripListDetails.memberTripModel.TripLegModel.Add(model);
                             Fragment nextFrament = null;
                             nextFrament = new RequestTripForAppointementRouteFragment(context);
-                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.framelay_container, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                         }
                         else if (TripListDetails.memberTripModel.TripLegModel.Count > 0)
                         {
@@ -553,7 +553,7 @@ namespace MeltaVo.Droid.Fragments
                                 TripListDetails.memberTripModel.TripLegModel[requestTripIndex].TreatmentTypeId = treatmentTypeId;
                                 Fragment nextFrament = null;
                                 nextFrament = new RequestTripForAppointementRouteFragment(context);
-                                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.framelay_container, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                             }
                             else
                             {
@@ -577,7 +577,7 @@ namespace MeltaVo.Droid.Fragments
                                             TripListDetails.memberTripModel.TripLegModel[requestTripIndex].isCheckAppTime = false;
                                             Fragment nextFrament = null;
                                             nextFrament = new RequestTripForAppointementRouteFragment(context);
-                                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.framelay_container, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                                         }
                                         else
                                         {
@@ -602,7 +602,7 @@ namespace MeltaVo.Droid.Fragments
 
                                                 Fragment nextFrament = null;
                                                 nextFrament = new RequestTripForAppointementRouteFragment(context);
-                                                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.framelay_container, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                                                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
 
                                             }
                                             else
@@ -628,7 +628,7 @@ namespace MeltaVo.Droid.Fragments
                                             TripListDetails.memberTripModel.TripLegModel[requestTripIndex].isCheckAppTime = false;
                                             Fragment nextFrament = null;
                                             nextFrament = new RequestTripForAppointementRouteFragment(context);
-                                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.framelay_container, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                                            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
 
                                         }
                                         else
@@ -649,7 +649,7 @@ namespace MeltaVo.Droid.Fragments
                                     TripListDetails.memberTripModel.TripLegModel[requestTripIndex].isCheckAppTime = false;
                                     Fragment nextFrament = null;
                                     nextFrament = new RequestTripForAppointementRouteFragment(context);
-                                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.framelay_container, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, nextFrament, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                                 }
                             }
                         }
@@ -723,7 +723,7 @@ namespace MeltaVo.Droid.Fragments
                         ddlSpecification.Adapter = adapter;
                         ddlSpecification.ItemSelected += spinner_ItemSelected;
 
-                        ddlSpecification.SetSelection(((ArrayAdapter)adapter).GetPosition((Java.Lang.Object)taglist));
+                        ddlSpecification.SetSelection(0);
                     }
                     else
                     {
@@ -731,7 +731,7 @@ namespace MeltaVo.Droid.Fragments
                         ddlSpecification.ItemSelected += spinner_ItemSelected;
                         if (string.IsNullOrEmpty(treatmentType))
                         {
-                            ddlSpecification.SetSelection(((ArrayAdapter)adapter).GetPosition((Java.Lang.Object)taglist));
+                            ddlSpecification.SetSelection(0);
                         }
                         else
                         {

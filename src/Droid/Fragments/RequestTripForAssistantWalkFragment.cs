@@ -231,7 +231,7 @@ namespace MeltaVo.Droid.Fragments
             // AddToBackStack lets the back button return to this question so the rider can answer
             // again; answering again overwrites the stored level.
             context.SupportFragmentManager.BeginTransaction()
-                 .Replace(Resource.Id.contentFrame, nextFragment, Constants.TabDriverFragment)
+                 .Replace(Resource.Id.content_frame, nextFragment, Constants.TabDriverFragment)
                  .AddToBackStack(null) //Back button is pressed
                  .Commit();
         }

@@ -500,8 +500,8 @@ namespace MeltaVo.Droid.Fragments
                     // When the leg has an appointment, the system's estimate in defaultAppTime is
                     // an upper limit. The user may only choose the same time or earlier. For
                     // example, with an estimate of 9:20, picking 9:30 is refused and the field is
-                    // reset to 9:20.
-                    if (newSelectedPickUpTime <= defaultAppTime)
+                    // reset to 9:20. Without an estimate any time is taken.
+                    if (newSelectedPickUpTime <= defaultAppTime || defaultAppTime == default)
                     {
                         if (TripListDetails.memberTripModel.TripLegModel.Count > 1)
                         {
@@ -1210,6 +1210,8 @@ namespace MeltaVo.Droid.Fragments
                         TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpCity = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropCity;
                         TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpState = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropState;
                         TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpzipcode = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropZipcode;
+                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpLatitude = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffLatitude;
+                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpLongitude = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffLongitude;
 
                         // Constants.latlngPU is shared state that the map on later screens reads.
                         // From here on it points at this leg's drop-off.
@@ -1250,13 +1252,13 @@ namespace MeltaVo.Droid.Fragments
                     fragment = new RequestTripForReviewTripRequestFragment(context);
                     // Each step replaces the same container under the same tag and is put on the
                     // back stack, so Back returns to this screen.
-                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.fragmentContainer, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                 }
                 else
                 {
                     Fragment fragment = null;
                     fragment = new RequestTripForAdditionalAppointmentFragment(context);
-                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.fragmentContainer, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
                 }
             }
         }
@@ -1265,7 +1267,7 @@ namespace MeltaVo.Droid.Fragments
         {
             Fragment fragment = null;
             fragment = new RequestTripForReviewTripRequestFragment(context);
-            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.fragmentContainer, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
         }
 
         /// <summary>
@@ -1295,10 +1297,9 @@ namespace MeltaVo.Droid.Fragments
                         appTime = Convert.ToDateTime(TripListDetails.memberTripModel.TripLegModel[requestTripIndex].AppTime);
 
                         StringBuilder sb = new StringBuilder();
-                        sb.Append("https://maps.googleapis.com/maps/api/distancematrix/json");
-                        sb.Append("?origins=").Append(pickupaddress);
-                        sb.Append("&destinations=").Append(dropoffaddress);
-                        sb.Append("&arrival_time=").Append(appTime.ToString());
+                        sb.Append(Constants.strGoogleDirectionMatrix);
+                        sb.Append("?origins=").Append(Uri.EscapeDataString(pickupaddress));
+                        sb.Append("&destinations=").Append(Uri.EscapeDataString(dropoffaddress));
                         sb.Append("&mode=driving");
                         sb.Append("&key=").Append(Constants.strGooglePlaceAPILey);
                         sb.Append("&avoid=highways&avoid=tolls");
@@ -1317,7 +1318,7 @@ namespace MeltaVo.Droid.Fragments
 
                         // If the response holds no rows or elements, this throws. The catch below
                         // then ends the estimate silently.
-                        var expDuration = objGoogleMapArriveTime.rows[0].elements[0].duration.text;
+                        var expDuration = objGoogleMapArriveTime.rows[0].elements[0].duration.value;
 
                         var newDuration = await CalculateHourToMintues(expDuration);
                         int intNewDuration = newDuration;
@@ -1336,7 +1337,7 @@ namespace MeltaVo.Droid.Fragments
 
                         // Only the first row and first element are read, because one origin and
                         // one destination are sent.
-                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex].EstMiles = convertKMToMIles(objGoogleMapArriveTime.rows[0].elements[0].distance.text).ToString();
+                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex].EstMiles = convertKMToMIles(objGoogleMapArriveTime.rows[0].elements[0].distance.value).ToString();
 
 
 
@@ -1371,10 +1372,8 @@ namespace MeltaVo.Droid.Fragments
                 return serviceArrangementTime;
             }
         }
-        public async Task<int> CalculateHourToMintues(string hourMintue)
+        public async Task<int> CalculateHourToMintues(int durationSeconds)
         {
-            string[] hour;
-            hour = hourMintue.Split(' ');
             int expMintues = 0;
             // The level-of-service delay is fetched anew on every conversion. If the lookup fails
             // it comes back as 0, and the estimate then has no added buffer.
@@ -1384,18 +1383,8 @@ namespace MeltaVo.Droid.Fragments
             // under the same key. Commit writes it synchronously before the estimate is returned.
             SplashActivity.sharedPreferences.Edit().PutInt("LOSDelayValue", losDelayTime).Commit();
 
-            if (hour.Length == 2)
-            {
-                expMintues = Convert.ToInt32(hour[0]);
-            }
-            else
-            {
-                // Google's duration text is split on spaces. "25 mins" gives two parts, so it is
-                // taken as minutes. "1 hour 20 mins" gives four parts, so it becomes 1 * 60 + 20 =
-                // 80. A "days" value or any other shape would be read the same way, which makes
-                // this depend on the exact wording of the response.
-                expMintues = Convert.ToInt32(hour[0]) * 60 + Convert.ToInt32(hour[2]);
-            }
+            // Google's duration value is in seconds. For example, 4800 seconds give 80 minutes.
+            expMintues = (int)Math.Round(durationSeconds / 60.0);
 
             // The level-of-service delay is added to the driving minutes, so the pickup is moved
             // earlier by that amount as well. For example, 25 driving minutes plus a 15 minute
@@ -1405,14 +1394,10 @@ namespace MeltaVo.Droid.Fragments
             return expMintues;
         }
 
-        public double convertKMToMIles(string KM)
+        public double convertKMToMIles(int metres)
         {
-            string[] csvLineValue;
-            csvLineValue = KM.Split(' ');
-            // The first token of the distance text is taken as kilometres. For example, "12.3 km"
-            // becomes 12.3 * 0.62137 = 7.64 miles. If the response reports miles or metres, it is
-            // still multiplied as kilometres.
-            double newMiles = Convert.ToDouble(csvLineValue[0]) * 0.62137; // Miles
+            // Google's distance value is in metres. For example, 12300 metres give 7.64 miles.
+            double newMiles = metres * 0.000621371; // Miles
             return newMiles;
         }
 

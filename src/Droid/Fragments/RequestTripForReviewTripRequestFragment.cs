@@ -97,6 +97,7 @@ namespace MeltaVo.Droid.Fragments
             Constants.isNoBackOnReviewYourTrip = true;
 
             btnNEXT.Click += BtnNEXT_Click;
+            txtAdditionalSpecificationValue.Click += TxtAdditionalSpecificationValue_Click;
 
             btnPoint1 = view.FindViewById<Button>(Resource.Id.btnPoint1);
             btnPoint2 = view.FindViewById<Button>(Resource.Id.btnPoint2);
@@ -436,7 +437,7 @@ namespace MeltaVo.Droid.Fragments
 
                 Fragment fragment = null;
                 fragment = new RequestTripForCreateTagFragment(context);
-                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.contentFrame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
             }
             catch (Exception)
             {
@@ -469,7 +470,7 @@ namespace MeltaVo.Droid.Fragments
                     else
                         fragment = new RequestTripForAppointmentFragment(context);
 
-                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.contentFrame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
 
                 }
             }
@@ -559,9 +560,11 @@ namespace MeltaVo.Droid.Fragments
                 SplashActivity.sharedPreferences.Edit().PutString("TripLegModel", null).Commit();
                 SplashActivity.sharedPreferences.Edit().PutString("TripModel", null).Commit();
 
-                Fragment fragment = null;
-                fragment = new MemberHomeFragment(context);
-                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.contentFrame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                // The request's screens leave the back stack and Back is allowed again, so the
+                // home screen behaves as after sign-in.
+                Constants.isNoBackOnReviewYourTrip = false;
+                context.SupportFragmentManager.PopBackStack(null, AndroidX.Fragment.App.FragmentManager.PopBackStackInclusive);
+                context.RedirectToHomeScreen();
             }
             else
             {

@@ -120,7 +120,7 @@ namespace MeltaVo.Droid.Fragments
                 // Every step in this flow swaps into the same container with the same tag.
                 // AddToBackStack lets Back return to this question.
                 DashboardFragment = new RequestTripForAssistantWalkFragment(context);
-                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frameContainerMemberHome, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
 
             }
             catch (Exception)
@@ -139,7 +139,7 @@ namespace MeltaVo.Droid.Fragments
                 AndroidX.Fragment.App.Fragment DashboardFragment = null;
 
                 DashboardFragment = new RequestTripForWheelChairFragment(context);
-                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frameContainerMemberHome, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+                context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
             }
             catch (Exception)
             {

@@ -292,7 +292,7 @@ namespace MeltaVo.Droid.Fragments
             //Calling Create tag fragment
             AndroidX.Fragment.App.Fragment DashboardFragment = null;
             DashboardFragment = new RequestTripForCreateTagFragment(context);
-            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frameContainerMemberHome, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
+            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
 
         }
 

@@ -461,6 +461,10 @@ namespace MeltaVo.Droid.Helper
             if (googleDirectionClass.routes.Count > 0)
             {
                 var polyLinePositions = FnDecodePolylinePoints(googleDirectionClass.routes[0].overview_polyline.points);
+                if (polyLinePositions == null)
+                {
+                    return;
+                }
                 Android.Gms.Maps.Model.LatLng[] latLng = new Android.Gms.Maps.Model.LatLng[polyLinePositions.Count];
                 int k = 0;
                 foreach (MeltaVo.Models.Location item in polyLinePositions)
@@ -495,7 +499,7 @@ namespace MeltaVo.Droid.Helper
             polyLineRequest.DestinationLong = latLngDO.Longitude.ToString();
 
             polyLineResponse = await GetPolyLineAPI(polyLineRequest);
-            if (polyLineResponse != null)
+            if (polyLineResponse?.Result?.routes != null)
             {
                 context.RunOnUiThread(() =>
                 {

@@ -164,6 +164,32 @@ namespace AndroidX.Fragment.App
         public virtual FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public virtual int BackStackEntryCount => backStack.Count;
         public virtual void PopBackStack() => Enqueue(() => PopOne());
+        public const int PopBackStackInclusive = 1;
+        /// <summary>Pops back to the last entry named <paramref name="name"/> (null: the top entry), that entry too with
+        /// PopBackStackInclusive (null and inclusive: all). As on a device the entries go in one step: only the
+        /// fragments of the state reached come back, the ones in between are destroyed without a view.</summary>
+        public virtual void PopBackStack(string name, int flags) => Enqueue(() =>
+        {
+            bool inclusive = (flags & PopBackStackInclusive) != 0;
+            int index = name == null ? (inclusive ? 0 : backStack.Count - 1) : backStack.FindLastIndex(t => t.BackStackName == name);
+            if (index < 0 || (name != null && !inclusive && ++index >= backStack.Count)) return;
+            var before = added.ToList();
+            var touched = new List<Fragment>();
+            while (backStack.Count > index)
+            {
+                var transaction = backStack[backStack.Count - 1];
+                backStack.RemoveAt(backStack.Count - 1);
+                for (int i = transaction.Ops.Count - 1; i >= 0; i--)
+                {
+                    var op = transaction.Ops[i];
+                    if (op.Kind != FragmentTransaction.OpKind.Remove) { added.Remove(op.Fragment); touched.Add(op.Fragment); }
+                    foreach (var f in op.Removed) { added.Remove(f); added.Add(f); touched.Add(f); }
+                    op.Removed.Clear();
+                }
+            }
+            foreach (var f in touched.Distinct().Where(f => !added.Contains(f)).ToList()) RemoveFragment(f, false);
+            foreach (var f in added.Where(f => !before.Contains(f)).ToList()) AddFragment(f, f.containerId, f.Tag);
+        });
         public virtual bool PopBackStackImmediate() { ExecutePendingTransactions(); return PopOne(); }
         public virtual Fragment FindFragmentByTag(string tag) =>
             added.LastOrDefault(f => f.Tag == tag) ?? backStack.SelectMany(t => t.RemovedFragments).LastOrDefault(f => f.Tag == tag);

@@ -171,6 +171,11 @@ namespace AndroidHost
                         if (tab == null) return "no tab " + index;
                         tab.Select();
                         return null;
+                    case AutoCompleteTextView auto:
+                        if (auto.Adapter == null || index >= auto.Adapter.Count) return "no suggestion " + index;
+                        auto.ListSelection = index;
+                        auto.PerformCompletion();
+                        return null;
                     case AdapterView list:
                         if (index >= list.Count) return "no item " + index;
                         var item = list is ViewGroup g && !(list is AbsSpinner) ? g.GetChildAt(index) : null;
@@ -189,6 +194,13 @@ namespace AndroidHost
 
         static void Click(View view)
         {
+            // A tap is a touch (down, up) first: a touch listener that takes it stops the click; on a pull-to-refresh list it is the pull.
+            if (view is AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout pull)
+            {
+                pull.PerformRefresh();
+                return;
+            }
+            if (view.HasTouchHandler && view.RaiseTouch(new MotionEvent(MotionEventActions.Down, 0, 0)) | view.RaiseTouch(new MotionEvent(MotionEventActions.Up, 0, 0))) return;
             var clicked = view;
             while (clicked != null && !clicked.HasClickHandler && !(clicked is CompoundButton)) clicked = clicked.Parent as View;
             if (clicked is CompoundButton box && !box.HasClickHandler) box.Toggle();
@@ -241,6 +253,13 @@ namespace AndroidHost
                 sb.AppendLine();
             }
             if (view is Android.Gms.Maps.MapView map && map.Map != null) PrintMap(sb, map.Map, depth + 1);
+            // An address field's drop-down: its suggestions until one of them is taken.
+            if (view is AutoCompleteTextView auto && auto.Adapter != null && auto.Enabled)
+            {
+                var suggestions = Enumerable.Range(0, auto.Adapter.Count).Select(i => auto.Adapter.GetItem(i)?.ToString() ?? "").ToList();
+                if (!suggestions.Contains(auto.Text))
+                    for (var i = 0; i < suggestions.Count; i++) sb.Append(new string(' ', depth * 2 + 2)).AppendLine($"item {i} \"{suggestions[i]}\"");
+            }
             if (view is Google.Android.Material.Tabs.TabLayout tabs)
             {
                 for (var i = 0; i < tabs.TabCount; i++)
