@@ -318,7 +318,7 @@ namespace MeltaVo.Server
         }
 
         static bool TryParseNumber(string text, out double value) =>
-            double.TryParse((text ?? "").Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value) && !double.IsNaN(value);
+            double.TryParse((text ?? "").Trim().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out value) && !double.IsNaN(value);
 
         // ---- distance, duration, polyline ----
 

@@ -1,8 +1,9 @@
 // Replacement backend: the member's trip-request wizard (level of service, tags, contact phone, treatment types, home
 // address, the level-of-service delay, the call-centre number and the submitted request). Data: the users list plus
-// this area's seed lists "levelsOfService", "memberTags", "treatmentTypes", "callCenter", "requestTripMembers" (per
-// member: primary contact, home place in "addressBook", covered levels of service, the level last determined) and
-// "memberTripRequests" (the submitted requests). Google's web APIs and GetPolyLineData are in Routes.Maps.cs.
+// this area's seed lists "levelsOfService", "memberTags", "treatmentTypes", "requestTripMembers" (per member: primary
+// contact, home place in "addressBook", covered levels of service, the level last determined); the number is the
+// member pages' "memberCallCenterNumber", and a submitted request joins their "memberPendingTrips" (the Pending tab and
+// ReservationOrderDetails read it). Google's web APIs and GetPolyLineData are in Routes.Maps.cs.
 using System.Globalization;
 using System.Text.Json.Nodes;
 
@@ -15,6 +16,9 @@ namespace MeltaVo.Server
 
         /// <summary>The first TripId and TripLegId given to a submitted request (above any seeded trip).</summary>
         public const int FirstRequestTripId = 5001, FirstRequestTripLegId = 50001;
+
+        /// <summary>Where submitted requests are kept (the member pages' list of requested trips).</summary>
+        public const string RequestedTrips = "memberPendingTrips";
 
         static void MapRequestTrip(WebApplication app, Store store)
         {
@@ -137,14 +141,13 @@ namespace MeltaVo.Server
                 lock (store.Gate)
                 {
                     if (Caller(context, store) == null) return Denied();
-                    var number = store.Where("callCenter", c => true).Select(c => c.Str("CallCenterNumber")).FirstOrDefault();
-                    return Success("Call centre number.", new JsonObject { ["CallCenterNumberDetails"] = number });
+                    return Success("Call centre number.", new JsonObject { ["CallCenterNumberDetails"] = CallCenterNumber(store) });
                 }
             });
 
-            // The submitted request: MemberTripModel {TripModel, TripLegModel[]} as the app serializes it. Stored in
-            // "memberTripRequests" with new TripId and TripLegIds; its level of service becomes the member's
-            // previously determined one. Reply TripId (0 with an error).
+            // The submitted request: MemberTripModel {TripModel, TripLegModel[]} as the app serializes it. Stored with
+            // the member's requested trips (pending, with new TripId and TripLegIds); its level of service becomes the
+            // member's previously determined one. Reply TripId (0 with an error).
             api.MapPost("InsertTripDetails", async (HttpContext context) =>
             {
                 var body = await ReadBody(context.Request);
@@ -152,7 +155,7 @@ namespace MeltaVo.Server
                 {
                     var error = CheckRequest(store, user, member, body, out var request);
                     if (error != null) return Failure(BadRequest, error, new JsonObject { ["TripId"] = 0 });
-                    store.List("memberTripRequests").Add(request);
+                    store.List(RequestedTrips).Add(request);
                     member["PreviousLevelOfServiceId"] = request.Int("LevelOfServiceId");
                     return Success("The trip request was submitted.", new JsonObject { ["TripId"] = request.Int("TripId") });
                 });
@@ -170,6 +173,14 @@ namespace MeltaVo.Server
                 if (user.Str("role") != "Member" || member == null) return Failure(NotFound, "The signed-in user is not a member.");
                 return route(user, member);
             }
+        }
+
+        /// <summary>A time of day as the app sends it ("09:40 AM", "1:00 PM", "13:00") in 24-hour "HH:mm"; null if none.</summary>
+        static string ClockTime(string text)
+        {
+            var formats = new[] { "hh:mm tt", "h:mm tt", "HH:mm", "H:mm" };
+            return DateTime.TryParseExact((text ?? "").Trim(), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out var time)
+                ? time.ToString("HH:mm", CultureInfo.InvariantCulture) : null;
         }
 
         static JsonObject LevelOfService(Store store, int id) =>
@@ -205,9 +216,9 @@ namespace MeltaVo.Server
                 tagNames.Add(tag.Str("TagName"));
             }
 
-            var nextTripId = Math.Max(FirstRequestTripId, store.Where("memberTripRequests", r => true).Select(r => r.Int("TripId") + 1).DefaultIfEmpty(0).Max());
-            var nextLegId = Math.Max(FirstRequestTripLegId, store.Where("memberTripRequests", r => true)
-                .SelectMany(r => (r["Legs"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()).Select(l => l.Int("TripLegId") + 1).DefaultIfEmpty(0).Max());
+            var nextTripId = Math.Max(FirstRequestTripId, store.Where(RequestedTrips, r => true).Select(r => r.Int("TripId") + 1).DefaultIfEmpty(0).Max());
+            var nextLegId = Math.Max(FirstRequestTripLegId, store.Where(RequestedTrips, r => true)
+                .SelectMany(r => (r["legs"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()).Select(l => l.Int("TripLegId") + 1).DefaultIfEmpty(0).Max());
             var storedLegs = new JsonArray();
             var seq = 0;
             foreach (var node in legs)
@@ -219,29 +230,55 @@ namespace MeltaVo.Server
                 if (!TryParseNumber(leg.Str("PickUpLatitude"), out _) || !TryParseNumber(leg.Str("PickUpLongitude"), out _)
                     || !TryParseNumber(leg.Str("DropOffLatitude"), out _) || !TryParseNumber(leg.Str("DropOffLongitude"), out _))
                     return $"Trip leg {seq} needs the coordinates of both addresses.";
-                if (!leg.Bool("WillCall") && string.IsNullOrWhiteSpace(leg.Str("PickupTime")))
+                if (!leg.Bool("WillCall") && ClockTime(leg.Str("PickupTime")) == null)
                     return $"Trip leg {seq} needs a pick-up time or Will Call.";
-                var stored = (JsonObject)leg.DeepClone();
-                stored["TripLegId"] = nextLegId++;
-                stored["TripSeqNo"] = seq;
-                storedLegs.Add(stored);
+                // The leg as the member pages read a requested trip's legs (PendingTrip2, ReservationOrderDetail).
+                storedLegs.Add(new JsonObject
+                {
+                    ["TripLegId"] = nextLegId++,
+                    ["legSeqNumber"] = seq,
+                    ["PickupAddress"] = leg.Str("PickUpAddressLine1") ?? leg.Str("PickupAddress"),
+                    ["PickUpCity"] = leg.Str("PickUpCity"),
+                    ["PickupSate"] = leg.Str("PickUpState"),
+                    ["PickUpZipcode"] = leg.Str("PickUpzipcode"),
+                    ["PickUpLatitude"] = leg.Str("PickUpLatitude"),
+                    ["PickUpLongitude"] = leg.Str("PickUpLongitude"),
+                    ["DropoffAddress"] = leg.Str("DropAddressLine1") ?? leg.Str("DropOffAddress"),
+                    ["DropOffCity"] = leg.Str("DropCity"),
+                    ["DropOffState"] = leg.Str("DropState"),
+                    ["DroppOffZipcode"] = leg.Str("DropZipcode"),
+                    ["DropOffLatitude"] = leg.Str("DropOffLatitude"),
+                    ["DropOffLongitude"] = leg.Str("DropOffLongitude"),
+                    ["PickupName"] = leg.Str("PickUpName"),
+                    ["DropName"] = leg.Str("BusinessName"),
+                    ["TreatmentType"] = leg.Str("Treatment"),
+                    ["PickupTime"] = leg.Bool("WillCall") ? null : ClockTime(leg.Str("PickupTime")),
+                    ["DropOffTime"] = ClockTime(leg.Str("AppTime")),
+                    ["Willcall"] = leg.Bool("WillCall"),
+                    ["PendingStatus"] = 2,
+                    ["EstMiles"] = leg.Str("EstMiles"),
+                    ["PickUpType"] = leg.Int("PickUpType"),
+                    ["DropType"] = leg.Int("DropType"),
+                    ["PickupPhone"] = leg.Str("PickupPhone"),
+                    ["DropPhone"] = leg.Str("DropPhone"),
+                    ["IsReturn"] = leg.Int("IsReturn"),
+                });
             }
 
             request = new JsonObject
             {
                 ["TripId"] = nextTripId,
                 ["MemberId"] = user.Int("Id"),
-                ["MemberUserName"] = user.Str("UserName"),
-                ["Status"] = "Pending",
                 ["PendingTripsStatus"] = 2,
-                ["CreatedAt"] = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture),
+                ["DaysFromToday"] = (date.Date - DateTime.UtcNow.Date).Days,
+                ["LOS"] = los.Str("LevelOfServiceName"),
+                ["Tag"] = tagNames.Count == 0 ? null : string.Join(", ", tagNames),
+                ["Status"] = "Pending",
+                ["Vendor"] = null,
                 ["LevelOfServiceId"] = los.Int("LevelOfServiceId"),
-                ["LevelOfServiceName"] = los.Str("LevelOfServiceName"),
                 ["Tags"] = new JsonArray(tagIds.Select(i => (JsonNode)i).ToArray()),
-                ["TagNames"] = string.Join(", ", tagNames),
-                ["DateOfService"] = date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
                 ["MemberPhoneNumber"] = trip.Str("MemberPhoneNumber"),
-                ["Legs"] = storedLegs,
+                ["legs"] = storedLegs,
             };
             return null;
         }

@@ -641,7 +641,7 @@ namespace MeltaVo.Droid.Helper
             polyLineRequest.DestinationLong = latLngDO.Longitude.ToString();
 
             polyLineResponse = await GetPolyLineAPI(polyLineRequest);
-            if (polyLineResponse != null)
+            if (polyLineResponse?.Result != null)
             {
                 FnSetDirectionQueryAPI(polyLineResponse);
             }
