@@ -376,10 +376,10 @@ namespace MeltaVo.Server
             var points = new List<(double lat, double lng)> { stops[0] };
             for (var i = 0; i + 1 < stops.Count; i++)
             {
-                // Three points between each pair of stops, evenly along the straight line.
-                for (var k = 1; k <= 4; k++)
+                // Seven points between each pair of stops, evenly along the straight line.
+                for (var k = 1; k <= 8; k++)
                 {
-                    var f = k / 4.0;
+                    var f = k / 8.0;
                     points.Add((stops[i].lat + (stops[i + 1].lat - stops[i].lat) * f, stops[i].lng + (stops[i + 1].lng - stops[i].lng) * f));
                 }
             }

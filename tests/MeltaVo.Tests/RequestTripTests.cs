@@ -261,7 +261,7 @@ namespace MeltaVo.Tests
             var map = device.Execute("tap dropOffAddressSearchBox 0");
             Assert.Contains("marker 39.78174,-89.67312 \"PU\"", map);
             Assert.Contains("marker 39.7628,-89.6259 \"DO\"", map);
-            Assert.Contains("route of 5 points", map);
+            Assert.Contains("route of 9 points", map);
 
             device.Execute("tap btnNext");
             var pickup = device.Execute("tap btnNext");
