@@ -1,5 +1,6 @@
 // Replacement backend: the member's screens (home header, reservations, trip view, will-call activation, cancellation,
-// rating, order details, call-centre number, the route on the trip map).
+// rating, order details; the call-centre number and the route on the trip map are in Routes.RequestTrip.cs and
+// Routes.Maps.cs).
 // Seed lists (all keyed by the member's user Id): "memberProfiles", "memberTrips" (one object a trip leg, under the field
 // names of the app's ProviderMemberTripsEntity), "memberPendingTrips" (requested trips with their "legs"),
 // "memberCancellationReasons", "memberTripRatings"; "memberCallCenterNumber" is a plain value. A trip's date is given as
@@ -47,16 +48,6 @@ namespace MeltaVo.Server
                             ["FavRadioStation"] = profile.Str("FavRadioStation"),
                         },
                     });
-                }
-            });
-
-            // The call-centre number. Header Authorization. Reply CallCenterNumberDetails (digits).
-            api.MapGet("CallCenterNumberDetails", (HttpContext context) =>
-            {
-                lock (store.Gate)
-                {
-                    if (Caller(context, store) == null) return Denied();
-                    return Success("Call centre number.", new JsonObject { ["CallCenterNumberDetails"] = CallCenterNumber(store) });
                 }
             });
 
@@ -231,28 +222,6 @@ namespace MeltaVo.Server
                     return Success("Rating state.", new JsonObject { ["result"] = IsRated(store, trip) });
                 }
             });
-
-            // The route between two points for a map. Header Authorization; body PolyLineRequest {SourceLat, SourceLong,
-            // DestinationLat, DestinationLong} (text). Reply polyLineResponse.Result.routes[0].overview_polyline.points:
-            // a Google-encoded polyline along the straight line between them.
-            api.MapPost("GetPolyLineData", async (HttpContext context) =>
-            {
-                var body = await ReadBody(context.Request);
-                lock (store.Gate)
-                {
-                    if (Caller(context, store) == null) return Denied();
-                }
-                if (!TryCoordinate(body.Str("SourceLat"), out var lat1) || !TryCoordinate(body.Str("SourceLong"), out var lng1)
-                    || !TryCoordinate(body.Str("DestinationLat"), out var lat2) || !TryCoordinate(body.Str("DestinationLong"), out var lng2))
-                    return Failure(BadRequest, "The source and destination coordinates are required.");
-                const int steps = 8;
-                var points = Enumerable.Range(0, steps + 1).Select(i => (lat1 + (lat2 - lat1) * i / steps, lng1 + (lng2 - lng1) * i / steps));
-                var route = new JsonObject { ["overview_polyline"] = new JsonObject { ["points"] = EncodePolyline(points) } };
-                return Success("Route.", new JsonObject
-                {
-                    ["polyLineResponse"] = new JsonObject { ["Result"] = new JsonObject { ["routes"] = new JsonArray(route) } },
-                });
-            });
         }
 
         static string CallCenterNumber(Store store) => store.Data["memberCallCenterNumber"]?.ToString();
@@ -321,36 +290,6 @@ namespace MeltaVo.Server
             reply["Vendor"] = request.Str("Vendor");
             reply["CallCenterNumber"] = CallCenterNumber(store);
             return reply;
-        }
-
-        static bool TryCoordinate(string text, out double value) =>
-            double.TryParse(text?.Trim().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-
-        /// <summary>Google's encoded polyline format (5 decimals, deltas, zig-zag, 5-bit chunks + 63).</summary>
-        static string EncodePolyline(IEnumerable<(double lat, double lng)> points)
-        {
-            var text = new StringBuilder();
-            long lastLat = 0, lastLng = 0;
-            foreach (var (lat, lng) in points)
-            {
-                long la = (long)Math.Round(lat * 1e5), ln = (long)Math.Round(lng * 1e5);
-                Encode(la - lastLat, text);
-                Encode(ln - lastLng, text);
-                lastLat = la;
-                lastLng = ln;
-            }
-            return text.ToString();
-        }
-
-        static void Encode(long delta, StringBuilder text)
-        {
-            var value = delta < 0 ? ~(delta << 1) : delta << 1;
-            while (value >= 0x20)
-            {
-                text.Append((char)((0x20 | (value & 0x1f)) + 63));
-                value >>= 5;
-            }
-            text.Append((char)(value + 63));
         }
     }
 }

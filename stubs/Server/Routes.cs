@@ -17,6 +17,7 @@ namespace MeltaVo.Server
             MapProvider(app, store);
             MapSignUp(app, store);
             MapSettings(app, store);
+            MapRequestTrip(app, store);
         }
     }
 }

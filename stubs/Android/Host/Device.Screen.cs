@@ -171,6 +171,11 @@ namespace AndroidHost
                         if (tab == null) return "no tab " + index;
                         tab.Select();
                         return null;
+                    case AutoCompleteTextView auto:
+                        if (auto.Adapter == null || index >= auto.Adapter.Count) return "no suggestion " + index;
+                        auto.ListSelection = index;
+                        auto.PerformCompletion();
+                        return null;
                     case AdapterView list:
                         if (index >= list.Count) return "no item " + index;
                         var item = list is ViewGroup g && !(list is AbsSpinner) ? g.GetChildAt(index) : null;
@@ -258,6 +263,13 @@ namespace AndroidHost
                 sb.AppendLine();
             }
             if (view is Android.Gms.Maps.MapView map && map.Map != null) PrintMap(sb, map.Map, depth + 1);
+            // An address field's drop-down: its suggestions until one of them is taken.
+            if (view is AutoCompleteTextView auto && auto.Adapter != null && auto.Enabled)
+            {
+                var suggestions = Enumerable.Range(0, auto.Adapter.Count).Select(i => auto.Adapter.GetItem(i)?.ToString() ?? "").ToList();
+                if (!suggestions.Contains(auto.Text))
+                    for (var i = 0; i < suggestions.Count; i++) sb.Append(new string(' ', depth * 2 + 2)).AppendLine($"item {i} \"{suggestions[i]}\"");
+            }
             if (view is Google.Android.Material.Tabs.TabLayout tabs)
             {
                 for (var i = 0; i < tabs.TabCount; i++)
