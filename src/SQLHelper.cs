@@ -609,6 +609,28 @@ namespace MeltaVo
                 return false;
             }
         }
+
+        /// <summary>
+        /// Sets the flag of one trip's pending offline trip status rows.
+        /// </summary>
+        /// <returns></returns>
+        public bool UpdateTableOffLineDataSyncDB(int flag, int tripLegId)
+        {
+            try
+            {
+                using (var conn = new SQLiteConnection(System.IO.Path.Combine(folder, "favouriteTrips.db")))
+                {
+                    var list = conn.Query<OffLineDataSyncDB>("UPDATE OffLineDataSyncDB set flag=? Where flag=1 AND TripLegId=?", flag, tripLegId);
+
+                    return true;
+                }
+
+            }
+            catch (SQLiteException ex)
+            {
+                return false;
+            }
+        }
     }
     public class TrackDriverStatus_old
     {

@@ -1,6 +1,7 @@
 // Stand-in for the Android host (Android.Content, Android.Content.Res, Android.OS): only the members the app calls.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.App;
 using Android.OS;
 
@@ -20,9 +21,9 @@ namespace Android.Content
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public virtual ComponentName StartService(Intent service) => null;
         public virtual bool StopService(Intent service) => true;
-        public virtual void SendBroadcast(Intent intent) { }
-        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) => null;
-        public virtual void UnregisterReceiver(BroadcastReceiver receiver) { }
+        public virtual void SendBroadcast(Intent intent) => Host.SendBroadcast(intent);
+        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) => Host.RegisterReceiver(this, receiver, filter);
+        public virtual void UnregisterReceiver(BroadcastReceiver receiver) => Host.UnregisterReceiver(receiver);
         public virtual Java.Lang.Object GetSystemService(string name) => Host.GetSystemService(name);
         public virtual Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable();
         public virtual Android.Content.PM.Permission CheckSelfPermission(string permission) => Android.Content.PM.Permission.Granted;
@@ -61,6 +62,42 @@ namespace Android.Content
         public static Func<string, Java.Lang.Object> OnGetSystemService;
         public static void StartActivity(Context from, Intent intent, int requestCode) => OnStartActivity?.Invoke(from, intent, requestCode);
         public static Java.Lang.Object GetSystemService(string name) => OnGetSystemService?.Invoke(name) ?? DefaultSystemService(name);
+
+        static readonly List<(Context context, BroadcastReceiver receiver, IntentFilter filter)> receivers = new List<(Context, BroadcastReceiver, IntentFilter)>();
+        static readonly Dictionary<string, Intent> sticky = new Dictionary<string, Intent>();
+
+        /// <summary>A receiver registered in code; a sticky broadcast its filter matches is delivered to it at once (as Android does).</summary>
+        public static Intent RegisterReceiver(Context context, BroadcastReceiver receiver, IntentFilter filter)
+        {
+            Intent last = null;
+            lock (receivers)
+            {
+                receivers.Add((context, receiver, filter));
+                foreach (var action in filter?.Actions ?? new List<string>())
+                    if (sticky.TryGetValue(action, out var intent)) last = intent;
+            }
+            if (last != null) Android.App.ActivityHost.Post(() => receiver.OnReceive(context, last));
+            return last;
+        }
+
+        public static bool HasSticky(string action) { lock (receivers) return sticky.ContainsKey(action); }
+
+        public static void UnregisterReceiver(BroadcastReceiver receiver)
+        {
+            lock (receivers) receivers.RemoveAll(r => r.receiver == receiver);
+        }
+
+        /// <summary>Delivers a broadcast on the UI thread to every registered receiver whose filter has its action.</summary>
+        public static void SendBroadcast(Intent intent, bool isSticky = false)
+        {
+            (Context context, BroadcastReceiver receiver, IntentFilter filter)[] matching;
+            lock (receivers)
+            {
+                if (isSticky) sticky[intent.Action] = intent;
+                matching = receivers.Where(r => r.filter != null && r.filter.Actions.Contains(intent.Action)).ToArray();
+            }
+            foreach (var r in matching) Android.App.ActivityHost.Post(() => r.receiver.OnReceive(r.context, intent));
+        }
     }
 
     public partial class ContentResolver : Java.Lang.Object

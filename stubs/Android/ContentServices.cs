@@ -89,6 +89,10 @@ namespace Android.Content
         }
 
         /// <summary>Forgets the services made so far (a fresh device).</summary>
-        public static void ResetSystemServices() { lock (services) services.Clear(); }
+        public static void ResetSystemServices()
+        {
+            lock (services) services.Clear();
+            lock (receivers) { receivers.Clear(); sticky.Clear(); }
+        }
     }
 }

@@ -16,8 +16,21 @@ namespace Android.Net
 
     public partial class ConnectivityManager : Java.Lang.Object
     {
-        /// <summary>Host hook: whether the device has a network (the `network` command sets it).</summary>
-        public static bool Connected { get; set; } = true;
+        public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
+        static bool connected = true;
+
+        /// <summary>Host hook: whether the device has a network (the `network` command sets it); a change is broadcast (sticky) as ConnectivityAction.</summary>
+        public static bool Connected
+        {
+            get => connected;
+            set
+            {
+                var changed = connected != value;
+                connected = value;
+                if (changed || !Android.Content.Host.HasSticky(ConnectivityAction))
+                    Android.Content.Host.SendBroadcast(new Android.Content.Intent(ConnectivityAction), isSticky: true);
+            }
+        }
         public virtual NetworkInfo ActiveNetworkInfo => Connected ? new NetworkInfo(true) : null;
     }
 

@@ -13,6 +13,7 @@ namespace MeltaVo.Server
             MapCommon(app);
             var api = app.MapGroup("/api");
             MapAccount(app, api, store);
+            MapDriver(app, api, store);
         }
     }
 }

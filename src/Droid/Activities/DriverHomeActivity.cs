@@ -111,6 +111,8 @@ namespace MeltaVo.Droid.Activities
 
         public static System.Timers.Timer timerForLocation;
 
+        readonly InternetReceiver internetReceiver = new InternetReceiver();
+
         #region Code for Location
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -327,9 +329,7 @@ namespace MeltaVo.Droid.Activities
                        .AddToBackStack(pageName)
                        .Commit();
 
-                    // Offset by one, because the checked row index is shifted one past the adapter
-                    // position.
-                    drawerListView.SetItemChecked(position + 1, true);
+                    drawerListView.SetItemChecked(position, true);
                 }
                 drawerLayout.CloseDrawers();
             }
@@ -361,6 +361,7 @@ namespace MeltaVo.Droid.Activities
                 lstMenuItems.Add(tSearch);
                 lstMenuItems.Add(favTrips);
                 lstMenuItems.Add(mySettings);
+                lstMenuItems.Add(new MenuEntity { ItemName = "Logout" });
 
 
 
@@ -689,11 +690,13 @@ namespace MeltaVo.Droid.Activities
             {
                 StartLocationUpdates();
             }
+            RegisterReceiver(internetReceiver, new IntentFilter(Android.Net.ConnectivityManager.ConnectivityAction));
         }
 
         protected override void OnPause()
         {
             base.OnPause();
+            UnregisterReceiver(internetReceiver);
         }
 
         protected override void OnStop()

@@ -299,14 +299,14 @@ namespace MeltaVo.Droid.Adapter
                                 DriverHomeActivity.pageName = "PickupDropInfo";
                                 AndroidX.Fragment.App.Fragment fragment = null;
                                 fragment = new PickupDropInfoFragment(driverHomeActivity);
-                                driverHomeActivity.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.DriverContainer, fragment).AddToBackStack("PickupDropInfoFragment").Commit();
+                                driverHomeActivity.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.flContent, fragment).AddToBackStack("PickupDropInfoFragment").Commit();
                             }
                             else
                             {
                                 fragment.SimplifiedVersion();
                             }
                             // The search box is cleared only after a successful lookup.
-                            driverHomeActivity.FindViewById<EditText>(Resource.Id.edtSearchTripText).Text = "";
+                            driverHomeActivity.FindViewById<EditText>(Resource.Id.editSearch).Text = "";
 
                         }
                     }

@@ -85,7 +85,7 @@ namespace MeltaVo.Droid.Fragments
             txtTo = root.FindViewById<TextView>(Resource.Id.txtTo);
             // The header lives in the activity layout, not in this fragment's root, so it is
             // looked up on the activity.
-            txtHeading = context.FindViewById<TextView>(Resource.Id.txt_header);
+            txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeading);
             txtRider = root.FindViewById<TextView>(Resource.Id.txtRider);
             txtRiderValue = root.FindViewById<TextView>(Resource.Id.txtRiderValue);
             txtPUNotes = root.FindViewById<TextView>(Resource.Id.txtPUNotes);
@@ -185,7 +185,7 @@ namespace MeltaVo.Droid.Fragments
                     AndroidX.Fragment.App.Fragment frag = null;
                     DriverHomeActivity.pageName = "PickupDropInfo";
                     frag = new PickupDropInfoFragment(context);
-                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_layout, frag).AddToBackStack("PickupDropInfoFragment").Commit();
+                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.flContent, frag).AddToBackStack("PickupDropInfoFragment").Commit();
                     
                 }
                 // Runs after the await, whether or not the event was accepted.
@@ -286,7 +286,7 @@ namespace MeltaVo.Droid.Fragments
                                     AndroidX.Fragment.App.Fragment frag = null;
                                     DriverHomeActivity.pageName = "PickupDropInfo";
                                     frag = new PickupDropInfoFragment(context);
-                                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_layout, frag).AddToBackStack("PickupDropInfoFragment").Commit();
+                                    context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.flContent, frag).AddToBackStack("PickupDropInfoFragment").Commit();
                                 }
                                 
                             }
@@ -336,6 +336,20 @@ namespace MeltaVo.Droid.Fragments
                 mapView.OnPause();
             }
             base.OnPause();
+        }
+
+        /// <summary>
+        /// The shared timer stops and loses this view's handler when the view goes, so a later
+        /// visit does not add a second handler and no tick runs for a detached screen.
+        /// </summary>
+        public override void OnDestroyView()
+        {
+            if (timerPickUpArrived != null)
+            {
+                timerPickUpArrived.Stop();
+                timerPickUpArrived.Elapsed -= TimerPickUpArrived_Elapsed;
+            }
+            base.OnDestroyView();
         }
 
         /// <summary>

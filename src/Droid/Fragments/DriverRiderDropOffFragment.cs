@@ -72,7 +72,7 @@ namespace MeltaVo.Droid.Fragments
 
         private void FindControlsById(View root)
         {
-            txtHeading = context.FindViewById<TextView>(Resource.Id.txt_header);
+            txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeading);
             txAt = root.FindViewById<TextView>(Resource.Id.txAt);
             txtAtValue = root.FindViewById<TextView>(Resource.Id.txtAtValue);
             txtRiderValue = root.FindViewById<TextView>(Resource.Id.txtRiderValue);
@@ -234,7 +234,7 @@ namespace MeltaVo.Droid.Fragments
             AndroidX.Fragment.App.Fragment frag = null;
             DriverHomeActivity.pageName = "search";
             frag = new DriverTripSearchFragment(context);
-            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_layout, frag).AddToBackStack("TripSearch").Commit();
+            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.flContent, frag).AddToBackStack("TripSearch").Commit();
         }
 
         //----------------------Trip Complete API Calling -----------------------

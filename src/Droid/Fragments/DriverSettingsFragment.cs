@@ -38,7 +38,7 @@ namespace MeltaVo.Droid.Fragments
 
             // The heading lives in the host activity's layout, not in this fragment's view, so it
             // is looked up on the activity.
-            txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeader);
+            txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeading);
             txtConfigureSettings = view.FindViewById<TextView>(Resource.Id.txtConfigureSettings);
             btnSaveSettings = view.FindViewById<Button>(Resource.Id.btnSaveSettings);
             switchSimplified = view.FindViewById<SwitchCompat>(Resource.Id.switchSimplified);
@@ -68,9 +68,7 @@ namespace MeltaVo.Droid.Fragments
 
         public void SetSwitchValue()
         {
-            // When the key has never been written, the switch shows on, because the default passed
-            // here is true.
-            var simplified = SplashActivity.sharedPreferences.GetBoolean("simplifiedEnabled", true);
+            var simplified = SplashActivity.sharedPreferences.GetBoolean("simplifiedEnabled", false);
             switchSimplified.Checked = simplified;
         }
     }

@@ -64,7 +64,7 @@ namespace MeltaVo.Droid.Fragments
             View view = inflater.Inflate(Resource.Layout.fragment_driver_trip_search, container, false);
             // Every time this view is created, the ride type is set back to "PickUp".
             SplashActivity.sharedPreferences.Edit().PutString("RideType", "PickUp").Commit();
-            txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeader);
+            txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeading);
             editSearch = view.FindViewById<EditText>(Resource.Id.editSearch);
             txtDate = view.FindViewById<TextView>(Resource.Id.txtDate);
             txtDateValue = view.FindViewById<TextView>(Resource.Id.txtDateValue);
@@ -160,17 +160,11 @@ namespace MeltaVo.Droid.Fragments
             try
             {
                
-                Spinner spinner = (Spinner)sender;
-                var selectedItem = spinner.GetItemAtPosition(e.Position);
-                // The spinner text is built as ModalName + " " + VehicleNo, so the second token is
-                // taken as the vehicle number. A model name that contains a space shifts the
-                // tokens, and then the lookup below finds no match and yields 0.
-                string[] stringArr = selectedItem.ToString().Split(' ');
-                string vehicleNo = stringArr[1];
-                // An entry whose second token is "Vehicle" is treated as no selection. The list is
+                // The entries are built from vehicleLists in order, so the position gives the
+                // vehicle. The "Select Vehicle" entry (id 0) is treated as no selection. The list is
                 // cleared and the search watcher is removed, so typing does not start a search
                 // until a real vehicle is picked.
-                if (vehicleNo== "Vehicle")
+                if (vehicleLists[e.Position].VehicleId == 0)
                 {                
                     vehicleId = 0;
                     recycleView.SetAdapter(new DriverAdapter(context, new List<DriverTrip>(), this));
@@ -183,7 +177,7 @@ namespace MeltaVo.Droid.Fragments
                 }
                 else
                 {
-                    vehicleId = vehicleLists.Where(x => x.VehicleNo == vehicleNo).Select(x => x.VehicleId).FirstOrDefault();
+                    vehicleId = vehicleLists[e.Position].VehicleId;
 
                    
                     // AddTextChangedListener is called on every real selection, so the same
@@ -576,6 +570,11 @@ namespace MeltaVo.Droid.Fragments
         
         public void SimplifiedVersion()
         {
+            DriverTripDetailEntity trip = DriverAdapter.driverTripDetailEntity;
+            string tripAddress = trip.PickUP[0].Address.ToUpper() + ", " + trip.PickUP[0].City.ToUpper() + ", " + trip.PickUP[0].State.ToUpper() + ", " + trip.PickUP[0].ZipCode.ToUpper();
+            Android.Gms.Maps.Model.LatLng latLng = new Android.Gms.Maps.Model.LatLng(Convert.ToDouble(trip.latitudePickUp), Convert.ToDouble(trip.longitudePickUp));
+            NavigationDialogFragment navigationDialog = new NavigationDialogFragment(context, "PU", tripAddress, Convert.ToString(trip.TripLegId), trip.DriverId, trip.MemberId, latLng);
+            navigationDialog.Show(context.FragmentManager, "NavigationDialogFragment");
         }
     }
 }

@@ -505,14 +505,14 @@ namespace MeltaVo.Droid.Fragments
             }
         }
         /// <summary>
-        /// Each redirect replaces content_frame and adds to the back stack under the new pageName,
+        /// Each redirect replaces flContent and adds to the back stack under the new pageName,
         /// so Back returns to this screen.
         /// </summary>
         private void RedirectToDriverRiderDropOff()
         {
             AndroidX.Fragment.App.Fragment driverRiderDropOffFmt = new DriverRiderDropOffFragment(this.context);
             DriverHomeActivity.pageName = "DriverRiderDropOff";
-            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, driverRiderDropOffFmt).AddToBackStack(DriverHomeActivity.pageName).Commit();
+            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.flContent, driverRiderDropOffFmt).AddToBackStack(DriverHomeActivity.pageName).Commit();
         }
         /// <summary>
         /// The event at index 3 has to be accepted before the drop-off screen opens. Without a
@@ -540,7 +540,7 @@ namespace MeltaVo.Droid.Fragments
         {
             AndroidX.Fragment.App.Fragment driverLocFmt = new DriverLocationFragment(this.context);
             DriverHomeActivity.pageName = "DriverLocation";
-            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, driverLocFmt).AddToBackStack(DriverHomeActivity.pageName).Commit();
+            context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.flContent, driverLocFmt).AddToBackStack(DriverHomeActivity.pageName).Commit();
         }
         /// <summary>
         /// This mirrors the drop-off path but submits the event at index 1 before opening the

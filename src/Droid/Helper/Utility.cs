@@ -849,6 +849,7 @@ namespace MeltaVo.Droid.Helper
                 {
                     PickupDropInfoFragment.timerForSignalR.Stop();
                     PickupDropInfoFragment.timerForSignalR.Dispose();
+                    PickupDropInfoFragment.timerForSignalR = null;
                 }
 
                 if (overlay != null)
@@ -1247,6 +1248,7 @@ namespace MeltaVo.Droid.Helper
             {
                 using (Utility util = new(context))
                 {
+                    vehicleId = SplashActivity.sharedPreferences.GetString("VehicleId", null);
                     SplashActivity.sharedPreferences.Edit().PutString("DRIVERSTATUS", eventType).Commit();
 
                     bool isConnected = util.CheckInternetConnection();
@@ -1380,6 +1382,7 @@ namespace MeltaVo.Droid.Helper
         public void InsertOfflineDataSync(string tripID, string driverID, string memberID, string eventType, bool isBackPressed)
         {
             SQLHelper sQLHelper = new SQLHelper();
+            vehicleId = SplashActivity.sharedPreferences.GetString("VehicleId", null);
 
             var select = sQLHelper.SelectTableOffLineDataSyncDB();
             TimeSpan? tripEventTime = null;
@@ -1417,20 +1420,20 @@ namespace MeltaVo.Droid.Helper
                 var select = sQLHelper.SelectTableOffLineDataSyncDB();
                 var driverEvenetsAll = sQLHelper.SelectTableOffLineDataSyncDB(0);
                 var driverEvenet = sQLHelper.SelectTableOffLineDataSyncDB(1);
-                OffLineDataSync offLineDataSync = new OffLineDataSync();
-                if (driverEvenet.Count > 0 && driverEvenet != null)
+                foreach (var tripEvents in driverEvenet.GroupBy(x => x.TripLegId))
                 {
-                    offLineDataSync.TripLegId = driverEvenet[0].TripLegId;
-                    offLineDataSync.DriverId = driverEvenet[0].DriverId;
-                    offLineDataSync.MemberId = driverEvenet[0].MemberId;
-                    offLineDataSync.vehicleId = driverEvenet[0].vehicleId;
-                    foreach (var ofs in driverEvenet)
+                    OffLineDataSync offLineDataSync = new OffLineDataSync();
+                    offLineDataSync.TripLegId = tripEvents.First().TripLegId;
+                    offLineDataSync.DriverId = tripEvents.First().DriverId;
+                    offLineDataSync.MemberId = tripEvents.First().MemberId;
+                    offLineDataSync.vehicleId = tripEvents.First().vehicleId;
+                    foreach (var ofs in tripEvents)
                     {
                         TrackDriverStatus trackDriverStatus = new TrackDriverStatus();
                         if (ofs.Latitude == null && ofs.Longitude == null)
                         {
                             offLineDataSync.DriverNote = ofs.DriverNote;
-                            break;
+                            continue;
                         }
                         trackDriverStatus.SequesnceId = ofs.SequesnceId;
                         trackDriverStatus.EventType = ofs.EventType;
@@ -1450,7 +1453,7 @@ namespace MeltaVo.Droid.Helper
                     var driverEvenentTask = await InsertOfflineSyncAPI(offLineDataSync);
                     if (driverEvenentTask == 0)
                     {
-                        sQLHelper.UpdateTableOffLineDataSyncDB(0);
+                        sQLHelper.UpdateTableOffLineDataSyncDB(0, tripEvents.Key);
                         sQLHelper.RemoveItemOffLineDataSyncDB(0);
                     }
 
@@ -1492,7 +1495,7 @@ namespace MeltaVo.Droid.Helper
                 }
                 else
                 {
-                    return 0;
+                    return 1;
                 }
 
             }

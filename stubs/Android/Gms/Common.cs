@@ -43,23 +43,29 @@ namespace Android.Gms.Common.Apis
         public void StartResolutionForResult(Android.App.Activity activity, int requestCode) { }
     }
 
-    /// <summary>A result that is already there (the stand-in's APIs answer at once).</summary>
+    /// <summary>A result that is there at once, or (a call made on a client not yet connected) once the client connects.</summary>
     public partial class PendingResult : Java.Lang.Object
     {
-        readonly IResult result;
-        internal PendingResult(IResult result) { this.result = result; }
-        internal IResult Result => result;
+        readonly Task<IResult> result;
+        internal PendingResult(IResult result) { this.result = Task.FromResult(result); }
+        internal PendingResult(Task<IResult> result) { this.result = result; }
+        internal Task<IResult> Result => result;
     }
 
     public static partial class IPendingResultExtensions
     {
-        public static TaskAwaiter<IResult> GetAwaiter(this PendingResult pr) => Task.FromResult(pr.Result).GetAwaiter();
+        public static TaskAwaiter<IResult> GetAwaiter(this PendingResult pr) => pr.Result.GetAwaiter();
     }
 
     public abstract partial class GoogleApiClient : Java.Lang.Object
     {
         public abstract bool IsConnected { get; }
         public abstract void Connect();
+
+        /// <summary>Completes when the client is connected (calls made before that are queued until then, as Play services does).</summary>
+        internal Task WhenConnected => connectedSource.Task;
+        readonly TaskCompletionSource connectedSource = new TaskCompletionSource();
+        internal void MarkConnected() => connectedSource.TrySetResult();
 
         public partial interface IConnectionCallbacks : Android.Runtime.IJavaObject
         {
@@ -104,6 +110,7 @@ namespace Android.Gms.Common.Apis
                 {
                     connecting = false;
                     connected = true;
+                    MarkConnected();
                     foreach (var c in callbacks) c.OnConnected(null);
                 });
             }

@@ -114,7 +114,7 @@ namespace Android.Gms.Location
         sealed class SettingsApiImpl : Java.Lang.Object, ISettingsApi
         {
             public PendingResult CheckLocationSettings(GoogleApiClient client, LocationSettingsRequest locationSettingsRequest)
-                => new PendingResult(new LocationSettingsResult(new Statuses(LocationHost.SettingsSatisfied ? CommonStatusCodes.Success : LocationSettingsStatusCodes.SettingsChangeUnavailable)));
+                => new PendingResult(client.WhenConnected.ContinueWith(_ => (IResult)new LocationSettingsResult(new Statuses(LocationHost.SettingsSatisfied ? CommonStatusCodes.Success : LocationSettingsStatusCodes.SettingsChangeUnavailable)), TaskContinuationOptions.ExecuteSynchronously));
         }
     }
 
