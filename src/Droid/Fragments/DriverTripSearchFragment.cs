@@ -112,7 +112,12 @@ namespace MeltaVo.Droid.Fragments
                     case "Driver":
                         rlSearch.Visibility = ViewStates.Gone;
                         llCalender.Visibility = ViewStates.Visible;
-                        HitDriverAssignedTripAPI();
+                        // The favourites page lists its own trips below, so the date list is
+                        // not fetched there.
+                        if (DriverHomeActivity.pageName != "favourites")
+                        {
+                            HitDriverAssignedTripAPI();
+                        }
                         break;
                     case "SubContractorDriver":
                         rlSearch.Visibility = ViewStates.Visible;

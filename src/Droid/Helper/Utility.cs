@@ -793,6 +793,8 @@ namespace MeltaVo.Droid.Helper
         {
             try
             {
+                // Only one overlay is kept, so one still showing is closed before it is replaced.
+                overlay?.Dismiss();
                 overlay = new OverlayActivity(activity);
                 overlay.Show();
                 overlay.SetCanceledOnTouchOutside(false);

@@ -87,8 +87,21 @@ namespace AndroidHost
             return Idle();
         }
 
+        (Activity caller, int requestCode) outsideRequest;
+
         void Back()
         {
+            if (outsideRequest.caller != null)
+            {
+                var (caller, requestCode) = outsideRequest;
+                outsideRequest = default;
+                if (!stack.Contains(caller)) return;
+                Call(caller, "OnActivityResult", requestCode, Result.Canceled, null);
+                Call(caller, "OnRestart");
+                Call(caller, "OnStart");
+                Call(caller, "OnResume");
+                return;
+            }
             var top = dialogs.LastOrDefault();
             if (top is Dialog dialog)
             {
