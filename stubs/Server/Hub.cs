@@ -18,12 +18,14 @@ namespace MeltaVo.Server
             var hub = new HubServer(store, app.Lifetime.ApplicationStopping);
             Hub = hub;
             var signalr = app.MapGroup("/signalr");
+            // The async handlers are given as Func<..., Task<IResult>>: as a method group they would bind to the
+            // RequestDelegate overload, which drops the result they return.
             signalr.MapGet("negotiate", hub.Negotiate);
             signalr.MapMethods("connect", new[] { "GET", "POST" }, hub.Connect);
             signalr.MapGet("start", hub.Start);
-            signalr.MapMethods("poll", new[] { "GET", "POST" }, hub.Poll);
-            signalr.MapMethods("reconnect", new[] { "GET", "POST" }, hub.Poll);
-            signalr.MapPost("send", hub.Send);
+            signalr.MapMethods("poll", new[] { "GET", "POST" }, (Func<HttpContext, Task<IResult>>)hub.Poll);
+            signalr.MapMethods("reconnect", new[] { "GET", "POST" }, (Func<HttpContext, Task<IResult>>)hub.Poll);
+            signalr.MapPost("send", (Func<HttpContext, Task<IResult>>)hub.Send);
             signalr.MapGet("ping", () => Results.Json(new JsonObject { ["Response"] = "pong" }));
             signalr.MapPost("abort", hub.Abort);
         }
@@ -157,11 +159,14 @@ namespace MeltaVo.Server
         {
             var client = ClientOf(context.Request);
             if (client == null) return Results.Text("Unrecognized connection token.", statusCode: 403);
-            var form = await Routes.ReadBody(context.Request);
+            // The client posts "data=<url-encoded JSON>" without a Content-Type, so the body is read as a form whatever it says.
+            using var reader = new StreamReader(context.Request.Body);
+            var body = await reader.ReadToEndAsync();
+            var data = body.Split('&').Select(p => p.Split('=', 2)).FirstOrDefault(p => p.Length == 2 && p[0] == "data")?[1];
             JsonObject call;
             try
             {
-                call = JsonNode.Parse(form.Str("data") ?? "") as JsonObject;
+                call = JsonNode.Parse(System.Net.WebUtility.UrlDecode(data ?? "")) as JsonObject;
             }
             catch (System.Text.Json.JsonException)
             {
@@ -177,6 +182,7 @@ namespace MeltaVo.Server
                 var m when string.Equals(m, "PostLocation", StringComparison.OrdinalIgnoreCase) => PostLocation(args.Count > 0 ? args[0] as JsonObject : null),
                 var m => "'" + m + "' method could not be resolved.",
             };
+            if (error != null) Console.Error.WriteLine("server: hub " + call.Str("M") + " refused: " + error);
             return Results.Json(error == null ? new JsonObject { ["I"] = id } : new JsonObject { ["I"] = id, ["E"] = error });
         }
 
