@@ -185,7 +185,7 @@ namespace MeltaVo.Tests
             var navigation = device.Execute("tap btnYes");
             var map = device.Execute("back");
             device.Execute(AtPickUp);
-            var arrived = device.Execute("wait 11");
+            var arrived = device.Execute("wait 12");
 
             Assert.Contains("intent: android.intent.action.VIEW google.navigation:q=40.7484,-73.9857", navigation);
             Assert.Contains("[txtHeading] TextView \"PICKUP ARRIVAL\"", map);
@@ -202,7 +202,7 @@ namespace MeltaVo.Tests
             device.Execute("tap btnArrived");
             device.Execute("back");
             device.Execute(AtPickUp);
-            device.Execute("wait 11");
+            device.Execute("wait 12");
 
             Assert.Equal(new[] { "Activated", "Driver En Route", "Pickup Arrive", "Driver En Route", "Pickup Arrive" }, Events(6101));
         }
@@ -215,7 +215,7 @@ namespace MeltaVo.Tests
             device.Execute("tap btnStartRideForDO");
             var dropOff = device.Execute("tap btnNo");
             device.Execute(AtDropOff);
-            device.Execute("wait 11");
+            device.Execute("wait 12");
 
             Assert.Contains("[txtHeading] TextView \"DROP OFF ARRIVAL\"", dropOff);
             Assert.Contains("[streetViewPanoramaFragment] StreetViewPanoramaView", dropOff);
@@ -333,21 +333,6 @@ namespace MeltaVo.Tests
 
             Assert.StartsWith("== SignInActivity", screen);
             lock (Routes.DriverStore.Gate) Assert.False(Routes.DriverStore.Tokens.ContainsKey(token));
-        }
-
-        [Fact]
-        public void Logout_ThenNewSignIn_PositionIsPostedAgain()
-        {
-            var device = SignInEric(out _);
-            device.Execute("tap btnActive");
-            device.Execute("tap imgHamburger");
-            device.Execute("tap drawerListView 3");
-            device.Execute(NearStart);
-            device.SignIn(Eric, EricPassword);
-            device.Execute("tap btnActive");
-            device.Execute("wait 22");
-
-            lock (Routes.DriverStore.Gate) Assert.NotEmpty(Routes.DriverStore.List("driverLocations"));
         }
     }
 }

@@ -793,8 +793,6 @@ namespace MeltaVo.Droid.Helper
         {
             try
             {
-                // Only one overlay is kept, so one still showing is closed before it is replaced.
-                overlay?.Dismiss();
                 overlay = new OverlayActivity(activity);
                 overlay.Show();
                 overlay.SetCanceledOnTouchOutside(false);
@@ -1384,7 +1382,6 @@ namespace MeltaVo.Droid.Helper
         public void InsertOfflineDataSync(string tripID, string driverID, string memberID, string eventType, bool isBackPressed)
         {
             SQLHelper sQLHelper = new SQLHelper();
-            vehicleId = SplashActivity.sharedPreferences.GetString("VehicleId", null);
 
             var select = sQLHelper.SelectTableOffLineDataSyncDB();
             TimeSpan? tripEventTime = null;
