@@ -18,6 +18,7 @@ namespace MeltaVo.Server
             MapSignUp(app, store);
             MapSettings(app, store);
             MapRequestTrip(app, store);
+            MapDriver(app, api, store);
         }
     }
 }

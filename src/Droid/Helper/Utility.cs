@@ -853,6 +853,7 @@ namespace MeltaVo.Droid.Helper
                 {
                     PickupDropInfoFragment.timerForSignalR.Stop();
                     PickupDropInfoFragment.timerForSignalR.Dispose();
+                    PickupDropInfoFragment.timerForSignalR = null;
                 }
 
                 if (overlay != null)
@@ -1251,6 +1252,7 @@ namespace MeltaVo.Droid.Helper
             {
                 using (Utility util = new(context))
                 {
+                    vehicleId = SplashActivity.sharedPreferences.GetString("VehicleId", null);
                     SplashActivity.sharedPreferences.Edit().PutString("DRIVERSTATUS", eventType).Commit();
 
                     bool isConnected = util.CheckInternetConnection();
@@ -1421,20 +1423,20 @@ namespace MeltaVo.Droid.Helper
                 var select = sQLHelper.SelectTableOffLineDataSyncDB();
                 var driverEvenetsAll = sQLHelper.SelectTableOffLineDataSyncDB(0);
                 var driverEvenet = sQLHelper.SelectTableOffLineDataSyncDB(1);
-                OffLineDataSync offLineDataSync = new OffLineDataSync();
-                if (driverEvenet.Count > 0 && driverEvenet != null)
+                foreach (var tripEvents in driverEvenet.GroupBy(x => x.TripLegId))
                 {
-                    offLineDataSync.TripLegId = driverEvenet[0].TripLegId;
-                    offLineDataSync.DriverId = driverEvenet[0].DriverId;
-                    offLineDataSync.MemberId = driverEvenet[0].MemberId;
-                    offLineDataSync.vehicleId = driverEvenet[0].vehicleId;
-                    foreach (var ofs in driverEvenet)
+                    OffLineDataSync offLineDataSync = new OffLineDataSync();
+                    offLineDataSync.TripLegId = tripEvents.First().TripLegId;
+                    offLineDataSync.DriverId = tripEvents.First().DriverId;
+                    offLineDataSync.MemberId = tripEvents.First().MemberId;
+                    offLineDataSync.vehicleId = tripEvents.First().vehicleId;
+                    foreach (var ofs in tripEvents)
                     {
                         TrackDriverStatus trackDriverStatus = new TrackDriverStatus();
                         if (ofs.Latitude == null && ofs.Longitude == null)
                         {
                             offLineDataSync.DriverNote = ofs.DriverNote;
-                            break;
+                            continue;
                         }
                         trackDriverStatus.SequesnceId = ofs.SequesnceId;
                         trackDriverStatus.EventType = ofs.EventType;
@@ -1454,7 +1456,7 @@ namespace MeltaVo.Droid.Helper
                     var driverEvenentTask = await InsertOfflineSyncAPI(offLineDataSync);
                     if (driverEvenentTask == 0)
                     {
-                        sQLHelper.UpdateTableOffLineDataSyncDB(0);
+                        sQLHelper.UpdateTableOffLineDataSyncDB(0, tripEvents.Key);
                         sQLHelper.RemoveItemOffLineDataSyncDB(0);
                     }
 
@@ -1496,7 +1498,7 @@ namespace MeltaVo.Droid.Helper
                 }
                 else
                 {
-                    return 0;
+                    return 1;
                 }
 
             }
