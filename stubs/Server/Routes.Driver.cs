@@ -58,12 +58,21 @@ namespace MeltaVo.Server
             });
 
             // The member and driver details of a trip leg. Header TripLegId (the app's MemberId header is empty); the
-            // Authorization header, when sent (Utility.GetMemberInfo), must be valid.
+            // Authorization header, when sent (Utility.GetMemberInfo), must be valid. A signed-in member (the trip view,
+            // rating and cancellation screens opened from a notification) gets its own leg of "memberTrips" and is
+            // refused another member's; everyone else a leg of "driverTrips".
             api.MapGet("GetMemberDetailsForDriver", (HttpContext context) =>
             {
                 lock (store.Gate)
                 {
-                    if (!string.IsNullOrWhiteSpace(context.Request.Headers.Authorization.ToString()) && Caller(context, store) == null) return Denied();
+                    var caller = Caller(context, store);
+                    if (!string.IsNullOrWhiteSpace(context.Request.Headers.Authorization.ToString()) && caller == null) return Denied();
+                    if (caller?.Str("role") == "Member")
+                    {
+                        var leg = CallersTrip(context, store, out var refusal);
+                        if (leg == null) return refusal;
+                        return Success("Member details", new JsonObject { ["MemberDriverDetail"] = MemberLegDetail(store, caller, leg) });
+                    }
                     var trip = store.DriverTrip(context.Request.Headers["TripLegId"].ToString());
                     if (trip == null) return Failure(NotFound, "No such trip leg.");
                     return Success("Member details", new JsonObject { ["MemberDriverDetail"] = MemberDriverDetail(store, trip) });
@@ -225,32 +234,21 @@ namespace MeltaVo.Server
         static JsonObject MemberDriverDetail(Store store, JsonObject trip)
         {
             var driver = store.FindUserById(trip.Int("DriverId"));
-            var member = store.FindUserById(trip.Int("MemberId"));
-            var details = store.Where("driverTripMembers", m => m.Int("MemberId") == trip.Int("MemberId")).FirstOrDefault();
             var lastVehicle = store.Where("driverTripEvents", e => e.Int("TripLegId") == trip.Int("TripLegId") && e.Int("VehicleId") != 0)
                 .Select(e => e.Int("VehicleId")).LastOrDefault();
             var vehicle = store.VehiclesOf(trip.Int("DriverId")).FirstOrDefault(v => lastVehicle == 0 || v.Int("VehicleId") == lastVehicle);
             var pickUp = trip["PickUp"]?.AsObject();
             var dropOff = trip["DropOff"]?.AsObject();
-            return new JsonObject
-            {
-                ["DriverDetail"] = new JsonObject
-                {
-                    ["DriverName"] = driver == null ? "" : driver.Str("FirstName") + " " + driver.Str("LastName"),
-                    ["NumberPlate"] = vehicle?.Str("NumberPlate"),
-                    ["Vehicle"] = vehicle == null ? null : vehicle.Str("MakerName") + " " + vehicle.Str("ModalName"),
-                    ["DriverId"] = trip.Int("DriverId").ToString(CultureInfo.InvariantCulture),
-                },
-                ["MemberDetail"] = new JsonObject
+            return MemberDriverDetail(store, trip.Int("MemberId"),
+                driver == null ? "" : driver.Str("FirstName") + " " + driver.Str("LastName"),
+                vehicle?.Str("NumberPlate"),
+                vehicle == null ? null : vehicle.Str("MakerName") + " " + vehicle.Str("ModalName"),
+                trip.Int("DriverId").ToString(CultureInfo.InvariantCulture),
+                Store.TripDay(trip),
+                new JsonObject
                 {
                     ["TripLegId"] = trip.Int("TripLegId"),
                     ["ReservationId"] = trip.Str("ReservationId"),
-                    ["Rider"] = member == null ? "" : member.Str("FirstName") + " " + member.Str("LastName"),
-                    ["MemberId"] = trip.Int("MemberId").ToString(CultureInfo.InvariantCulture),
-                    ["userName"] = member?.Str("UserName"),
-                    ["FavMusicStation"] = details?.Str("FavMusicStation"),
-                    ["MemberContact"] = details?.Str("MemberContact"),
-                    ["Photo"] = details?.Str("Photo") ?? "",
                     ["PUNotes"] = trip.Str("PUNotes"),
                     ["DONotes"] = trip.Str("DONotes"),
                     ["Tags"] = trip.Str("Tags"),
@@ -268,8 +266,35 @@ namespace MeltaVo.Server
                     ["DroppOffZipcode"] = dropOff.Str("ZipCode"),
                     ["DropOffLatitude"] = dropOff.Str("Latitude"),
                     ["DropOffLongitude"] = dropOff.Str("Longitude"),
-                    ["DateOfService"] = Store.TripDay(trip).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                });
+        }
+
+        /// <summary>
+        /// MemberDriverDetail {DriverDetail, MemberDetail} of a driver trip or a member's trip leg: the driver's part,
+        /// the member's own details (user, "driverTripMembers") and the day, added to the trip's fields.
+        /// </summary>
+        static JsonObject MemberDriverDetail(Store store, int memberId, string driverName, string numberPlate, string vehicle, string driverId,
+            DateTime day, JsonObject tripFields)
+        {
+            var member = store.FindUserById(memberId);
+            var details = store.Where("driverTripMembers", m => m.Int("MemberId") == memberId).FirstOrDefault();
+            tripFields["Rider"] = member == null ? "" : member.Str("FirstName") + " " + member.Str("LastName");
+            tripFields["MemberId"] = memberId.ToString(CultureInfo.InvariantCulture);
+            tripFields["userName"] = member?.Str("UserName");
+            tripFields["FavMusicStation"] = details?.Str("FavMusicStation");
+            tripFields["MemberContact"] = details?.Str("MemberContact");
+            tripFields["Photo"] = details?.Str("Photo") ?? "";
+            tripFields["DateOfService"] = day.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            return new JsonObject
+            {
+                ["DriverDetail"] = new JsonObject
+                {
+                    ["DriverName"] = driverName,
+                    ["NumberPlate"] = numberPlate,
+                    ["Vehicle"] = vehicle,
+                    ["DriverId"] = driverId,
                 },
+                ["MemberDetail"] = tripFields,
             };
         }
     }

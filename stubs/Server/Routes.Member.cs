@@ -275,6 +275,38 @@ namespace MeltaVo.Server
             return reply;
         }
 
+        /// <summary>
+        /// MemberDriverDetail of a member's own trip leg (the trip view and rating screen opened from a notification read
+        /// its MemberDetail), under MemberDetail's own spellings (vendor, PickUpTime, DropOffTme, PickUPLongitude); the
+        /// driver's part is the leg's DriverName, NumberPlate and VehicleName.
+        /// </summary>
+        static JsonObject MemberLegDetail(Store store, JsonObject member, JsonObject leg) =>
+            MemberDriverDetail(store, member.Int("Id"), leg.Str("DriverName"), leg.Str("NumberPlate"), leg.Str("VehicleName"), null, DayOf(leg),
+                new JsonObject
+                {
+                    ["TripLegId"] = leg.Int("TripLegId"),
+                    ["ReservationId"] = leg.Str("ReservationId"),
+                    ["LOS"] = leg.Str("LOS"),
+                    ["Status"] = leg.Str("Status"),
+                    ["vendor"] = leg.Str("Vendor"),
+                    ["CallCenterNumber"] = leg.Str("CallCenterNumber") ?? CallCenterNumber(store),
+                    ["Willcall"] = leg.Bool("Willcall"),
+                    ["PickUpTime"] = leg.Str("PickupTime"),
+                    ["DropOffTme"] = leg.Str("DropOffTime"),
+                    ["PickupAddress"] = leg.Str("PickupAddress"),
+                    ["PickUpCity"] = leg.Str("PickUpCity"),
+                    ["PickupSate"] = leg.Str("PickupSate"),
+                    ["PickUpZipcode"] = leg.Str("PickUpZipcode"),
+                    ["PickUpLatitude"] = leg.Str("PickUpLatitude"),
+                    ["PickUPLongitude"] = leg.Str("PickUpLongitude"),
+                    ["DropoffAddress"] = leg.Str("DropoffAddress"),
+                    ["DropOffCity"] = leg.Str("DropOffCity"),
+                    ["DropOffState"] = leg.Str("DropOffState"),
+                    ["DroppOffZipcode"] = leg.Str("DroppOffZipcode"),
+                    ["DropOffLatitude"] = leg.Str("DropOffLatitude"),
+                    ["DropOffLongitude"] = leg.Str("DropOffLongitude"),
+                });
+
         static IEnumerable<JsonObject> Legs(JsonObject request) => (request["legs"] as JsonArray ?? new JsonArray()).OfType<JsonObject>();
 
         /// <summary>A leg of a requested trip as the app reads it (PendingTrip2, ReservationOrderDetail).</summary>

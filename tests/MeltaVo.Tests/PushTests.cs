@@ -68,6 +68,39 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void TapOnUpcomingReservation_ShowsTheTripOfItsLeg()
+        {
+            var device = SignedInBob();
+            device.Execute("push title=\"Upcoming Reservation\" body=\"In a week\" NotificationTitle=\"Upcoming Reservation\" UserName=" + Bob + " TripLegId=1104");
+
+            var screen = device.Execute("tap notification");
+
+            Assert.Contains("[txtHeading] TextView \"Upcoming Trip\"", screen);
+            Assert.Contains("[txtDay] TextView \"" + DateTime.UtcNow.Date.AddDays(7).Day + "\"", screen);
+            Assert.Contains("[tripIdValue] TextView \"R-1003\"", screen);
+            Assert.Contains("[txtStatusValue] TextView \"Scheduled\"", screen);
+            Assert.Contains("[txtPUTime] TextView \"13:00\"", screen);
+            Assert.Contains("[txtDOAddress] TextView \"2801 South Dirksen Parkway\"", screen);
+            Assert.Contains("[txtDOCityState] TextView \"Springfield, IL 62703\"", screen);
+        }
+
+        [Fact]
+        public void TapOnRateYourRide_ShowsTheRideToRate()
+        {
+            var device = SignedInBob();
+            device.Execute("push title=\"Rate Your Ride\" body=\"How was your ride?\" NotificationTitle=\"Rate Your Ride\" UserName=" + Bob + " TripLegId=1001");
+
+            var screen = device.Execute("tap notification");
+
+            Assert.Contains("[txtHeading] TextView \"Rate Your Ride\"", screen);
+            Assert.Contains("[txtDay] TextView \"" + DateTime.UtcNow.Date.AddDays(-2).Day + "\"", screen);
+            Assert.Contains("[tripIdValue] TextView \"R-0901\"", screen);
+            Assert.Contains("[txtDOTime] TextView \"10:30\"", screen);
+            Assert.Contains("[txtDOAddress] TextView \"1201 West Wabash Avenue\"", screen);
+            Assert.Contains("[btnComplete] Button \"Complete\"", screen);
+        }
+
+        [Fact]
         public void TapOnAnotherUsersMessage_ToastsAndShowsTheReservations()
         {
             var device = SignedInBob();
