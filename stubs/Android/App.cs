@@ -77,6 +77,7 @@ namespace Android.App
         protected virtual void OnDestroy() { }
         protected virtual void OnRestart() { }
         protected virtual void OnPostCreate(Bundle savedInstanceState) { }
+        protected virtual void OnPostResume() { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
         protected virtual void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data) { }

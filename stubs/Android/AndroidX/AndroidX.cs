@@ -38,9 +38,10 @@ namespace AndroidX.Fragment.App
             SupportFragmentManager.DispatchState(FragmentState.Started);
         }
 
-        protected override void OnResume()
+        // As in AndroidX, the fragments resume after the activity's OnResume has returned.
+        protected override void OnPostResume()
         {
-            base.OnResume();
+            base.OnPostResume();
             SupportFragmentManager.DispatchState(FragmentState.Resumed);
         }
 

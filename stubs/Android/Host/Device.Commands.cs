@@ -102,7 +102,7 @@ namespace AndroidHost
                 Call(caller, "OnActivityResult", requestCode, Result.Canceled, null);
                 Call(caller, "OnRestart");
                 Call(caller, "OnStart");
-                Call(caller, "OnResume");
+                Resume(caller);
                 return;
             }
             var top = dialogs.LastOrDefault();
