@@ -18,6 +18,9 @@ namespace Android.Widget
             set
             {
                 var before = text;
+                // As ViewRootImpl.checkThread: a shown view is changed on the UI thread only.
+                if (Parent != null && !(System.Threading.SynchronizationContext.Current is AndroidHost.UiThread))
+                    throw new Java.Lang.RuntimeException("Only the original thread that created a view hierarchy can touch its views.");
                 text = value ?? "";
                 if (before != text) OnTextSet(before);
             }

@@ -1,6 +1,6 @@
 // Replacement backend: the SignalR 2 hub "MainClass" (the protocol Microsoft.AspNet.SignalR.Client 2.4.2 speaks, over long
 // polling: negotiate, connect, start, poll/reconnect, send, ping, abort). A driver's PostLocation is stored and sent on to
-// the trip's member as BroadcastLocation and to providers as SendLocation.
+// the trip's member as BroadcastLocation and to the providers who follow the trip as SendLocation.
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Security.Cryptography;
@@ -58,7 +58,6 @@ namespace MeltaVo.Server
             public string ConnectionId { get; init; }
             public string Token { get; init; }
             public string UserName { get; init; }
-            public string TripLegId { get; init; }
             public bool Started { get; set; }
             internal readonly Queue<JsonObject> Pending = new Queue<JsonObject>();
             internal TaskCompletionSource Signal = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
@@ -96,7 +95,6 @@ namespace MeltaVo.Server
                 ConnectionId = id,
                 Token = token,
                 UserName = query["UserName"].ToString(),
-                TripLegId = query["TripLegId"].ToString(),
             };
             return Results.Json(new JsonObject
             {
@@ -244,7 +242,7 @@ namespace MeltaVo.Server
                     {
                         Deliver(client, "BroadcastLocation", location);
                     }
-                    else if (IsProvider(client.UserName) && (string.IsNullOrEmpty(client.TripLegId) || client.TripLegId == tripLegId))
+                    else if (FollowsTrip(client.UserName, tripLegId))
                     {
                         Deliver(client, "SendLocation", location);
                     }
@@ -253,9 +251,15 @@ namespace MeltaVo.Server
             return null;
         }
 
-        bool IsProvider(string userName)
+        /// <summary>Whether the user is a provider who follows the trip leg (list "providerFollowedTrips").</summary>
+        bool FollowsTrip(string userName, string tripLegId)
         {
-            lock (store.Gate) return store.FindUser(userName)?.Str("role") == "Provider";
+            lock (store.Gate)
+            {
+                var provider = store.FindUser(userName);
+                return provider?.Str("role") == "Provider"
+                    && store.Where("providerFollowedTrips", f => f.Int("ProviderId") == provider.Int("Id") && f.Str("TripLegId") == tripLegId).Any();
+            }
         }
 
         static void Deliver(HubClient client, string method, JsonObject argument)

@@ -290,7 +290,7 @@ namespace MeltaVo.Server
         /// <summary>The events stored for a trip, in the order they arrived (list "driverTripEvents").</summary>
         public IEnumerable<JsonObject> TripEvents(int tripLegId) => Where("driverTripEvents", e => e.Int("TripLegId") == tripLegId);
 
-        /// <summary>Stores one trip event and makes it the trip's status (what GetTripStatus answers).</summary>
+        /// <summary>Stores one trip event and makes it the trip's status, also on the member's and provider's side of the leg (what GetTripStatus answers).</summary>
         public void AddTripEvent(JsonObject trip, JsonObject driver, string eventType, string eventTime, string latitude, string longitude, string vehicleId, string source)
         {
             List("driverTripEvents").Add(new JsonObject
@@ -307,6 +307,9 @@ namespace MeltaVo.Server
                 ["ReceivedAt"] = DateTime.Now.ToString("o", CultureInfo.InvariantCulture),
             });
             trip["Status"] = eventType;
+            // The same trip leg as the member and the provider see it goes through the same statuses.
+            foreach (var same in Where("memberTrips", t => t.Int("TripLegId") == trip.Int("TripLegId"))
+                         .Concat(Where("providerTripLegs", t => t.Int("TripLegId") == trip.Int("TripLegId")))) same["Status"] = eventType;
         }
 
         public void AddDriverNote(JsonObject trip, JsonObject driver, string note)

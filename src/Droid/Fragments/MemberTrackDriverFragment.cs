@@ -640,6 +640,8 @@ namespace MeltaVo.Droid.Fragments
 
                     if (status == "Complete")
                     {
+                        context.RunOnUiThread(() =>
+                        {
                         txtStatusName.Text = statusValue;
                         if (status == "Complete")
                         {
@@ -653,6 +655,7 @@ namespace MeltaVo.Droid.Fragments
                             fragment = new MemberRateDriverFragment(context);
                             context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, "TabDriverFragment").AddToBackStack(null).Commit();
                         }
+                        });
                     }
                 }
 

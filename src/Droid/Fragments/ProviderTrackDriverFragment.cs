@@ -84,6 +84,10 @@ namespace MeltaVo.Droid.Fragments
             txtPuValue.Text = providerMemberTripsEntity.PickupTime + ", " + providerMemberTripsEntity.PickupAddress + ", " + providerMemberTripsEntity.PickUpCity + ", " + providerMemberTripsEntity.PickupSate + ", " + providerMemberTripsEntity.PickUpZipcode;
             txtDoValue.Text = providerMemberTripsEntity.DropOffTime + ", " + providerMemberTripsEntity.DropoffAddress + ", " + providerMemberTripsEntity.DropOffCity + ", " + providerMemberTripsEntity.DropOffState + ", " + providerMemberTripsEntity.DroppOffZipcode;
             txtTripDateValue.Text = providerMemberTripsEntity.DateOfService.Value.ToShortDateString();
+            txtDriverName.Text = providerMemberTripsEntity.DriverName;
+            txtCarModel.Text = providerMemberTripsEntity.VehicleName;
+            txtCarNumber.Text = providerMemberTripsEntity.NumberPlate;
+            txtStatusValue.Text = providerMemberTripsEntity.Status;
 
             TextView[] textViews =
             {
@@ -113,7 +117,7 @@ namespace MeltaVo.Droid.Fragments
         }
         public async void StartHub()
         {
-            hubconnection = new HubConnection(Constants.hubURL);
+            hubconnection = new HubConnection(Constants.hubURL, new System.Collections.Generic.Dictionary<string, string> { { "UserName", SplashActivity.sharedPreferences.GetString("email", null).ToLower() } });
             chathubProxy = hubconnection.CreateHubProxy("MainClass");
             chathubProxy.On<MyLocation>("SendLocation", (location) =>
             {
