@@ -182,7 +182,13 @@ namespace MeltaVo.Tests
         {
             var device = server.NewDevice(out _);
             device.SignIn("grace.hill@meltavo.example", "Provider#5");
-            device.Ui.Invoke(() => ((Android.Widget.ListView)device.Top.FindViewById(Resource.Id.listview)).GetChildAt(2).FindViewById(Resource.Id.btnActive).PerformClick());
+            device.Ui.Invoke(() =>
+            {
+                var trips = (Android.Widget.ListView)device.Top.FindViewById(Resource.Id.listview);
+                var leg = Enumerable.Range(0, trips.ChildCount).Select(trips.GetChildAt)
+                    .First(item => ((Android.Widget.TextView)item.FindViewById(Resource.Id.txtPuValue)).Text.Contains("1025 SOUTH 6TH STREET"));
+                leg.FindViewById(Resource.Id.btnActive).PerformClick();
+            });
             device.Execute("screen");
             var track = device.Execute("tap btnTrackAssigendDriver");
             WaitForHubClient("grace.hill@meltavo.example");
