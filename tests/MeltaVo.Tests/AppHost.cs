@@ -42,6 +42,22 @@ namespace MeltaVo.Tests
 
     public static class DeviceSteps
     {
+        /// <summary>The app's static trip timers outlive a device; a test's leftovers must not tick into the next.</summary>
+        public static void StopTripTimers()
+        {
+            MeltaVo.Droid.Fragments.PickupDropInfoFragment.timerForSignalR?.Stop();
+            MeltaVo.Droid.Fragments.PickupDropInfoFragment.timerForSignalR = null;
+            MeltaVo.Droid.Fragments.PickupDropInfoFragment.timerForDropoffArrival?.Stop();
+            MeltaVo.Droid.Fragments.PickupDropInfoFragment.timerForDropoffArrival = null;
+            MeltaVo.Droid.Fragments.PickupDropInfoFragment.timerForDOStartRide?.Stop();
+            MeltaVo.Droid.Fragments.PickupDropInfoFragment.timerForDOStartRide = null;
+            MeltaVo.Droid.Fragments.DriverLocationFragment.timerPickUpArrived?.Stop();
+            MeltaVo.Droid.Fragments.DriverLocationFragment.timerPickUpArrived = null;
+            MeltaVo.Droid.Fragments.MemberTrackDriverFragment.timerCompleteTrip.Stop();
+            MeltaVo.Droid.Fragments.MemberTrackDriverFragment.timerCompleteTrip = new System.Timers.Timer();
+            MeltaVo.Droid.Activities.DriverHomeActivity.currentGeoCodes = null;
+        }
+
         /// <summary>Signs in on the sign-in screen with typed commands; returns the screen after it.</summary>
         public static string SignIn(this AndroidDevice device, string email, string password)
         {

@@ -19,7 +19,7 @@ namespace MeltaVo.Tests
         public DriverTests(ServerFixture server)
         {
             this.server = server;
-            StopTripTimers();
+            DeviceSteps.StopTripTimers();
             var store = Routes.DriverStore;
             lock (store.Gate)
             {
@@ -30,21 +30,7 @@ namespace MeltaVo.Tests
             }
         }
 
-        public void Dispose() => StopTripTimers();
-
-        /// <summary>The app's static trip timers outlive a device; a test's leftovers must not tick into the next.</summary>
-        static void StopTripTimers()
-        {
-            PickupDropInfoFragment.timerForSignalR?.Stop();
-            PickupDropInfoFragment.timerForSignalR = null;
-            PickupDropInfoFragment.timerForDropoffArrival?.Stop();
-            PickupDropInfoFragment.timerForDropoffArrival = null;
-            PickupDropInfoFragment.timerForDOStartRide?.Stop();
-            PickupDropInfoFragment.timerForDOStartRide = null;
-            DriverLocationFragment.timerPickUpArrived?.Stop();
-            DriverLocationFragment.timerPickUpArrived = null;
-            DriverHomeActivity.currentGeoCodes = null;
-        }
+        public void Dispose() => DeviceSteps.StopTripTimers();
 
         static List<string> Events(int tripLegId)
         {

@@ -28,7 +28,7 @@ namespace MeltaVo.Tests
         public TrackingTests(ServerFixture server)
         {
             this.server = server;
-            StopTimers();
+            DeviceSteps.StopTripTimers();
             lock (server.Store.Gate)
             {
                 statuses = new[] { "memberTrips", "driverTrips", "providerTripLegs" }
@@ -42,22 +42,9 @@ namespace MeltaVo.Tests
         /// <summary>The leg goes back to the statuses it had, so the member's activation test still finds it as before.</summary>
         public void Dispose()
         {
-            StopTimers();
+            DeviceSteps.StopTripTimers();
             lock (server.Store.Gate)
                 foreach (var (trip, status) in statuses) trip["Status"] = status;
-        }
-
-        /// <summary>The app's static timers outlive a device.</summary>
-        static void StopTimers()
-        {
-            PickupDropInfoFragment.timerForSignalR?.Stop();
-            PickupDropInfoFragment.timerForSignalR = null;
-            PickupDropInfoFragment.timerForDropoffArrival?.Stop();
-            PickupDropInfoFragment.timerForDropoffArrival = null;
-            PickupDropInfoFragment.timerForDOStartRide?.Stop();
-            PickupDropInfoFragment.timerForDOStartRide = null;
-            MemberTrackDriverFragment.timerCompleteTrip.Stop();
-            MemberTrackDriverFragment.timerCompleteTrip = new System.Timers.Timer();
         }
 
         List<string> Posted()
