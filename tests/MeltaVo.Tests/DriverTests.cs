@@ -209,6 +209,44 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void DropOffInfo_VisitedTwice_StartRidePromptAtThePickUp()
+        {
+            var device = DriveToPickUp(out _);
+            device.Execute("tap btnArrived");
+            device.Execute("back");
+            device.Execute("tap btnArrived");
+            PickupDropInfoFragment.timerForDOStartRide.Interval = 300;
+            device.Execute(AtPickUp);
+
+            var screen = device.Execute("wait 1");
+
+            Assert.Contains("[txtHeading] TextView \"DROP-OFF INFO\"", screen);
+            Assert.Contains("[btnNo]", screen);
+            Assert.DoesNotContain("btnStartRideForDO", screen);
+        }
+
+        [Fact]
+        public void DropOffArrival_StartRideTwice_OneArrivalThenComplete()
+        {
+            var device = DriveToPickUp(out _);
+            device.Execute("tap btnArrived");
+            device.Execute("tap btnStartRideForDO");
+            device.Execute("tap imgCross");
+            device.Execute("tap btnStartRideForDO");
+            device.Execute("tap btnNo");
+            PickupDropInfoFragment.timerForDropoffArrival.Interval = 300;
+            device.Execute(AtDropOff);
+            device.Execute("wait 1");
+            device.Execute("tap btnComplete");
+
+            var screen = device.Execute("wait 10");
+
+            Assert.Contains("[txtHeading] TextView \"TRIP SEARCH\"", screen);
+            Assert.DoesNotContain("crash:", screen);
+            Assert.Equal(new[] { "Activated", "Driver En Route", "Pickup Arrive", "In Transit", "DropOffArrive", "Complete" }, Events(6101));
+        }
+
+        [Fact]
         public void Complete_WithNote_BackToSearchAndEveryEventStoredInOrder()
         {
             var device = DriveToPickUp(out _);

@@ -141,6 +141,22 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void TripView_UpcomingAfterAPastTrip_OffersCancelNotRating()
+        {
+            var device = SignedInBob();
+            device.Execute("tap tabLayout 1");
+            device.Execute("tap lstTrips 0");
+            device.Execute("back");
+
+            var screen = device.Execute("tap lstTrips 4");
+
+            Assert.Contains("[tripIdValue] TextView \"R-1003\"", screen);
+            Assert.Contains("[btnCancelTrip] Button", screen);
+            Assert.Contains("[btnCallCenter] Button", screen);
+            Assert.DoesNotContain("btnRateYourRide", screen);
+        }
+
+        [Fact]
         public void WillCall_Activate_GivesWayToTrackDriver()
         {
             var device = SignedInBob();

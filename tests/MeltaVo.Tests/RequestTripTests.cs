@@ -270,6 +270,18 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void Route_NoDropOffChosen_AsksForTheDropOff()
+        {
+            MeltaVo.Constants.latlngDO = null; // a freshly started app: no drop-off chosen yet
+            var device = StartRequest(out _);
+            ToRoute(ToMemberInformationOf(device));
+
+            var screen = device.Execute("tap btnNext");
+
+            Assert.Contains("toast: Please enter a valid drop-off address.", screen);
+        }
+
+        [Fact]
         public void Route_PickupChosenAfterDropOff_KeepsTheFacilityName()
         {
             var device = StartRequest(out _);
@@ -447,8 +459,11 @@ namespace MeltaVo.Tests
             Assert.Contains("[txtPUAddress] TextView \"3000 West Wabash Avenue\"", review);
             device.Execute("tap btnReviewTripNEXT");
 
-            var second = (JsonObject)LastRequest()["legs"][1];
+            var legs = LastRequest()["legs"];
+            var second = (JsonObject)legs[1];
             Assert.Equal("3000 West Wabash Avenue", second.Str("PickupAddress"));
+            Assert.Equal("Westside Family Clinic", second.Str("PickupName"));
+            Assert.Equal(((JsonObject)legs[0]).Str("DropPhone"), second.Str("PickupPhone"));
             Assert.Equal(39.7669, double.Parse(second.Str("PickUpLatitude"), CultureInfo.InvariantCulture), 4);
             Assert.Equal(-89.7004, double.Parse(second.Str("PickUpLongitude"), CultureInfo.InvariantCulture), 4);
         }

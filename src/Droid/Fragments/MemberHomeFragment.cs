@@ -82,11 +82,13 @@ namespace MeltaVo.Droid.Fragments
                 Constants.isSaveReviewTrips = false;
                 tabLayout.SetScrollPosition(2, 0, true);
                 viewPager.SetCurrentItem(2, true);
+                selectedTab = Constants.pending;
             }
             else
             {
                 tabLayout.SetScrollPosition(0, 0, true);
                 viewPager.SetCurrentItem(0, true);
+                selectedTab = Constants.current;
             }
 
             return view;

@@ -264,9 +264,8 @@ namespace MeltaVo.Droid.Fragments
                                     DriverAdapter.driverTripDetailEntity.DropOff[0].ZipCode.ToUpper();
                 tripAddress = txtAtValue.Text;               
 
-                // Start is called before the Interval and Elapsed setup below. Each visit adds the
-                // handler again, so a reused static timer ends up calling
-                // TimerForDOStartRide_Elapsed once per visit on every tick.
+                // Start is called before the Interval and Elapsed setup below. Each visit adds its
+                // handler, and OnDestroyView removes it again.
                 if (timerForDOStartRide == null)
                 {
                     timerForDOStartRide = new System.Timers.Timer();                    
@@ -310,10 +309,23 @@ namespace MeltaVo.Droid.Fragments
         {            
         }
         /// <summary>
+        /// The shared timer stops and loses this view's handler when the view goes, so a later
+        /// visit does not add a second handler and no tick runs for a detached screen.
+        /// </summary>
+        public override void OnDestroyView()
+        {
+            if (timerForDOStartRide != null)
+            {
+                timerForDOStartRide.Stop();
+                timerForDOStartRide.Elapsed -= TimerForDOStartRide_Elapsed;
+            }
+            base.OnDestroyView();
+        }
+        /// <summary>
         /// System.Timers.Timer raises Elapsed on a thread-pool thread, so the UI work is marshalled
-        /// back through RunOnUiThread. Activity is null once the fragment is detached, so a tick
-        /// after that point throws here. This distance check reads the pickup coordinates from the
-        /// trip entity.
+        /// back through RunOnUiThread. OnDestroyView removes this handler, so no tick reaches a
+        /// detached fragment. This distance check reads the pickup coordinates from the trip
+        /// entity.
         /// </summary>
         private void TimerForDOStartRide_Elapsed(object sender, ElapsedEventArgs e)
         {
@@ -415,9 +427,9 @@ namespace MeltaVo.Droid.Fragments
                 var dropOffArriveEntity = await utility.SubmitDriverEventDetail(tripID, driverID, memberID, Constants.lstEvents[6]);
                 if (dropOffArriveEntity)
                 {
-                    // This relies on timerForDropoffArrival being the instance that raised the
-                    // tick. Both DOAutoStartRide and btnStartRideForDO replace the static field.
-                    timerForDropoffArrival.Stop();
+                    // Both DOAutoStartRide and btnStartRideForDO stop the earlier timer before they
+                    // replace the static field; the trip's completion may already have cleared it.
+                    timerForDropoffArrival?.Stop();
                 }
             }
         }
@@ -572,8 +584,9 @@ namespace MeltaVo.Droid.Fragments
         {
             try
             {
-                // A new timer is created on each call and the previous instance is not stopped
-                // here. It checks every 10 s.
+                // A new timer is created on each call once the previous instance is stopped. It
+                // checks every 10 s.
+                timerForDropoffArrival?.Stop();
                 timerForDropoffArrival = new System.Timers.Timer();
                 timerForDropoffArrival.Interval = 10000;
                 timerForDropoffArrival.Elapsed += TimerForDropoffArrival_Elapsed;
@@ -676,8 +689,9 @@ namespace MeltaVo.Droid.Fragments
                     llPopup.Visibility = ViewStates.Visible;
                     break;
                 case Resource.Id.btnStartRideForDO:
-                    // This replaces any earlier arrival timer instance without stopping it.
-                    // Arrival is then checked every 10 s against the drop-off coordinates.
+                    // This stops and replaces any earlier arrival timer instance. Arrival is then
+                    // checked every 10 s against the drop-off coordinates.
+                    timerForDropoffArrival?.Stop();
                     timerForDropoffArrival = new System.Timers.Timer();
                     timerForDropoffArrival.Interval = 10000;
                     timerForDropoffArrival.Elapsed += TimerForDropoffArrival_Elapsed;

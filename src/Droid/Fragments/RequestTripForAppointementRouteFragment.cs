@@ -1083,9 +1083,9 @@ namespace MeltaVo.Droid.Fragments
 
                     TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickUpLongitude = Constants.latlngPU.Longitude.ToString();
 
-                    TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffLatitude = Constants.latlngDO.Latitude.ToString();
+                    TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffLatitude = Constants.latlngDO?.Latitude.ToString();
 
-                    TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffLongitude = Constants.latlngDO.Longitude.ToString();
+                    TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffLongitude = Constants.latlngDO?.Longitude.ToString();
 
                     bool reslt = await IsRequiredAddress(requestTripIndex);
 

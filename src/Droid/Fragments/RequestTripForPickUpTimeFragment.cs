@@ -1212,6 +1212,8 @@ namespace MeltaVo.Droid.Fragments
                         TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpzipcode = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropZipcode;
                         TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpLatitude = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffLatitude;
                         TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpLongitude = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffLongitude;
+                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickUpName = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].BusinessName;
+                        TripListDetails.memberTripModel.TripLegModel[requestTripIndex + 1].PickupPhone = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropPhone;
 
                         // Constants.latlngPU is shared state that the map on later screens reads.
                         // From here on it points at this leg's drop-off.

@@ -98,13 +98,17 @@ namespace AndroidHost
             return true;
         }
 
-        /// <summary>The children on screen: a closed drawer shows only its content.</summary>
-        static IEnumerable<View> Visible(ViewGroup group)
+        /// <summary>The children on screen: a closed drawer shows only its content, a pager only its current page.</summary>
+        IEnumerable<View> Visible(ViewGroup group)
         {
             var children = group.Children.ToArray();
             if (group is AndroidX.DrawerLayout.Widget.DrawerLayout drawer && children.Length > 1)
             {
                 return drawer.OpenDrawerView == null ? children.Take(1) : children.Take(1).Append(drawer.OpenDrawerView).Distinct();
+            }
+            if (group is AndroidX.ViewPager.Widget.ViewPager pager && pages.TryGetValue((pager, pager.CurrentItem), out var shown))
+            {
+                return children.Where(c => pager.Adapter.IsViewFromObject(c, shown));
             }
             return children;
         }
@@ -123,7 +127,7 @@ namespace AndroidHost
             if (Top?.ContentView != null) yield return Top.ContentView;
         }
 
-        static IEnumerable<View> Walk(View view)
+        IEnumerable<View> Walk(View view)
         {
             if (view == null || view.Visibility != ViewStates.Visible) yield break;
             yield return view;
@@ -186,7 +190,13 @@ namespace AndroidHost
                         Click(group.GetChildAt(index));
                         return null;
                 }
-                return target + " has no items";
+                // A view inside a list's rows: the index-th one on screen with that id.
+                var id = Resources.Id("Id", target);
+                if (id == 0) return target + " has no items";
+                var same = Roots().SelectMany(Walk).Where(v => v.Id == id).ToList();
+                if (index >= same.Count) return "no " + target + " " + index;
+                Click(same[index]);
+                return null;
             }
             Click(view);
             return null;
