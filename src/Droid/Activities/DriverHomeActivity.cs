@@ -549,9 +549,8 @@ namespace MeltaVo.Droid.Activities
         {
             if (requestCode == 0)
             {
-                // Only the first grant result is checked; CheckLocationSettings then re-checks all
-                // three and asks again if any is still missing.
-                if (grantResults.Length > 0 && grantResults[0] == Android.Content.PM.Permission.Granted)
+                // Every grant result must be granted before CheckLocationSettings runs again.
+                if (grantResults.Length > 0 && grantResults.All(g => g == Android.Content.PM.Permission.Granted))
                 {
                     await CheckLocationSettings();
                 }
@@ -702,6 +701,19 @@ namespace MeltaVo.Droid.Activities
         protected override void OnStop()
         {
             base.OnStop();
+        }
+
+        /// <summary>
+        /// Updates go on while the driver is in the map app, so they are released only here.
+        /// </summary>
+        protected override void OnDestroy()
+        {
+            if (mGoogleApiClient != null && mGoogleApiClient.IsConnected)
+            {
+                LocationServices.FusedLocationApi.RemoveLocationUpdates(mGoogleApiClient, this);
+                mGoogleApiClient.Disconnect();
+            }
+            base.OnDestroy();
         }
         #region Interfaces Methods
 

@@ -61,6 +61,7 @@ namespace Android.Gms.Common.Apis
     {
         public abstract bool IsConnected { get; }
         public abstract void Connect();
+        public abstract void Disconnect();
 
         /// <summary>Completes when the client is connected (calls made before that are queued until then, as Play services does).</summary>
         internal Task WhenConnected => connectedSource.Task;
@@ -114,6 +115,7 @@ namespace Android.Gms.Common.Apis
                     foreach (var c in callbacks) c.OnConnected(null);
                 });
             }
+            public override void Disconnect() => connected = false;
         }
     }
 }

@@ -75,6 +75,7 @@ namespace Android.Gms.Location
     {
         Android.Locations.Location GetLastLocation(GoogleApiClient client);
         PendingResult RequestLocationUpdates(GoogleApiClient client, LocationRequest request, ILocationListener listener);
+        PendingResult RemoveLocationUpdates(GoogleApiClient client, ILocationListener listener);
     }
 
     public partial interface ISettingsApi : Android.Runtime.IJavaObject
@@ -107,6 +108,12 @@ namespace Android.Gms.Location
             {
                 if (client == null || !client.IsConnected) throw new Java.Lang.Exception("GoogleApiClient is not connected yet.");
                 LocationHost.Register(listener, request, l => listener.OnLocationChanged(l));
+                return new PendingResult(new Statuses(CommonStatusCodes.Success));
+            }
+
+            public PendingResult RemoveLocationUpdates(GoogleApiClient client, ILocationListener listener)
+            {
+                LocationHost.Unregister(listener);
                 return new PendingResult(new Statuses(CommonStatusCodes.Success));
             }
         }
