@@ -124,6 +124,7 @@ namespace MeltaVo.Droid.Activities
                     }
                     providerAccountEntity.Zipcode = editZip.Text;
                     providerAccountEntity.Password = editPassword.Text;
+                    providerAccountEntity.Email = editEmail.Text;
                     // All fields are copied into the entity before validation, so an invalid form
                     // still leaves the entity updated.
                     if (IsValidateFields())
@@ -204,44 +205,53 @@ namespace MeltaVo.Droid.Activities
         }
 
         /// <summary>
-        /// No try/finally here, so if the request or JSON parsing throws, the overlay is left on
-        /// screen.
+        /// If the request or JSON parsing throws, the error is logged and the overlay is still
+        /// dismissed.
         /// </summary>
         private async void CreateProvider()
         {
-            using (Utility util = new Utility(this))
+            try
             {
-                bool networkstatus = util.CheckInternetConnection();
-                if (!networkstatus)
+                using (Utility util = new Utility(this))
                 {
-                    Toast.MakeText(this, this.Resources.GetString(Resource.String.networkAlert), ToastLength.Long).Show();
-                    return;
-                }
-                Utility.Show_Overlay(this);
-                ServiceHelper serviceHelper = new ServiceHelper();
-                string request = JsonConvert.SerializeObject(providerAccountEntity);
-                string response = await serviceHelper.GetRequest(request, this.Resources.GetString(Resource.String.apiProviderCreateAccount), true, null, "POST", 1);
-                if (response != "")
-                {
-                    ProviderUserCreatedEntity providerUserCreatedEntity = JsonConvert.DeserializeObject<ProviderUserCreatedEntity>(response);
-                    // When the server reports failure, no message is shown and the form stays
-                    // open.
-                    if (providerUserCreatedEntity.user.Succeeded)
+                    bool networkstatus = util.CheckInternetConnection();
+                    if (!networkstatus)
                     {
-                        Intent intent = new Intent(this, typeof(SignInActivity));
-                        intent.SetFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
-                        StartActivity(intent);
-                        Finish();
-                        // The toast is built from this activity after Finish; it still shows
-                        // because a toast is not tied to the activity's lifetime.
-                        Toast.MakeText(this, this.Resources.GetString(Resource.String.accountcreated), ToastLength.Long).Show();
+                        Toast.MakeText(this, this.Resources.GetString(Resource.String.networkAlert), ToastLength.Long).Show();
+                        return;
+                    }
+                    Utility.Show_Overlay(this);
+                    ServiceHelper serviceHelper = new ServiceHelper();
+                    string request = JsonConvert.SerializeObject(providerAccountEntity);
+                    string response = await serviceHelper.GetRequest(request, this.Resources.GetString(Resource.String.apiProviderCreateAccount), true, null, "POST", 1);
+                    if (response != "")
+                    {
+                        ProviderUserCreatedEntity providerUserCreatedEntity = JsonConvert.DeserializeObject<ProviderUserCreatedEntity>(response);
+                        // When the server reports failure, no message is shown and the form stays
+                        // open.
+                        if (providerUserCreatedEntity.user.Succeeded)
+                        {
+                            Intent intent = new Intent(this, typeof(SignInActivity));
+                            intent.SetFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
+                            StartActivity(intent);
+                            Finish();
+                            // The toast is built from this activity after Finish; it still shows
+                            // because a toast is not tied to the activity's lifetime.
+                            Toast.MakeText(this, this.Resources.GetString(Resource.String.accountcreated), ToastLength.Long).Show();
+                        }
+                    }
+                    else
+                    {
+                        Toast.MakeText(this, this.Resources.GetString(Resource.String.unablecreateaccount), ToastLength.Long).Show();
                     }
                 }
-                else
-                {
-                    Toast.MakeText(this, this.Resources.GetString(Resource.String.unablecreateaccount), ToastLength.Long).Show();
-                }
-
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(this.Resources.GetString(Resource.String.exception_occurred).Replace("##", this.Resources.GetString(Resource.String.apiProviderCreateAccount)) + ex.StackTrace);
+            }
+            finally
+            {
                 if (Utility.overlay != null)
                 {
                     Utility.overlay.Dismiss();
