@@ -176,9 +176,10 @@ namespace MeltaVo.Droid.Adapter
                                 mimgStar.SetImageResource(Resource.Drawable.starborder);
                                 SQLHelper sqlite = new SQLHelper();
 
-                                // Removes only the local favourite row; IsStarred on the in-memory
-                                // trip stays true.
+                                // Removes the local favourite row and clears IsStarred on the
+                                // in-memory trip.
                                 sqlite.RemoveItem(driverAdapter.lstCustomClass[position].TripLegId, username);
+                                driverAdapter.lstCustomClass[position].IsStarred = false;
                                 // On the favourites page, the list is reloaded from storage so the
                                 // unstarred trip disappears.
                                 if (DriverHomeActivity.pageName == "favourites")
