@@ -129,6 +129,18 @@ namespace MeltaVo.Droid.Adapter
             {
                 Console.WriteLine(ex.Message);
                 Console.ReadLine();
+                if (row != null)
+                {
+                    foreach (var id in new[] { Resource.Id.txtPUTime, Resource.Id.txtMonth, Resource.Id.txtDay, Resource.Id.txtYear,
+                        Resource.Id.txtPUAddress, Resource.Id.txtPUCityState, Resource.Id.txtDOAddress, Resource.Id.txtDOCityState })
+                    {
+                        var textView = row.FindViewById<TextView>(id);
+                        if (textView != null)
+                        {
+                            textView.Text = string.Empty;
+                        }
+                    }
+                }
                 return row;
             }
         }
