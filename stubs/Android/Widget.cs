@@ -309,6 +309,7 @@ namespace Android.Widget
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
         public virtual int GetItemViewType(int position) => 0;
+        public virtual int ViewTypeCount => 1;
         /// <summary>Tells the views showing this adapter that its items changed.</summary>
         public virtual void NotifyDataSetChanged() => DataSetChanged?.Invoke(this, EventArgs.Empty);
         /// <summary>Host hook: raised by NotifyDataSetChanged (Android's DataSetObserver).</summary>

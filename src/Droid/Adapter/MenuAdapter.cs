@@ -57,15 +57,20 @@ namespace MeltaVo.Droid.Adapter
         }
         public override string this[int position] => lstName[position];
         public override int Count => lstName.Count;
+        public override int ViewTypeCount => 2;
+        public override int GetItemViewType(int position)
+        {
+            bool isDriver = !string.IsNullOrEmpty(role) && (role.ToUpper() == "DRIVER" || role.ToUpper() == "SUBCONTRACTORDRIVER");
+            return (!isDriver && position == 0) ? 0 : 1;
+        }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             View row = convertView;
             try
             {
                 var item = lstName[position];
-                // Content is set only when a row is first inflated. A recycled convertView is
-                // returned as-is, so the layout type depends on the list keeping header and item
-                // rows in their original views.
+                // Rows are inflated when no convertView is given. A recycled item row has its label
+                // reset, and the view types keep header and item rows in their own views.
                 if (row == null)
                 {
 
@@ -106,6 +111,11 @@ namespace MeltaVo.Droid.Adapter
                             txtItemName.SetTextColor(Color.Rgb(ConstantValues.HeaderRed, ConstantValues.HeaderGreen, ConstantValues.HeaderBlue));
                         }
                     }
+                }
+                else if (GetItemViewType(position) == 1)
+                {
+                    txtItemName = row.FindViewById<TextView>(Resource.Id.MenuItemTxt);
+                    txtItemName.Text = lstName[position].ToUpper();
                 }
 
                 TextView[] TextViews = new TextView[]
