@@ -91,6 +91,8 @@ namespace MeltaVo.Droid.Adapter
                 txtDOCityState = row.FindViewById<TextView>(Resource.Id.txtDOCityState);
                 txtBusinessName = row.FindViewById<TextView>(Resource.Id.txtBusinessName);
                 txtTreatment = row.FindViewById<TextView>(Resource.Id.txtTreatment);
+                txtTripLegCount.Text = txtTripLegCountSuffix.Text = txtMonth.Text = txtDay.Text = txtYear.Text = txtPUTime.Text = txtDOTime.Text = string.Empty;
+                txtPUAddress.Text = txtPUCityState.Text = txtDOAddress.Text = txtDOCityState.Text = txtBusinessName.Text = txtTreatment.Text = string.Empty;
                 llTripCount = row.FindViewById<LinearLayout>(Resource.Id.llWillCallTime);
                 // The will-call time box gets the shared colored rounded style.
                 LinearLayout[] layout = new LinearLayout[] { llTripCount };
@@ -99,7 +101,7 @@ namespace MeltaVo.Droid.Adapter
                 utility.SetLinerLayoutColorWithRadius(layout);
 
                 // The service date is accepted only in these exact patterns. Example: "2024-03-05"
-                // matches "yyyy-MM-dd". Anything else throws and the row is left partly filled.
+                // matches "yyyy-MM-dd". Anything else throws and the row's remaining fields stay blank.
                 string[] formats = {
                             "dd/MM/yyyy" ,
                             "dd-MMM-yyyy",
@@ -150,8 +152,7 @@ namespace MeltaVo.Droid.Adapter
                 }
                 else
                 {
-                    // When PU is empty, txtPUTime is not set, so a recycled row keeps whatever
-                    // text it showed before.
+                    // When PU is empty, txtPUTime keeps the blank set above.
                     if (!string.IsNullOrEmpty(PU))
                     {
                         txtPUTime.Text = Convert.ToDateTime(PU).ToShortTimeString();
@@ -178,7 +179,7 @@ namespace MeltaVo.Droid.Adapter
             {
                 Console.WriteLine(ex.Message);
                 Console.ReadLine();
-                return row;
+                return row ?? new View(parent.Context);
             }
         }
     }
