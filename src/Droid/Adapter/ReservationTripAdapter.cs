@@ -88,6 +88,7 @@ namespace MeltaVo.Droid.Adapter
                     row = LayoutInflater.From(parent.Context)
                     .Inflate(Resource.Layout.OrderDetailListLayout, parent, false);
                 }
+                row.Visibility = ViewStates.Visible;
                 imageViewTripStatus = row.FindViewById<ImageView>(Resource.Id.imageViewTripStatus);
                 txtTripLegCount = row.FindViewById<TextView>(Resource.Id.txtTripLegCount);
                 linearLayoutAddress = row.FindViewById<LinearLayout>(Resource.Id.linearLayout_PUAddress);
@@ -160,12 +161,14 @@ namespace MeltaVo.Droid.Adapter
                 }
                 else
                 {
-                    // A null pickup time leaves txtPUTime untouched, so a recycled row can keep an
-                    // old value.
+                    // A null pickup time clears txtPUTime so a recycled row does not keep an old
+                    // value.
                     if (item.PickupTime != null)
                     {
                         txtPUTime.Text = item.PickupTime.ToString();
                     }
+                    else
+                        txtPUTime.Text = string.Empty;
                     if (item.DropOffTime != null)
                     {
                         txtDOTime.Text = item.DropOffTime.ToString();
@@ -179,6 +182,8 @@ namespace MeltaVo.Droid.Adapter
             {
                 Console.WriteLine(ex.Message);
                 Console.ReadLine();
+                if (row != null)
+                    row.Visibility = ViewStates.Invisible;
                 return row;
             }
         }
