@@ -128,10 +128,12 @@ namespace MeltaVo.Droid.Adapter
                 }
                 else
                 {
-                    // When pickupTime is empty, txtPUTime is left untouched. A recycled row can
-                    // then keep a time from another leg.
+                    // When pickupTime is empty, txtPUTime is cleared so a recycled row does not
+                    // keep a time from another leg.
                     if (!string.IsNullOrEmpty(pickupTime))
                         txtPUTime.Text = System.Convert.ToDateTime(pickupTime).ToShortTimeString();
+                    else
+                        txtPUTime.Text = string.Empty;
 
                     if (!string.IsNullOrEmpty(apptTime))
                         txtDOTime.Text = System.Convert.ToDateTime(apptTime).ToShortTimeString();
@@ -150,10 +152,8 @@ namespace MeltaVo.Droid.Adapter
             }
             catch (Exception ex)
             {
-                // Console.ReadLine on a UI thread waits on standard input. The row is returned
-                // whether or not binding finished.
+                // The row is returned whether or not binding finished.
                 Console.WriteLine(ex.Message);
-                Console.ReadLine();
                 return row;
             }
         }
