@@ -122,9 +122,10 @@ namespace Android.App
         public virtual void UpdateDate(int year, int month, int dayOfMonth)
         {
             var date = new DateTime(year, month + 1, dayOfMonth);
-            var epoch = new DateTime(1970, 1, 1);
-            if (DatePicker.MinDate != 0 && date < epoch.AddMilliseconds(DatePicker.MinDate).Date) date = epoch.AddMilliseconds(DatePicker.MinDate).Date;
-            if (DatePicker.MaxDate != 0 && date > epoch.AddMilliseconds(DatePicker.MaxDate).Date) date = epoch.AddMilliseconds(DatePicker.MaxDate).Date;
+            // As on Android, the bounds are UTC instants shown as the device's local dates.
+            DateTime Local(long ms) => DateTimeOffset.FromUnixTimeMilliseconds(ms).LocalDateTime.Date;
+            if (DatePicker.MinDate != 0 && date < Local(DatePicker.MinDate)) date = Local(DatePicker.MinDate);
+            if (DatePicker.MaxDate != 0 && date > Local(DatePicker.MaxDate)) date = Local(DatePicker.MaxDate);
             Year = date.Year; Month = date.Month - 1; DayOfMonth = date.Day;
         }
 

@@ -52,14 +52,14 @@ namespace MeltaVo.Droid.Fragments
                     currently = DateTime.Now.AddDays(1);
                 }
             }
-            // DatePicker bounds are milliseconds since the Unix epoch; local times are measured
-            // from a 1970 base without a time-zone shift.
-            DateTime baseDate = new DateTime(1970, 1, 1);
+            // DatePicker bounds are milliseconds since the Unix epoch; local times are converted
+            // to UTC before being measured from the 1970 UTC base.
+            DateTime baseDate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // DatePickerDialog takes a zero-based month, so 1 is subtracted here (March is passed
             // as 2).
             dialog = new DatePickerDialog(Activity, Resource.Style.AlertDialogCustom, this, currently.Year, currently.Month - 1, currently.Day);
-            dialog.DatePicker.MinDate = (long)(SetMinDateInTimePicker() - baseDate).TotalMilliseconds;
-            dialog.DatePicker.MaxDate = (long)(SetMaxDateInTimePicker() - baseDate).TotalMilliseconds;
+            dialog.DatePicker.MinDate = (long)(SetMinDateInTimePicker().ToUniversalTime() - baseDate).TotalMilliseconds;
+            dialog.DatePicker.MaxDate = (long)(SetMaxDateInTimePicker().ToUniversalTime() - baseDate).TotalMilliseconds;
             // Blocks focus on the picker's inner fields so the date cannot be typed past the
             // Min/Max bounds.
             dialog.DatePicker.DescendantFocusability = DescendantFocusability.BlockDescendants;
