@@ -18,8 +18,8 @@ namespace MeltaVo.Droid.Fragments
     {
         #region Private variable
         /// <summary>
-        /// Set only by the one-argument constructor; a fragment re-created through the
-        /// parameterless constructor leaves this null, and it is then passed to Utility and Toast.
+        /// Set by the one-argument constructor, or from the host activity in OnCreate when the
+        /// fragment is re-created through the parameterless constructor.
         /// </summary>
         private MemberHomeActivity context;
         private Utility utility;
@@ -52,6 +52,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = Activity as MemberHomeActivity;
+            }
            
         }
 
