@@ -175,6 +175,7 @@ namespace MeltaVo.Droid.Fragments
         /// </summary>
         public async void PUPickUpArrived()
         {
+            timerPickUpArrived?.Stop();
             using (Utility util = new Utility(context))
             {
                 var eventCompleted = await util.SubmitDriverEventDetail(tripID, driverID,
@@ -282,6 +283,7 @@ namespace MeltaVo.Droid.Fragments
                                 memberID, Constants.lstEvents[2], false);
                                 if (eventCompleted)
                                 {
+                                    timerPickUpArrived?.Stop();
                                     SplashActivity.sharedPreferences.Edit().PutString("RideType", "DropOff").Commit();
                                     AndroidX.Fragment.App.Fragment frag = null;
                                     DriverHomeActivity.pageName = "PickupDropInfo";
