@@ -43,6 +43,16 @@ namespace MeltaVo.Droid.Fragments
         LinearLayout lldropoff;
         View root;
 
+        public DriverRiderDropOffFragment() : base()
+        {
+        }
+
+        public override void OnAttach(Context context)
+        {
+            base.OnAttach(context);
+            this.context = context as DriverHomeActivity ?? this.context;
+        }
+
         public DriverRiderDropOffFragment(DriverHomeActivity context) : base()
         {
             this.context = context;
