@@ -21,6 +21,10 @@ namespace MeltaVo.Droid.Fragments
         Button btnSaveSettings;
         SwitchCompat switchSimplified;
 
+        public DriverSettingsFragment()
+        {
+        }
+
         public DriverSettingsFragment(DriverHomeActivity context)
         {
             this.context = context;
@@ -35,6 +39,7 @@ namespace MeltaVo.Droid.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             View view = inflater.Inflate(Resource.Layout.fragment_driver_settings, container, false);
+            context = context ?? (DriverHomeActivity)Activity;
 
             // The heading lives in the host activity's layout, not in this fragment's view, so it
             // is looked up on the activity.
