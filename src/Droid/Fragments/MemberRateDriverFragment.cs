@@ -24,9 +24,9 @@ namespace MeltaVo.Droid.Fragments
     public class MemberRateDriverFragment : AndroidX.Fragment.App.Fragment, View.IOnClickListener
     {
         /// <summary>
-        /// This is static, so every instance shares the activity given to the most recent
-        /// constructor. The parameterless constructor never sets it, so a fragment rebuilt by the
-        /// system through that constructor uses whatever activity was stored last.
+        /// This is static, so every instance shares the activity stored most recently. OnCreate
+        /// sets it to the hosting activity, so a fragment rebuilt by the system through the
+        /// parameterless constructor uses its own activity.
         /// </summary>
         public static MemberHomeActivity context;
         private TextView txtHeading, txtPU, txtPUTime, txtDO, txtDOTime, txtVendor, txtDOAddress, txtDOCityState, txtPUAddress, txtPUCityState, txtMonth, txtDay, txtYear, tripId, tripIdValue, txtVendorValue, txtLOS, txtLOSValue, txtQues1, txtQuest2, txtQuest3;
@@ -56,6 +56,7 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            context = Activity as MemberHomeActivity ?? context;
             try
             {
                 // The heading is looked up on the host activity, not in this fragment's layout,
@@ -150,11 +151,10 @@ namespace MeltaVo.Droid.Fragments
                     Constants.isNotificationRecevied = false;
                     GetNotificationTrip();
                 }
-                else
+                else if (!string.IsNullOrEmpty(SplashActivity.sharedPreferences.GetString(Resources.GetString(Resource.String.sharedprefjobject), null)))
                 {
-                    // If the preference is missing, jobject is null and deserializing gives no
-                    // entity. The property access that follows then throws, and the catch skips
-                    // the rest of the setup.
+                    // If the preference is missing, this block is skipped and the fields keep
+                    // their layout text, while the rest of the setup still runs.
                     string jobject = SplashActivity.sharedPreferences.GetString(Resources.GetString(Resource.String.sharedprefjobject), null);
                     jobjectTripsEntity = JsonConvert.DeserializeObject<ProviderMemberTripsEntity>(jobject);
                     // DateOfService is converted to a string just to test it for emptiness. Month,
@@ -407,8 +407,9 @@ namespace MeltaVo.Droid.Fragments
         }
 
         /// <summary>
-        /// This is async void, so callers cannot await it, and exceptions are only logged by the
-        /// catch here. Every exit path dismisses the overlay in finally.
+        /// This is async void, so callers cannot await it, and exceptions are logged by the catch
+        /// here, which also shows a try-again message. Every exit path dismisses the overlay in
+        /// finally.
         /// </summary>
         private async void MemberCompleteTripAPI()
         {
@@ -444,13 +445,13 @@ namespace MeltaVo.Droid.Fragments
 
                     // An empty response shows nothing to the member; only the overlay is
                     // dismissed. A null response does not equal "", so JObject.Parse is called and
-                    // the exception is logged.
+                    // the exception is logged and a try-again message is shown.
                     if (content != "")
                     {
                         JObject jobjectResponse = JObject.Parse(content);
 
                         // The casts to int throw if either key is missing from the response. In
-                        // that case the member sees no message and stays on this screen.
+                        // that case the member sees a try-again message and stays on this screen.
                         var StatusCode = (int)jobjectResponse[context.Resources.GetString(Resource.String.Json_StatusCode)];
                         var ErrorCode = (int)jobjectResponse[context.Resources.GetString(Resource.String.Json_ErrorCode)];
 
@@ -480,6 +481,8 @@ namespace MeltaVo.Droid.Fragments
             catch (Exception ex)
             {
                 Console.WriteLine(ex.ToString());
+                if (Activity != null)
+                    Toast.MakeText(Activity, Resource.String.txtTryAgain, ToastLength.Long).Show();
             }
             finally
             {
