@@ -118,8 +118,8 @@ namespace MeltaVo.Droid.Fragments
 
         #region Constructor
         /// <summary>
-        /// Keeps the hosting activity for toasts, permission checks and launching settings; the
-        /// parameterless constructor leaves it null.
+        /// Keeps the hosting activity for toasts, permission checks and launching settings; with the
+        /// parameterless constructor it is taken from the hosting activity in OnCreate.
         /// </summary>
         public MemberSetttingFragment(Android.App.Activity context)
         {
@@ -127,7 +127,7 @@ namespace MeltaVo.Droid.Fragments
         }
 
         /// <summary>
-        /// Used when the system recreates the fragment; context stays null in that case.
+        /// Used when the system recreates the fragment; context is then set in OnCreate.
         /// </summary>
         public MemberSetttingFragment() { }
         #endregion
@@ -138,6 +138,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = Activity;
+            }
 
         }
 
@@ -633,10 +637,12 @@ namespace MeltaVo.Droid.Fragments
 
                 // Reloads both switches when returning from the system settings screen, since the
                 // changes made there are only visible after the user comes back.
+                switchLocations.CheckedChange -= SwitchLocations_CheckedChange;
+                switchPush.CheckedChange -= SwitchPush_CheckedChange;
                 if (tempLocationStatus == true)
                 {
-                    // Setting Checked here can raise SwitchLocations_CheckedChange and advance the
-                    // shared counter.
+                    // The handlers are detached meanwhile, so setting Checked here does not
+                    // advance the shared counter.
                     switchLocations.Checked = true;
                 }
                 else
@@ -644,6 +650,8 @@ namespace MeltaVo.Droid.Fragments
                     switchLocations.Checked = false;
                 }
                 switchPush.Checked = checkNotificationEnable();
+                switchLocations.CheckedChange += SwitchLocations_CheckedChange;
+                switchPush.CheckedChange += SwitchPush_CheckedChange;
             }
             catch
             {
