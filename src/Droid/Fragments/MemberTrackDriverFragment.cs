@@ -228,8 +228,8 @@ namespace MeltaVo.Droid.Fragments
         }
 
         /// <summary>
-        /// This is async void, so the rethrown exception cannot be awaited by the caller and
-        /// surfaces on the synchronization context.
+        /// This is async void, so an exception could not be awaited by the caller; it is logged
+        /// here and not rethrown.
         /// </summary>
         public async void BindStatus()
         {
@@ -242,8 +242,7 @@ namespace MeltaVo.Droid.Fragments
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.StackTrace);
-                // The stack trace is logged before the exception is rethrown.
-                throw;
+                // The stack trace is logged and the exception is not rethrown.
             }
         }
 
@@ -606,11 +605,11 @@ namespace MeltaVo.Droid.Fragments
 
         /// <summary>
         /// System.Timers.Timer raises Elapsed on a thread-pool thread rather than the UI thread, so
-        /// CompleteMemberTrip starts off the UI thread.
+        /// CompleteMemberTrip is posted to the UI thread.
         /// </summary>
         private void TimerCompleteTrip_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            CompleteMemberTrip();
+            context.RunOnUiThread(() => CompleteMemberTrip());
         }
 
         //When the car is within 0.25 mile of the drop-off and the trip is Complete, stop tracking
@@ -712,6 +711,8 @@ namespace MeltaVo.Droid.Fragments
         /// </summary>
         public override void OnDestroy()
         {
+            timerCompleteTrip.Elapsed -= TimerCompleteTrip_Elapsed;
+            timerCompleteTrip.Stop();
             // The hub connection is stopped only when the map view exists. A null hub is absorbed
             // by the NullReferenceException handler.
             if (mMapView != null)
