@@ -30,8 +30,8 @@ namespace MeltaVo.Droid.Fragments
     public class MemberTripViewFragment : AndroidX.Fragment.App.Fragment, View.IOnClickListener, IOnMapReadyCallback
     {
         /// <summary>
-        /// Static, so every instance shares the activity passed to the most recent constructor
-        /// call; the parameterless constructor leaves it as it was.
+        /// Static, so every instance shares the activity set by the most recent constructor call
+        /// or OnCreate; the parameterless constructor leaves it as it was.
         /// </summary>
         public static MemberHomeActivity context;
         private TextView txtHeading, txtHeading2, txtPUTime, txtDOCityState, txtDOAddress, txtPUCityState, txtPUAddress, txtDOTime, txtMonth, txtDay, txtYear, tripId, tripIdValue, txtVendor, txtVendorValue, txtStatus, txtStatusValue, txtLOS, txtLOSValue;
@@ -66,6 +66,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Activity is MemberHomeActivity homeActivity)
+            {
+                context = homeActivity;
+            }
             try
             {
                 txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeading);
@@ -83,7 +87,8 @@ namespace MeltaVo.Droid.Fragments
                 // Records which page is showing so the activity can tell which member screen is in
                 // front.
                 MemberHomeActivity.MemberAppPageName = "MemberTripViewFragment";
-                txtHeading.Text = Resources.GetString(Resource.String.mt_upcomingTrip);
+                if (txtHeading != null)
+                    txtHeading.Text = Resources.GetString(Resource.String.mt_upcomingTrip);
 
 
                 txtMonth = view.FindViewById<TextView>(Resource.Id.txtMonth);
@@ -117,6 +122,8 @@ namespace MeltaVo.Droid.Fragments
                 // are filled by GetNotificationTrip from OnResume and OnMapReady.
                 if (!Constants.isNotificationRecevied)
                 {
+                    try
+                    {
                     // Expects the selected trip as JSON saved by the screen that opened this one;
                     // if the key is absent, memberData is null and the rest of this block is
                     // skipped through the surrounding catch.
@@ -189,6 +196,10 @@ namespace MeltaVo.Droid.Fragments
                     // Asynchronous and not awaited: the status label and button visibility change
                     // after the service replies, so the values set above show until then.
                     BindStatus();
+                    }
+                    catch (Exception ex)
+                    {
+                    }
                 }
 
 
