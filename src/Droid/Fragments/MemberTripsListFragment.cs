@@ -24,7 +24,7 @@ namespace MeltaVo.Droid.Fragments
    public class MemberTripsListFragment : AndroidX.Fragment.App.Fragment
     {
         /// <summary>
-        /// Static, so it holds the last activity passed to any instance and outlives it.
+        /// Static; holds the host activity of the most recently created instance until that instance is destroyed.
         /// </summary>
         public static MemberHomeActivity context;
         List<ProviderMemberTripsEntity> lstProviderMemberTripsEntity;
@@ -58,15 +58,22 @@ namespace MeltaVo.Droid.Fragments
             base.OnCreate(savedInstanceState);
             try
             {
-               // Looks up the heading in the activity passed to the constructor, not in Activity;
-               // a fragment created with the empty constructor has a null context here and
-               // OnCreate throws.
-               txtHeading = ((Android.App.Activity)context).FindViewById<TextView>(Resource.Id.txtHeading);
+               // Looks up the heading in the current host activity.
+               context = Activity as MemberHomeActivity ?? context;
+               txtHeading = Activity.FindViewById<TextView>(Resource.Id.txtHeading);
             }
             catch (Exception ex)
             {
                 throw;
             }
+        }
+        public override void OnDestroy()
+        {
+            if (ReferenceEquals(context, Activity))
+            {
+                context = null;
+            }
+            base.OnDestroy();
         }
         public override void OnStart()
         {
