@@ -10,6 +10,7 @@ using MeltaVo.Droid.Activities;
 using MeltaVo.Droid.Helper;
 using MeltaVo.Enums;
 using System;
+using System.Globalization;
 
 namespace MeltaVo.Droid.Fragments
 {
@@ -28,7 +29,14 @@ namespace MeltaVo.Droid.Fragments
 
         #region Constructor  
         /// <summary>
-        /// Trip data is passed only through this constructor, so it is not restored if the system
+        /// Used by the system when it recreates the dialog; trip data then comes from the saved state.
+        /// </summary>
+        public NavigationDialogFragment()
+        {
+        }
+
+        /// <summary>
+        /// Trip data is passed through this constructor and kept in the saved state if the system
         /// recreates the dialog.
         /// </summary>
         public NavigationDialogFragment(DriverHomeActivity context, string rideType, string tripAddress, string tripID, string driverID, string memberID, LatLng latlng)
@@ -104,7 +112,7 @@ namespace MeltaVo.Droid.Fragments
                     SplashActivity.sharedPreferences.Edit().PutString("fromMap", "1").Commit();
                     // Destination is built as the guidance URL resource followed by "lat,lng", for
                     // example "…12.5,-3.25".
-                    var googleMap = new Intent(Intent.ActionView, Android.Net.Uri.Parse(Resources.GetString(Resource.String.google_guidance_api) + latLng.Latitude.ToString() + "," + latLng.Longitude.ToString())); //Start with Google Map URL
+                    var googleMap = new Intent(Intent.ActionView, Android.Net.Uri.Parse(Resources.GetString(Resource.String.google_guidance_api) + latLng.Latitude.ToString(CultureInfo.InvariantCulture) + "," + latLng.Longitude.ToString(CultureInfo.InvariantCulture))); //Start with Google Map URL
 
                     if (eventType == Constants.lstEvents[3])
                     {
@@ -162,6 +170,32 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (savedInstanceState != null)
+            {
+                context = Activity;
+                rideType = savedInstanceState.GetString("rideType");
+                tripAddress = savedInstanceState.GetString("tripAddress");
+                tripID = savedInstanceState.GetString("tripID");
+                driverID = savedInstanceState.GetString("driverID");
+                memberID = savedInstanceState.GetString("memberID");
+                var savedLatLng = savedInstanceState.GetParcelable("latLng");
+                latLng = savedLatLng == null ? null : savedLatLng.JavaCast<LatLng>();
+            }
+        }
+
+        /// <summary>
+        /// Keeps trip data for recreation of the dialog
+        /// </summary>
+        /// <param name="outState"></param>
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString("rideType", rideType);
+            outState.PutString("tripAddress", tripAddress);
+            outState.PutString("tripID", tripID);
+            outState.PutString("driverID", driverID);
+            outState.PutString("memberID", memberID);
+            outState.PutParcelable("latLng", latLng);
         }
     }
 }

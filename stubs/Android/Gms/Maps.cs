@@ -194,7 +194,7 @@ namespace Android.Gms.Maps
 
 namespace Android.Gms.Maps.Model
 {
-    public sealed partial class LatLng : Java.Lang.Object
+    public sealed partial class LatLng : Java.Lang.Object, Android.OS.IParcelable
     {
         public LatLng(double latitude, double longitude)
         {
