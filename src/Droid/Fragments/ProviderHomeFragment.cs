@@ -32,7 +32,7 @@ namespace MeltaVo.Droid.Fragments
         }
         /// <summary>
         /// After a system re-creation this constructor leaves context null, and OnCreateView then
-        /// throws on context.FindViewById.
+        /// takes it from the hosting activity.
         /// </summary>
         public ProviderHomeFragment()
         { }
@@ -45,6 +45,8 @@ namespace MeltaVo.Droid.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var view = inflater.Inflate(Resource.Layout.providerhome_fragment, container, false);
+            if (context == null)
+                context = (ProviderHomeActivity)Activity;
             // The heading is part of the activity's layout, so it is looked up through the
             // activity and not through the inflated view.
             txtHeading = context.FindViewById<TextView>(Resource.Id.txtHeading);            
