@@ -12,6 +12,7 @@ using Microsoft.AspNet.SignalR.Client;
 using Newtonsoft.Json;
 using System;
 using System.Text;
+using System.Globalization;
 using MeltaVo.Droid.Helper;
 using Uri = Android.Net.Uri;
 using Fragment = AndroidX.Fragment.App.Fragment;
@@ -47,9 +48,15 @@ namespace MeltaVo.Droid.Fragments
             this.context = context;
         }
 
+        public ProviderTrackDriverFragment()
+        {
+        }
+
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+                context = Activity as ProviderHomeActivity;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -121,9 +128,10 @@ namespace MeltaVo.Droid.Fragments
             chathubProxy = hubconnection.CreateHubProxy("MainClass");
             chathubProxy.On<MyLocation>("SendLocation", (location) =>
             {
-                if (map != null)
+                var activity = Activity;
+                if (map != null && activity != null)
                 {
-                    Activity.RunOnUiThread(() => MarkOnMap(location));
+                    activity.RunOnUiThread(() => MarkOnMap(location));
                 }
             });
 
@@ -139,7 +147,7 @@ namespace MeltaVo.Droid.Fragments
         protected void MarkOnMap(MyLocation location)
         {
             LatLng coordinate = new LatLng(double.Parse
-                (location.Lat), double.Parse(location.Long));
+                (location.Lat, CultureInfo.InvariantCulture), double.Parse(location.Long, CultureInfo.InvariantCulture));
             CameraUpdate cameraZoom = 
                 CameraUpdateFactory.NewLatLngZoom(coordinate, 17);
             map.MoveCamera(cameraZoom);
