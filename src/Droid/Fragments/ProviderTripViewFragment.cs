@@ -35,6 +35,10 @@ namespace MeltaVo.Droid.Fragments
         protected MapView mMapView;
         private ProviderMemberTripsEntity providerMemberTripsEntity;
 
+        public ProviderTripViewFragment()
+        {
+        }
+
         public  ProviderTripViewFragment(ProviderHomeActivity providerHomeActivity)
         {
             this.context = providerHomeActivity;
@@ -43,6 +47,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = (ProviderHomeActivity)Activity;
+            }
         }
        
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
