@@ -82,8 +82,8 @@ namespace MeltaVo.Droid.Fragments
         private void BtnNext_Click(object sender, EventArgs e)
         {
             Fragment fragment = null;
-            fragment = new RequestTripForWalkFragment(context);
-            ((FragmentActivity)context).SupportFragmentManager.BeginTransaction().
+            fragment = new RequestTripForWalkFragment((MemberHomeActivity)Activity);
+            Activity.SupportFragmentManager.BeginTransaction().
                 Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
         }
     }
