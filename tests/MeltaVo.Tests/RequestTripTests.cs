@@ -322,6 +322,7 @@ namespace MeltaVo.Tests
             ChooseDropOff(device, "general");
             Assert.Contains("[edittxtBusinessphonevalue] EditText \"(217) 555-0142\"", device.Execute("tap btnNext"));
 
+            Assert.DoesNotContain("error:", device.Execute("type edittxtBusinessphonevalue (21)7555014"));
             device.Execute("type edittxtBusinessphonevalue 21755");
             var shortPhone = device.Execute("tap btnNext");
             Assert.Contains("message: Please enter a valid 10-digit phone number.", shortPhone);

@@ -126,14 +126,17 @@ namespace MeltaVo.Droid.Fragments
             }
             else
             {
-                // When not editing, the leg being entered is the last one. This indexes the list
-                // without a count check, so an empty list throws here.
+                // When not editing, the leg being entered is the last one. The addresses below
+                // are read only when the list has a leg.
                 requestTripIndex = (TripListDetails.memberTripModel.TripLegModel.Count) - 1;
             }
             // These addresses are kept in fields because OnMapReady may run after OnCreateView
             // returns and labels the route with them.
-            pickupaddress = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupAddress;
-            dropaddress = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffAddress;
+            if (TripListDetails.memberTripModel.TripLegModel.Count > 0)
+            {
+                pickupaddress = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupAddress;
+                dropaddress = TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffAddress;
+            }
 
             TextView[] txtStepView = { txttripCount, txttrip, txtLevelofSerivce, txtLevelofSerivceDes, txtDropOffAddress};
             Button[] btnStepButton = { btnNext};
@@ -189,8 +192,11 @@ namespace MeltaVo.Droid.Fragments
                 if (mobileNumberFormat.Length == 10)
                 {
                     CultureInfo provider = new CultureInfo("en-US");
-                    edittxtBusinessphonevalue.Text = string.Format(provider, "{0:(###) ###-####}", Convert.ToDouble(mobileNumberFormat, provider));
-                    HideKeyboard();
+                    if (double.TryParse(mobileNumberFormat, NumberStyles.Float | NumberStyles.AllowThousands, provider, out double phoneValue))
+                    {
+                        edittxtBusinessphonevalue.Text = string.Format(provider, "{0:(###) ###-####}", phoneValue);
+                        HideKeyboard();
+                    }
                 }
             }
             else
@@ -198,8 +204,11 @@ namespace MeltaVo.Droid.Fragments
                 if (mobileNumberFormat.Length == 10)
                 {
                     CultureInfo provider = new CultureInfo("en-US");
-                    edittxtBusinessphonevalue.Text = string.Format(provider, "{0:(###) ###-####}", Convert.ToDouble(mobileNumberFormat, provider));
-                    HideKeyboard();
+                    if (double.TryParse(mobileNumberFormat, NumberStyles.Float | NumberStyles.AllowThousands, provider, out double phoneValue))
+                    {
+                        edittxtBusinessphonevalue.Text = string.Format(provider, "{0:(###) ###-####}", phoneValue);
+                        HideKeyboard();
+                    }
                 }
             }
             // Reattach only after the formatted Text is in place, so this method's own edit does
