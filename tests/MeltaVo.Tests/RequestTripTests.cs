@@ -250,6 +250,26 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void Appointment_DateChangedAfterBack_TheRequestKeepsTheNewDate()
+        {
+            var device = StartRequest(out _);
+            ToRoute(ToMemberInformationOf(device));
+            device.Execute("back");
+            device.Execute("tap edittxtappointmentDate");
+            device.Execute("pick " + Day.AddDays(2).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            device.Execute("tap edittxtappointmentTime");
+            device.Execute("pick 10:30");
+            device.Execute("tap \"YES\"");
+            device.Execute("tap buttonNext");
+            ChooseDropOff(device, "general");
+            foreach (var step in new[] { "tap btnNext", "tap btnNext", "tap btnNext" }) device.Execute(step);
+            ToReview(device);
+            device.Execute("tap btnReviewTripNEXT");
+
+            Assert.Equal(5, LastRequest().Int("DaysFromToday"));
+        }
+
+        [Fact]
         public void Route_HomeAndTypedDropOff_MapAndEstimatedPickup()
         {
             var device = StartRequest(out _);

@@ -642,6 +642,8 @@ namespace MeltaVo.Droid.Fragments
                                 else
                                 {
                                     conflictTripIndex = 0;
+                                    TripListDetails.memberTripModel.TripModel.DateOfService = Convert.ToDateTime(edittxtappointmentDate.Text).ToString("MM/dd/yyyy");
+                                    TripListDetails.memberTripModel.TripModel.DateOfServiceToDisplay = Convert.ToDateTime(edittxtappointmentDate.Text).ToString("dd MMM yyyy");
                                     TripListDetails.memberTripModel.TripLegModel[requestTripIndex].AppTime = appointmentTime;
                                     TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffTime = appointmentTime;
                                     TripListDetails.memberTripModel.TripLegModel[requestTripIndex].Treatment = treatmentType;
