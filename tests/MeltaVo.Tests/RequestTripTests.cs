@@ -181,6 +181,7 @@ namespace MeltaVo.Tests
             device.Execute("tap listViewSpinner 3");
             Assert.Contains("[ddlSpecification] Button \"Oxygen, Escort Needed\"", device.Execute("tap btnPopUpOk"));
 
+            Assert.DoesNotContain("error:", device.Execute("type txtMemberPhoneValue (21)7555019"));
             device.Execute("type txtMemberPhoneValue 21755501");
             var refused = device.Execute("tap btnNext");
             Assert.Contains("title: Incorrect Phone Number", refused);

@@ -177,24 +177,24 @@ namespace MeltaVo.Droid.Fragments
             if (mobileNumberFormat.Contains('('))
             {
                 mobileNumberFormat = txtMemberPhoneValue.Text.Trim().Replace("(", string.Empty,StringComparison.OrdinalIgnoreCase);
-                // This strips ")" only when a space follows it, which matches the form that the
-                // formatting above produces.
-                mobileNumberFormat = mobileNumberFormat.Trim().Replace(")" + " ", string.Empty, StringComparison.OrdinalIgnoreCase);
+                // This strips ")" and spaces, so the form that the formatting above produces and
+                // one typed without a space both reduce to digits.
+                mobileNumberFormat = mobileNumberFormat.Trim().Replace(")", string.Empty, StringComparison.OrdinalIgnoreCase).Replace(" ", string.Empty, StringComparison.OrdinalIgnoreCase);
                 mobileNumberFormat = mobileNumberFormat.Trim().Replace("-", string.Empty, StringComparison.OrdinalIgnoreCase);
-                if (mobileNumberFormat.Length == 10)
+                if (mobileNumberFormat.Length == 10 && double.TryParse(mobileNumberFormat, NumberStyles.None, new CultureInfo("en-US"), out double phoneDigits))
                 {
                     var cultureInfo = new CultureInfo("en-US");
                     // Ten digits are parsed as a double and run through a custom numeric format,
                     // so "1234567890" becomes "(123) 456-7890". Fewer or more digits leave the
                     // text as typed.
-                    txtMemberPhoneValue.Text = string.Format(cultureInfo, "{0:(###) ###-####}", Convert.ToDouble(mobileNumberFormat, cultureInfo));
+                    txtMemberPhoneValue.Text = string.Format(cultureInfo, "{0:(###) ###-####}", phoneDigits);
                     HideKeyboard();
                 }
             }
-             else if (mobileNumberFormat.Length == 10)
+             else if (mobileNumberFormat.Length == 10 && double.TryParse(mobileNumberFormat, NumberStyles.None, new CultureInfo("en-US"), out double plainDigits))
             {
                 var cultureInfo = new CultureInfo("en-US");
-                txtMemberPhoneValue.Text = string.Format(cultureInfo, "{0:(###) ###-####}", Convert.ToDouble(mobileNumberFormat, cultureInfo));
+                txtMemberPhoneValue.Text = string.Format(cultureInfo, "{0:(###) ###-####}", plainDigits);
                 HideKeyboard();
             }
             // Hooked back up only after the Text update above, so this handler never sees its own
@@ -358,6 +358,12 @@ namespace MeltaVo.Droid.Fragments
                     // The update is not awaited. Navigation continues whatever the server returns.
                     UpdateMemberDefaultPhoneNumber(txtMemberPhoneValue.Text);
                         string losValue = txtLevelofSerivceValue.Text;
+                    if (ClientMemberLOS == null)
+                    {
+                        Toast.MakeText(context, Resources.GetString(Resource.String.SOMETHINGWENTWRONGPLEASETRYAGAIN), ToastLength.Long).Show();
+                        ClientLOSforMember();
+                        return;
+                    }
                     // The level-of-service id is found by matching the displayed name. When no
                     // name matches, FirstOrDefault returns 0.
                     var losid = ClientMemberLOS.Where(x => x.LevelOfServiceName == losValue).Select(x=>x.LevelOfServiceId).FirstOrDefault();
@@ -442,7 +448,7 @@ namespace MeltaVo.Droid.Fragments
             }
             catch (System.Exception ex)
             {
-
+                ClientMemberLOSResponse = null;
             }
         }
 
