@@ -17,7 +17,7 @@ namespace MeltaVo.Droid.Fragments
     {
         /// <summary>
         /// Static, so the most recently constructed instance sets the activity for every instance.
-        /// An instance made with the empty constructor uses whatever activity was last stored here.
+        /// Each instance stores its own host activity here again when it is created.
         /// </summary>
         public static MemberHomeActivity context;
         TextView txtLosText, txtLosDescription, txttripCount, txttrip;
@@ -38,6 +38,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Activity is MemberHomeActivity hostActivity)
+            {
+                context = hostActivity;
+            }
         }
         [Obsolete]
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -141,7 +145,7 @@ namespace MeltaVo.Droid.Fragments
             }
             catch (Exception ex)
             {
-
+                btnYES.Enabled = false;
             }
         }
 
