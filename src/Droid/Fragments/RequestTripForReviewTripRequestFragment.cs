@@ -185,9 +185,9 @@ namespace MeltaVo.Droid.Fragments
                 tripModel = MeltaVo.Models.RequestTrip.TripListDetails.memberTripModel.TripModel;
                 int position = -1;
 
-                // TripLegModel is dereferenced here without a null check. OnCreateView checks it
-                // for null only after this call.
-                if (MeltaVo.Models.RequestTrip.TripListDetails.memberTripModel.TripLegModel.Count > 0)
+                // TripLegModel is checked for null here before its count is read. OnCreateView
+                // checks it for null again after this call.
+                if (MeltaVo.Models.RequestTrip.TripListDetails.memberTripModel.TripLegModel != null && MeltaVo.Models.RequestTrip.TripListDetails.memberTripModel.TripLegModel.Count > 0)
                 {
                     string additionalSpecificationValue = SplashActivity.sharedPreferences.GetString("CreateTagValue", null);
                     string riderNameValue = SplashActivity.sharedPreferences.GetString("MemberFullName", null);
