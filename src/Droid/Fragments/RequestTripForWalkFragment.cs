@@ -119,6 +119,7 @@ namespace MeltaVo.Droid.Fragments
 
                 // Every step in this flow swaps into the same container with the same tag.
                 // AddToBackStack lets Back return to this question.
+                context = Activity as MemberHomeActivity ?? context;
                 DashboardFragment = new RequestTripForAssistantWalkFragment(context);
                 context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
 
@@ -138,6 +139,7 @@ namespace MeltaVo.Droid.Fragments
             {
                 AndroidX.Fragment.App.Fragment DashboardFragment = null;
 
+                context = Activity as MemberHomeActivity ?? context;
                 DashboardFragment = new RequestTripForWheelChairFragment(context);
                 context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
             }
