@@ -130,6 +130,10 @@ namespace MeltaVo.Droid.Fragments
 
             try
             {
+                if (Activity is MemberHomeActivity homeActivity)
+                {
+                    context = homeActivity;
+                }
                 txttripCount = view.FindViewById<TextView>(Resource.Id.txttripCount);
                 llTripCount = (LinearLayout)view.FindViewById(Resource.Id.llTripCount);
                 txttrip = view.FindViewById<TextView>(Resource.Id.txttrip);
