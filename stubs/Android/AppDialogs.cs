@@ -189,6 +189,7 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
         public virtual void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data) { }
+        public void RequestPermissions(string[] permissions, int requestCode) { }
 
         public string GetString(int resId) => Resources.GetString(resId);
         public virtual void StartActivity(Intent intent) => Activity?.StartActivity(intent);

@@ -89,9 +89,8 @@ namespace MeltaVo.Droid.Fragments
         }
 
         /// <summary>
-        /// The camera is launched only when the permission is already granted. Otherwise nothing
-        /// happens and no prompt is shown, so the button does nothing until the permission is
-        /// granted elsewhere.
+        /// The camera is launched only when the permission is already granted. Otherwise the
+        /// permission is requested, and the button opens the camera once it has been granted.
         /// </summary>
         public void OpenCamera()
         {
@@ -100,6 +99,10 @@ namespace MeltaVo.Droid.Fragments
                 Android.Widget.Toast.MakeText(Context, "Opening Camera", Android.Widget.ToastLength.Long).Show();
                 Intent imageCapture = new Intent(MediaStore.ActionImageCapture);
                 StartActivityForResult(imageCapture, 0);
+            }
+            else
+            {
+                RequestPermissions(PermissionsCamera, 0);
             }
         }
 
