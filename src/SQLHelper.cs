@@ -415,7 +415,7 @@ namespace MeltaVo
 
 
         /// <summary>
-        /// Deletes by the DriverTrip's primary-key mapping, not by the FavouriteTripDBModel row.
+        /// Deletes the FavouriteTripDBModel rows matching the DriverTrip's TripLegId and Username.
         /// </summary>
         public bool RemoveTable(DriverTrip driverTrip)
         {
@@ -423,7 +423,7 @@ namespace MeltaVo
             {
                 using (var conn = new SQLiteConnection(System.IO.Path.Combine(folder, "favouriteTrips.db")))
                 {
-                    conn.Delete(driverTrip);
+                    conn.Query<FavouriteTripDBModel>("DELETE FROM FavouriteTripDBModel Where TripLegId=? AND Username=?", driverTrip.TripLegId, driverTrip.Username);
                     return true;
                 }
 
