@@ -240,6 +240,10 @@ namespace MeltaVo.Services
 
 
             }
+            catch (Exception ex) when (ex is HttpRequestException || ex is OperationCanceledException)
+            {
+                return @"{error:""nullResponse"",error_description:""Operation time out, Please try again.""}";
+            }
 
         }
 
