@@ -204,7 +204,6 @@ namespace MeltaVo.Droid.Adapter
                 // Errors are only logged and the row is returned anyway, so one bad item does not
                 // stop the list from drawing.
                 Console.WriteLine(ex.Message);
-                Console.ReadLine();
                 return row;
             }
         }

@@ -128,7 +128,6 @@ namespace MeltaVo.Droid.Adapter
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                Console.ReadLine();
                 if (row != null)
                 {
                     foreach (var id in new[] { Resource.Id.txtPUTime, Resource.Id.txtMonth, Resource.Id.txtDay, Resource.Id.txtYear,

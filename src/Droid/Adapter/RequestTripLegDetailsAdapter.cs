@@ -178,7 +178,6 @@ namespace MeltaVo.Droid.Adapter
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                Console.ReadLine();
                 return row ?? new View(parent.Context);
             }
         }

@@ -181,7 +181,6 @@ namespace MeltaVo.Droid.Adapter
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                Console.ReadLine();
                 if (row != null)
                     row.Visibility = ViewStates.Invisible;
                 return row;
