@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -532,13 +533,13 @@ namespace MeltaVo.Droid.Fragments
                 Dropoffloc.lng = Convert.ToDouble(providerMemberTripsEntity.DropOffLongitude);
 
                 //Live Loctaion Lat Long
-                loc.lat = Convert.ToDouble(carLocation.Lat);
-                loc.lng = Convert.ToDouble(carLocation.Long);
+                loc.lat = Convert.ToDouble(carLocation.Lat, CultureInfo.InvariantCulture);
+                loc.lng = Convert.ToDouble(carLocation.Long, CultureInfo.InvariantCulture);
 
                 // The last live position is kept in a field so the completion timer can measure
                 // distance to drop-off between broadcasts.
-                carCurrentlocationComplete.lat = Convert.ToDouble(carLocation.Lat);
-                carCurrentlocationComplete.lng = Convert.ToDouble(carLocation.Long);
+                carCurrentlocationComplete.lat = Convert.ToDouble(carLocation.Lat, CultureInfo.InvariantCulture);
+                carCurrentlocationComplete.lng = Convert.ToDouble(carLocation.Long, CultureInfo.InvariantCulture);
 
                 MyLocation objMyLocation = new MyLocation();
                 objMyLocation.Lat = loc.lat.ToString();

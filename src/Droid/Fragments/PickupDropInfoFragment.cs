@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Timers;
 using Android.OS;
 using Android.Views;
@@ -398,7 +399,7 @@ namespace MeltaVo.Droid.Fragments
                             // Formatting and re-parsing the time drops sub-second precision, so
                             // stored times are whole seconds in the device's local time.
                             string dt = DateTime.Now.ToString("yyyy-MM-dd H:mm:ss");
-                            driverLocationDetailsSignalR.driverLocationsDetails.Add(new DriverLocationSignalR { Lat = DriverHomeActivity.currentGeoCodes.Latitude.ToString(), Long = DriverHomeActivity.currentGeoCodes.Longitude.ToString(), CurrentTime = Convert.ToDateTime(dt) });
+                            driverLocationDetailsSignalR.driverLocationsDetails.Add(new DriverLocationSignalR { Lat = DriverHomeActivity.currentGeoCodes.Latitude.ToString(CultureInfo.InvariantCulture), Long = DriverHomeActivity.currentGeoCodes.Longitude.ToString(CultureInfo.InvariantCulture), CurrentTime = Convert.ToDateTime(dt) });
                             SQLHelper sQLHelper = new SQLHelper();
                             // The row is written locally before any network attempt, so positions
                             // are kept even when offline.
