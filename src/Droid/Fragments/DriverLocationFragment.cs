@@ -43,6 +43,10 @@ namespace MeltaVo.Droid.Fragments
         public static System.Timers.Timer timerPickUpArrived;
         private float currentZoomLevel = 12;
 
+        public DriverLocationFragment()
+        {
+        }
+
         public DriverLocationFragment(DriverHomeActivity context) : base()
         {
             this.context = context;
@@ -53,6 +57,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = (DriverHomeActivity)Activity;
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

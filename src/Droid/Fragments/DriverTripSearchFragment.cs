@@ -48,11 +48,19 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = (DriverHomeActivity)Activity;
+            }
         }
 
         bool IsWorking = false;
         private string loggedInUser = SplashActivity.sharedPreferences.GetString("email", null);
         SQLHelper sQLHelper = new SQLHelper();
+
+        public DriverTripSearchFragment()
+        {
+        }
 
         public DriverTripSearchFragment(DriverHomeActivity context)
         {

@@ -34,6 +34,10 @@ namespace MeltaVo.Droid.Fragments
         string img64 = string.Empty;
         string favRadioStation = string.Empty;
 
+        public MemberEditProfileFragment()
+        {
+        }
+
         public MemberEditProfileFragment(MemberHomeActivity memberHomeActivity)
         {
             this.memberHomeActivity = memberHomeActivity;
@@ -44,6 +48,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (memberHomeActivity == null)
+            {
+                memberHomeActivity = (MemberHomeActivity)Activity;
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -153,6 +153,10 @@ namespace MeltaVo.Droid.Fragments
         int startCount = 0;
         int count = 0;
 
+        public MemberTrackDriverFragment()
+        {
+        }
+
         public MemberTrackDriverFragment(MemberHomeActivity context)
         {
             this.context = context;
@@ -163,6 +167,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = (MemberHomeActivity)Activity;
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -75,6 +75,10 @@ namespace MeltaVo.Droid.Fragments
         /// </summary>
         public static DriverLocationDetailsSignalR driverLocationDetailsSignalR = new DriverLocationDetailsSignalR();
         protected Android.Gms.Common.Apis.GoogleApiClient mGoogleApiClient;
+        public PickupDropInfoFragment()
+        {
+        }
+
         public PickupDropInfoFragment(DriverHomeActivity context)
         {
             this.context = context;
@@ -82,6 +86,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = (DriverHomeActivity)Activity;
+            }
 
         }
         protected void BuildGoogleApiClient()

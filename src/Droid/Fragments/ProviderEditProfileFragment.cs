@@ -57,6 +57,10 @@ namespace MeltaVo.Droid.Fragments
         TextView txtProviderAccountSetup;
         ProviderDetailEntity providerDetailEntity = new ProviderDetailEntity();
 
+        public ProviderEditProfileFragment()
+        {
+        }
+
         public ProviderEditProfileFragment( ProviderHomeActivity providerHomeActivity) 
         {
             this.providerHomeActivity = providerHomeActivity;
@@ -65,6 +69,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (providerHomeActivity == null)
+            {
+                providerHomeActivity = (ProviderHomeActivity)Activity;
+            }
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {

@@ -38,6 +38,10 @@ namespace MeltaVo.Droid.Fragments
         /// SearchTripsAdapter.lstSelectedTrips.
         /// </summary>
         List<string> tripLegs = new List<string>();
+        public ProviderSearchResultTripFragment()
+        {
+        }
+
         public ProviderSearchResultTripFragment(ProviderHomeActivity providerHomeActivity)
         {
             this.providerHomeActivity = providerHomeActivity;
@@ -45,6 +49,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (providerHomeActivity == null)
+            {
+                providerHomeActivity = (ProviderHomeActivity)Activity;
+            }
         }
 
 

@@ -29,6 +29,10 @@ namespace MeltaVo.Droid.Fragments
 
         EditText editDOB, editDOS, editInsuranceID, editZip;
         Button btnSearch;
+        public ProviderSearchTripFragment()
+        {
+        }
+
         public ProviderSearchTripFragment(ProviderHomeActivity providerHomeActivity)
         {
             this.providerHomeActivity = providerHomeActivity;
@@ -38,6 +42,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (providerHomeActivity == null)
+            {
+                providerHomeActivity = (ProviderHomeActivity)Activity;
+            }
         }
 
 

@@ -36,6 +36,10 @@ namespace MeltaVo.Droid.Fragments
         /// The type is compared to exactly "current" and "past" in LoadTrips; any other value
         /// leaves the list null, so the empty-state message shows.
         /// </summary>
+        public ProviderTripsListFragment()
+        {
+        }
+
         public ProviderTripsListFragment(ProviderHomeActivity context, string type)
         {
             this.context = context;
@@ -45,6 +49,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = (ProviderHomeActivity)Activity;
+            }
         }
 
         public override void OnStart()

@@ -28,6 +28,10 @@ namespace MeltaVo.Droid.Fragments
 
         private TextView txtEmailValidation;
 
+        public ValidateMemberDialogFragment()
+        {
+        }
+
         public ValidateMemberDialogFragment(Android.App.Activity a)
         {
             context = a;
@@ -35,6 +39,10 @@ namespace MeltaVo.Droid.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
+            if (context == null)
+            {
+                context = Activity;
+            }
             View view = inflater.Inflate(Resource.Layout.ValidateMemberDialogFragment, container, false);
             txtEmailValidation = view.FindViewById<TextView>(Resource.Id.txtEmailValidation);
             editValidationCode = view.FindViewById<EditText>(Resource.Id.editValidationCode);
