@@ -55,6 +55,7 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            context = Activity as MemberHomeActivity ?? context;
         }
         public RequestTripForAdditionalAppointmentFragment(MemberHomeActivity context)
         {

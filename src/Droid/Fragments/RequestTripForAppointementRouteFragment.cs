@@ -86,6 +86,7 @@ namespace MeltaVo.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            context = Activity as MemberHomeActivity ?? context;
             root = inflater.Inflate(Resource.Layout.fragment_requesttrip_appointmetroute, container, false);
             txtLevelofSerivce = root.FindViewById<TextView>(Resource.Id.txtambulatory);
             txttripCount = root.FindViewById<TextView>(Resource.Id.txttripcount);

@@ -58,7 +58,7 @@ namespace MeltaVo.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-
+            context = Activity as MemberHomeActivity ?? context;
             root = inflater.Inflate(Resource.Layout.request_trip_for_appointment_dropoff_route, container, false);
             btnNext = root.FindViewById<Button>(Resource.Id.btnNext);
             edittxtDropOffAddress = root.FindViewById<EditText>(Resource.Id.edittxtDropOffAddress);

@@ -65,6 +65,7 @@ namespace MeltaVo.Droid.Fragments
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            context = Activity as MemberHomeActivity ?? context;
             View rootView = inflater.Inflate(Resource.Layout.fragment_mobilityRequest_specification_, container, false);
             txtLevelofSerivce = rootView.FindViewById<TextView>(Resource.Id.txtLevelofSerivce);
 
