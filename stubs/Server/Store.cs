@@ -6,8 +6,8 @@ namespace MeltaVo.Server
 {
     /// <summary>
     /// All of the server's data. <see cref="Data"/> is the seed document as loaded, changed in place by the routes:
-    /// every kind of record is a list of JsonObjects under one top-level name ("users", "vehicles", ...), so later
-    /// issues add a list to seed.json and read it with <see cref="List"/>. Bearer tokens live in <see cref="Tokens"/>.
+    /// every kind of record is a list of JsonObjects under one top-level name ("users", "vehicles", ...), so a new
+    /// kind of record is a list added to seed.json and read with <see cref="List"/>. Bearer tokens live in <see cref="Tokens"/>.
     /// Routes take <see cref="Gate"/> while they read or change anything here.
     /// </summary>
     public partial class Store

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MeltaVo.Tests
 {
-    /// <summary>The driver's jobs (issue 6), signed in as Eric Fox (trips 6101 and 6102 today, 6103 tomorrow, vehicle 31).</summary>
+    /// <summary>The driver's jobs, signed in as Eric Fox (trips 6101 and 6102 today, 6103 tomorrow, vehicle 31).</summary>
     [Collection("app")]
     public class DriverTests : IDisposable
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MeltaVo.Tests
 {
-    /// <summary>The member's trip request, from the drawer's REQUEST TRIP to the submitted request (issue 5).</summary>
+    /// <summary>The member's trip request, from the drawer's REQUEST TRIP to the submitted request.</summary>
     [Collection("app")]
     public class RequestTripTests
     {

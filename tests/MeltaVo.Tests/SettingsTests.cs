@@ -9,7 +9,7 @@ using Xunit;
 namespace MeltaVo.Tests
 {
     /// <summary>
-    /// The member's settings, edit profile, change password and profile photo (issue 9). Tests that change an account
+    /// The member's settings, edit profile, change password and profile photo. Tests that change an account
     /// work on a copy of a seeded member under a new e-mail address and a new Id (with a copy of its profile).
     /// </summary>
     [Collection("app")]

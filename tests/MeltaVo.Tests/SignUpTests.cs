@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MeltaVo.Tests
 {
-    /// <summary>Member sign-up (issue 8): account type, identity check, account details, e-mailed code, first sign-in.</summary>
+    /// <summary>Member sign-up: account type, identity check, account details, e-mailed code, first sign-in.</summary>
     [Collection("app")]
     public class SignUpTests
     {

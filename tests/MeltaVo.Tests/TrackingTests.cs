@@ -11,7 +11,7 @@ using Xunit;
 namespace MeltaVo.Tests
 {
     /// <summary>
-    /// Live tracking (issue 10) on Bob's will-call leg 1102 (R-1001, in three days), which Eric drives and Grace follows.
+    /// Live tracking on Bob's will-call leg 1102 (R-1001, in three days), which Eric drives and Grace follows.
     /// Only one app runs in this process (its statics), so while the member's or the provider's device tracks, the
     /// driver's side is a SignalR 2 client that posts to the hub what the driver's app posts.
     /// </summary>
