@@ -107,8 +107,8 @@ namespace MeltaVo.Droid.Activities
 
         public void SetSwitchValue()
         {
-            // Reads the stored flags and defaults to off when a key is missing; saving to the
-            // server does not write these keys back.
+            // Reads the stored flags and defaults to off when a key is missing; MemberSettingAPI
+            // writes these keys before it saves to the server.
             var locationservices = SplashActivity.sharedPreferences.GetBoolean("locationServices", false);
             var pushnotificationservices = SplashActivity.sharedPreferences.GetBoolean("pushNotificationService", false);
 
