@@ -122,9 +122,10 @@ namespace Android.App
         public virtual void UpdateDate(int year, int month, int dayOfMonth)
         {
             var date = new DateTime(year, month + 1, dayOfMonth);
-            var epoch = new DateTime(1970, 1, 1);
-            if (DatePicker.MinDate != 0 && date < epoch.AddMilliseconds(DatePicker.MinDate).Date) date = epoch.AddMilliseconds(DatePicker.MinDate).Date;
-            if (DatePicker.MaxDate != 0 && date > epoch.AddMilliseconds(DatePicker.MaxDate).Date) date = epoch.AddMilliseconds(DatePicker.MaxDate).Date;
+            // As on Android, the bounds are UTC instants shown as the device's local dates.
+            DateTime Local(long ms) => DateTimeOffset.FromUnixTimeMilliseconds(ms).LocalDateTime.Date;
+            if (DatePicker.MinDate != 0 && date < Local(DatePicker.MinDate)) date = Local(DatePicker.MinDate);
+            if (DatePicker.MaxDate != 0 && date > Local(DatePicker.MaxDate)) date = Local(DatePicker.MaxDate);
             Year = date.Year; Month = date.Month - 1; DayOfMonth = date.Day;
         }
 
@@ -179,6 +180,7 @@ namespace Android.App
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
         public virtual void OnActivityCreated(Bundle savedInstanceState) { }
+        public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnStart() { }
         public virtual void OnResume() { }
         public virtual void OnPause() { }
@@ -187,6 +189,7 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
         public virtual void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data) { }
+        public void RequestPermissions(string[] permissions, int requestCode) { }
 
         public string GetString(int resId) => Resources.GetString(resId);
         public virtual void StartActivity(Intent intent) => Activity?.StartActivity(intent);

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MeltaVo.Tests
 {
-    /// <summary>The member's trip request, from the drawer's REQUEST TRIP to the submitted request (issue 5).</summary>
+    /// <summary>The member's trip request, from the drawer's REQUEST TRIP to the submitted request.</summary>
     [Collection("app")]
     public class RequestTripTests
     {
@@ -181,6 +181,7 @@ namespace MeltaVo.Tests
             device.Execute("tap listViewSpinner 3");
             Assert.Contains("[ddlSpecification] Button \"Oxygen, Escort Needed\"", device.Execute("tap btnPopUpOk"));
 
+            Assert.DoesNotContain("error:", device.Execute("type txtMemberPhoneValue (21)7555019"));
             device.Execute("type txtMemberPhoneValue 21755501");
             var refused = device.Execute("tap btnNext");
             Assert.Contains("title: Incorrect Phone Number", refused);
@@ -247,6 +248,26 @@ namespace MeltaVo.Tests
 
             var first = DateTime.Now.Hour >= 18 ? DateTime.Today.AddDays(2) : DateTime.Today.AddDays(1);
             Assert.Contains("date: " + first.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), picker);
+        }
+
+        [Fact]
+        public void Appointment_DateChangedAfterBack_TheRequestKeepsTheNewDate()
+        {
+            var device = StartRequest(out _);
+            ToRoute(ToMemberInformationOf(device));
+            device.Execute("back");
+            device.Execute("tap edittxtappointmentDate");
+            device.Execute("pick " + Day.AddDays(2).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            device.Execute("tap edittxtappointmentTime");
+            device.Execute("pick 10:30");
+            device.Execute("tap \"YES\"");
+            device.Execute("tap buttonNext");
+            ChooseDropOff(device, "general");
+            foreach (var step in new[] { "tap btnNext", "tap btnNext", "tap btnNext" }) device.Execute(step);
+            ToReview(device);
+            device.Execute("tap btnReviewTripNEXT");
+
+            Assert.Equal(5, LastRequest().Int("DaysFromToday"));
         }
 
         [Fact]
@@ -322,6 +343,7 @@ namespace MeltaVo.Tests
             ChooseDropOff(device, "general");
             Assert.Contains("[edittxtBusinessphonevalue] EditText \"(217) 555-0142\"", device.Execute("tap btnNext"));
 
+            Assert.DoesNotContain("error:", device.Execute("type edittxtBusinessphonevalue (21)7555014"));
             device.Execute("type edittxtBusinessphonevalue 21755");
             var shortPhone = device.Execute("tap btnNext");
             Assert.Contains("message: Please enter a valid 10-digit phone number.", shortPhone);

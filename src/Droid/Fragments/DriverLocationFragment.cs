@@ -43,6 +43,10 @@ namespace MeltaVo.Droid.Fragments
         public static System.Timers.Timer timerPickUpArrived;
         private float currentZoomLevel = 12;
 
+        public DriverLocationFragment()
+        {
+        }
+
         public DriverLocationFragment(DriverHomeActivity context) : base()
         {
             this.context = context;
@@ -53,6 +57,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = (DriverHomeActivity)Activity;
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -175,6 +183,7 @@ namespace MeltaVo.Droid.Fragments
         /// </summary>
         public async void PUPickUpArrived()
         {
+            timerPickUpArrived?.Stop();
             using (Utility util = new Utility(context))
             {
                 var eventCompleted = await util.SubmitDriverEventDetail(tripID, driverID,
@@ -282,6 +291,7 @@ namespace MeltaVo.Droid.Fragments
                                 memberID, Constants.lstEvents[2], false);
                                 if (eventCompleted)
                                 {
+                                    timerPickUpArrived?.Stop();
                                     SplashActivity.sharedPreferences.Edit().PutString("RideType", "DropOff").Commit();
                                     AndroidX.Fragment.App.Fragment frag = null;
                                     DriverHomeActivity.pageName = "PickupDropInfo";

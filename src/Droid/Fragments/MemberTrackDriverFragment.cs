@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -152,6 +153,10 @@ namespace MeltaVo.Droid.Fragments
         int startCount = 0;
         int count = 0;
 
+        public MemberTrackDriverFragment()
+        {
+        }
+
         public MemberTrackDriverFragment(MemberHomeActivity context)
         {
             this.context = context;
@@ -162,6 +167,10 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+            {
+                context = (MemberHomeActivity)Activity;
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -228,8 +237,8 @@ namespace MeltaVo.Droid.Fragments
         }
 
         /// <summary>
-        /// This is async void, so the rethrown exception cannot be awaited by the caller and
-        /// surfaces on the synchronization context.
+        /// This is async void, so an exception could not be awaited by the caller; it is logged
+        /// here and not rethrown.
         /// </summary>
         public async void BindStatus()
         {
@@ -242,8 +251,7 @@ namespace MeltaVo.Droid.Fragments
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.StackTrace);
-                // The stack trace is logged before the exception is rethrown.
-                throw;
+                // The stack trace is logged and the exception is not rethrown.
             }
         }
 
@@ -533,13 +541,13 @@ namespace MeltaVo.Droid.Fragments
                 Dropoffloc.lng = Convert.ToDouble(providerMemberTripsEntity.DropOffLongitude);
 
                 //Live Loctaion Lat Long
-                loc.lat = Convert.ToDouble(carLocation.Lat);
-                loc.lng = Convert.ToDouble(carLocation.Long);
+                loc.lat = Convert.ToDouble(carLocation.Lat, CultureInfo.InvariantCulture);
+                loc.lng = Convert.ToDouble(carLocation.Long, CultureInfo.InvariantCulture);
 
                 // The last live position is kept in a field so the completion timer can measure
                 // distance to drop-off between broadcasts.
-                carCurrentlocationComplete.lat = Convert.ToDouble(carLocation.Lat);
-                carCurrentlocationComplete.lng = Convert.ToDouble(carLocation.Long);
+                carCurrentlocationComplete.lat = Convert.ToDouble(carLocation.Lat, CultureInfo.InvariantCulture);
+                carCurrentlocationComplete.lng = Convert.ToDouble(carLocation.Long, CultureInfo.InvariantCulture);
 
                 MyLocation objMyLocation = new MyLocation();
                 objMyLocation.Lat = loc.lat.ToString();
@@ -606,11 +614,11 @@ namespace MeltaVo.Droid.Fragments
 
         /// <summary>
         /// System.Timers.Timer raises Elapsed on a thread-pool thread rather than the UI thread, so
-        /// CompleteMemberTrip starts off the UI thread.
+        /// CompleteMemberTrip is posted to the UI thread.
         /// </summary>
         private void TimerCompleteTrip_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            CompleteMemberTrip();
+            context.RunOnUiThread(() => CompleteMemberTrip());
         }
 
         //When the car is within 0.25 mile of the drop-off and the trip is Complete, stop tracking
@@ -712,6 +720,8 @@ namespace MeltaVo.Droid.Fragments
         /// </summary>
         public override void OnDestroy()
         {
+            timerCompleteTrip.Elapsed -= TimerCompleteTrip_Elapsed;
+            timerCompleteTrip.Stop();
             // The hub connection is stopped only when the map view exists. A null hub is absorbed
             // by the NullReferenceException handler.
             if (mMapView != null)

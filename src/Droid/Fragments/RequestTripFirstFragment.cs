@@ -38,6 +38,7 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            context = Activity as MemberHomeActivity ?? context;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -82,8 +83,8 @@ namespace MeltaVo.Droid.Fragments
         private void BtnNext_Click(object sender, EventArgs e)
         {
             Fragment fragment = null;
-            fragment = new RequestTripForWalkFragment(context);
-            ((FragmentActivity)context).SupportFragmentManager.BeginTransaction().
+            fragment = new RequestTripForWalkFragment((MemberHomeActivity)Activity);
+            Activity.SupportFragmentManager.BeginTransaction().
                 Replace(Resource.Id.content_frame, fragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
         }
     }

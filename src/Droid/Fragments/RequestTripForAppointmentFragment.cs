@@ -65,6 +65,7 @@ namespace MeltaVo.Droid.Fragments
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            context = Activity as MemberHomeActivity ?? context;
             View rootView = inflater.Inflate(Resource.Layout.fragment_mobilityRequest_specification_, container, false);
             txtLevelofSerivce = rootView.FindViewById<TextView>(Resource.Id.txtLevelofSerivce);
 
@@ -642,6 +643,8 @@ namespace MeltaVo.Droid.Fragments
                                 else
                                 {
                                     conflictTripIndex = 0;
+                                    TripListDetails.memberTripModel.TripModel.DateOfService = Convert.ToDateTime(edittxtappointmentDate.Text).ToString("MM/dd/yyyy");
+                                    TripListDetails.memberTripModel.TripModel.DateOfServiceToDisplay = Convert.ToDateTime(edittxtappointmentDate.Text).ToString("dd MMM yyyy");
                                     TripListDetails.memberTripModel.TripLegModel[requestTripIndex].AppTime = appointmentTime;
                                     TripListDetails.memberTripModel.TripLegModel[requestTripIndex].DropOffTime = appointmentTime;
                                     TripListDetails.memberTripModel.TripLegModel[requestTripIndex].Treatment = treatmentType;
