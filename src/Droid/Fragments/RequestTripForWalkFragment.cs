@@ -46,7 +46,7 @@ namespace MeltaVo.Droid.Fragments
 
         /// <summary>
         /// Android needs a parameterless constructor to recreate a fragment. This one leaves the
-        /// static context as it already is.
+        /// static context as it already is; OnCreate sets it to the host activity.
         /// </summary>
         public RequestTripForWalkFragment()
         {
@@ -56,6 +56,7 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            context = Activity as MemberHomeActivity ?? context;
         }
 
         public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
@@ -119,7 +120,6 @@ namespace MeltaVo.Droid.Fragments
 
                 // Every step in this flow swaps into the same container with the same tag.
                 // AddToBackStack lets Back return to this question.
-                context = Activity as MemberHomeActivity ?? context;
                 DashboardFragment = new RequestTripForAssistantWalkFragment(context);
                 context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
 
@@ -139,7 +139,6 @@ namespace MeltaVo.Droid.Fragments
             {
                 AndroidX.Fragment.App.Fragment DashboardFragment = null;
 
-                context = Activity as MemberHomeActivity ?? context;
                 DashboardFragment = new RequestTripForWheelChairFragment(context);
                 context.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, DashboardFragment, Constants.TabDriverFragment).AddToBackStack(null).Commit();
             }
