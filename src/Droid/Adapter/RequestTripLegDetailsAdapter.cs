@@ -103,13 +103,13 @@ namespace MeltaVo.Droid.Adapter
                 // The service date is accepted only in these exact patterns. Example: "2024-03-05"
                 // matches "yyyy-MM-dd". Anything else throws and the row's remaining fields stay blank.
                 string[] formats = {
-                            "dd/MM/yyyy" ,
                             "dd-MMM-yyyy",
                             "yyyy-MM-dd",
                             "dd-MM-yyyy",
                             "M/d/yyyy",
                             "dd MMM yyyy",
                             "dd MMMM yyyy",
+                            "dd/MM/yyyy" ,
                             "MM/dd/yyyy",
                             };
                 // InvariantCulture keeps month names such as "Mar" parsing the same way on any

@@ -72,6 +72,8 @@ namespace MeltaVo.Droid.Adapter
                 txtDOCityState = row.FindViewById<TextView>(Resource.Id.txtDOCityState);
                 txtBusinessName = row.FindViewById<TextView>(Resource.Id.txtBusinessName);
                 txtTreatment = row.FindViewById<TextView>(Resource.Id.txtTreatment);
+                txtTripLegCount.Text = txtTripLegCountSuffix.Text = txtMonth.Text = txtDay.Text = txtYear.Text = txtPUTime.Text = txtDOTime.Text = string.Empty;
+                txtPUAddress.Text = txtPUCityState.Text = txtDOAddress.Text = txtDOCityState.Text = txtBusinessName.Text = txtTreatment.Text = string.Empty;
                 llTripCount = row.FindViewById<LinearLayout>(Resource.Id.llTripCount);
 
                 LinearLayout[] LinearLayouts = new LinearLayout[] { llTripCount };
@@ -85,12 +87,12 @@ namespace MeltaVo.Droid.Adapter
                 // DateOfService may arrive in any of these shapes. Parsing is exact and
                 // culture-invariant, so "dd-MMM-yyyy" only accepts English month abbreviations
                 // such as "05-Mar-2024".
-                string[] formats = {"dd/MM/yyyy", "dd-MMM-yyyy", "yyyy-MM-dd",
-                                "dd-MM-yyyy","M/d/yyyy","dd MMM yyyy","dd MMMM yyyy","MM/dd/yyyy"};
+                string[] formats = {"dd-MMM-yyyy", "yyyy-MM-dd",
+                                "dd-MM-yyyy","M/d/yyyy","dd MMM yyyy","dd MMMM yyyy","dd/MM/yyyy","MM/dd/yyyy"};
 
 
                 // A date matching none of the formats throws FormatException. The catch below then
-                // returns the row with only the views set before the throw updated.
+                // returns the row with the fields after the throw left blank.
                 DateTime dt = DateTime.ParseExact(tripModel.DateOfService, formats, CultureInfo.InvariantCulture, DateTimeStyles.None);
                 txtMonth.Text = dt.ToString("MMM");
                 txtDay.Text = dt.Day.ToString();

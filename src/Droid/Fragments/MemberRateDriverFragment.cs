@@ -518,9 +518,9 @@ namespace MeltaVo.Droid.Fragments
 
                 var sourceDate = driverMemberInfoEntity.MemberDriverDetail.MemberDetail.DateOfService;
                 // The server date may come in several formats. ParseExact tries each pattern and
-                // uses the first that matches. A day/month string such as "03/04/2021" matches
-                // "dd/MM/yyyy" before "MM/dd/yyyy", so it is read as 3 April.
-                string[] formats = { "dd/MM/yyyy", "dd-MMM-yyyy", "yyyy-MM-dd", "dd-MM-yyyy", "M/d/yyyy", "dd MMM yyyy", "dd MMMM yyyy", "MM/dd/yyyy" };
+                // uses the first that matches. A string such as "03/04/2021" matches "M/d/yyyy"
+                // before "dd/MM/yyyy", so it is read month first, as 4 March.
+                string[] formats = { "dd-MMM-yyyy", "yyyy-MM-dd", "dd-MM-yyyy", "M/d/yyyy", "dd MMM yyyy", "dd MMMM yyyy", "dd/MM/yyyy", "MM/dd/yyyy" };
                 // myDate is computed but never read. It throws on the same input as the next line
                 // does.
                 var myDate = DateTime.ParseExact(sourceDate, formats, System.Globalization.CultureInfo.InvariantCulture).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);

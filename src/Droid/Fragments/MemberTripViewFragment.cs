@@ -329,9 +329,9 @@ namespace MeltaVo.Droid.Fragments
                 string receivedDate = driverMemberInfoEntity.MemberDriverDetail.MemberDetail.DateOfService;
 
                 // Define the formats the received date string can be in
-                string[] possibleFormats = { "dd/MM/yyyy", "dd-MMM-yyyy", "yyyy-MM-dd", "dd-MM-yyyy", "M/d/yyyy","dd MMM yyyy", "dd MMMM yyyy", "MM/dd/yyyy"};
+                string[] possibleFormats = { "dd-MMM-yyyy", "yyyy-MM-dd", "dd-MM-yyyy", "M/d/yyyy","dd MMM yyyy", "dd MMMM yyyy", "dd/MM/yyyy", "MM/dd/yyyy"};
                 // ParseExact tries every format in order and takes the first one that matches, so
-                // an ambiguous value such as "03/04/2024" is read as dd/MM. A value that matches
+                // an ambiguous value such as "03/04/2024" is read as M/d. A value that matches
                 // no format throws, and that is caught below. formattedDate is never used.
                 string formattedDate = DateTime.ParseExact(receivedDate, possibleFormats, CultureInfo.InvariantCulture, DateTimeStyles.None).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 providerMemberTripsEntity.DateOfService = DateTime.ParseExact(receivedDate, possibleFormats, CultureInfo.InvariantCulture,DateTimeStyles.None);
