@@ -85,6 +85,24 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void TapOnUpcomingReservation_LegGoneBeforeCancel_CancelSaysSo()
+        {
+            var device = SignedInBob();
+            device.Execute("push title=\"Upcoming Reservation\" body=\"In a week\" NotificationTitle=\"Upcoming Reservation\" UserName=" + Bob + " TripLegId=1104");
+            device.Execute("tap notification");
+            var store = MeltaVo.Server.Routes.DriverStore;
+            System.Text.Json.Nodes.JsonObject leg;
+            lock (store.Gate) leg = store.Where("memberTrips", t => t.Str("TripLegId") == "1104").Single();
+            lock (store.Gate) leg["MemberId"] = 0; // the leg no longer on Bob's account
+            string cancel;
+            try { cancel = device.Execute("tap btnCancelTrip"); }
+            finally { lock (store.Gate) leg["MemberId"] = 102; }
+
+            Assert.Contains("[txtHeading] TextView \"Cancel\"", cancel);
+            Assert.Contains("toast: Something went wrong. Please try again.", cancel);
+        }
+
+        [Fact]
         public void TapOnRateYourRide_ShowsTheRideToRate()
         {
             var device = SignedInBob();

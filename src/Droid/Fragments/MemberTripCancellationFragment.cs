@@ -24,9 +24,8 @@ namespace MeltaVo.Droid.Fragments
     public class MemberTripCancellationFragment : AndroidX.Fragment.App.Fragment
     {
         /// <summary>
-        /// Static, so the activity set by the constructor that takes it stays available after
-        /// Android recreates the fragment through the parameterless constructor. A later instance
-        /// overwrites it for all instances.
+        /// Static and shared by all instances; OnCreate sets it to the current host, so a fragment
+        /// that Android recreates through the parameterless constructor uses the new activity.
         /// </summary>
         public static MemberHomeActivity memberHomeActivity;
         TextView txtHeading, txtPU, txtPUTime, txtDOCityState, txtDOAddress, txtPUCityState, txtPUAddress, txtDO, txtDOTime, txtProvideReason;
@@ -50,8 +49,7 @@ namespace MeltaVo.Droid.Fragments
             MemberTripCancellationFragment.memberHomeActivity = memberHomeActivity;
         }
         /// <summary>
-        /// Android needs this constructor to recreate the fragment. It relies on memberHomeActivity
-        /// having already been set by an earlier instance.
+        /// Android needs this constructor to recreate the fragment; OnCreate then takes the host.
         /// </summary>
         public MemberTripCancellationFragment()
         {
@@ -59,6 +57,7 @@ namespace MeltaVo.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            memberHomeActivity = Activity as MemberHomeActivity ?? memberHomeActivity;
             // The heading view belongs to the activity's layout, not this fragment's, so it is
             // looked up on memberHomeActivity. OnCreate runs before OnCreateView, so txtHeading is
             // set before its text is assigned there.
@@ -410,7 +409,7 @@ namespace MeltaVo.Droid.Fragments
                 string tripLegId = SplashActivity.sharedPreferences.GetString(GetString(Resource.String.notificationTripId), null);
                 Utility util = new Utility(memberHomeActivity);
                 // All fields below are read from the nested member detail. If any level is null,
-                // the read throws and the empty catch leaves the screen blank.
+                // the read throws and the catch shows the error toast.
                 driverMemberInfoEntity = await util.GetMemberInfo(tripLegId);
                 #region //For Member             
                 // A fresh entity is built from the member info so the display and the later cancel
@@ -420,10 +419,10 @@ namespace MeltaVo.Droid.Fragments
                 providerMemberTripsEntity.ReservationId = driverMemberInfoEntity.MemberDriverDetail.MemberDetail.ReservationId;
                 providerMemberTripsEntity.Status = driverMemberInfoEntity.MemberDriverDetail.MemberDetail.Status;
                 string dateTime = driverMemberInfoEntity.MemberDriverDetail.MemberDetail.DateOfService;
-                // ParseExact must match one of these formats or it throws. dd/MM/yyyy is listed
-                // before MM/dd/yyyy, so a string valid in both is read day first.
-                string[] formats = {  "dd/MM/yyyy", "dd-MMM-yyyy", "yyyy-MM-dd",
-                           "dd-MM-yyyy","M/d/yyyy", "dd MMM yyyy", "dd MMMM yyyy", "MM/dd/yyyy"};
+                // ParseExact must match one of these formats or it throws. M/d/yyyy is listed
+                // before dd/MM/yyyy, so a string valid in both is read month first.
+                string[] formats = {  "dd-MMM-yyyy", "yyyy-MM-dd",
+                           "dd-MM-yyyy","M/d/yyyy", "dd MMM yyyy", "dd MMMM yyyy", "dd/MM/yyyy", "MM/dd/yyyy"};
                 var stringDateTime = DateTime.ParseExact(dateTime, formats, CultureInfo.InvariantCulture, DateTimeStyles.None).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
                 providerMemberTripsEntity.DateOfService = DateTime.ParseExact(dateTime, formats, CultureInfo.InvariantCulture, DateTimeStyles.None);
@@ -495,6 +494,7 @@ namespace MeltaVo.Droid.Fragments
             }
             catch
             {
+                Toast.MakeText(memberHomeActivity, Resource.String.SomethingWentWrong, ToastLength.Long).Show();
             }
             finally
             {
