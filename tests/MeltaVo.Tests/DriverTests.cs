@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json.Nodes;
 using AndroidHost;
 using MeltaVo.Droid.Activities;
@@ -94,7 +95,10 @@ namespace MeltaVo.Tests
             var device = SignInEric(out var screen);
             device.Execute("tap btnActive");
             lock (Routes.DriverStore.Gate) Assert.Equal(31, Routes.DriverStore.TripEvents(6101).Single().Int("VehicleId"));
-            var again = MeltaVo.Device.Program.Boot(server.Url, device.DataFolder).Start();
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-GB"); // a device set to day-first dates
+            string again;
+            try { again = MeltaVo.Device.Program.Boot(server.Url, device.DataFolder).Start(); }
+            finally { CultureInfo.DefaultThreadCurrentCulture = null; }
 
             Assert.Contains("TextView \"Transit V-031\"", screen);
             Assert.Contains("TextView \"Transit V-031\"", again);
@@ -126,6 +130,28 @@ namespace MeltaVo.Tests
 
             Assert.Contains("[txtReservationID] TextView \"62001\"", screen);
             Assert.Contains("\"89 E 42ND ST\"", screen);
+        }
+
+        [Fact]
+        public void ReservationSearch_OfflineRowSentSinceTheLastSearch_TripIsListedAgain()
+        {
+            var device = server.NewDevice(out _);
+            device.Execute(NearStart);
+            device.SignIn("fiona.green@meltavo.example", "SubDriver#4");
+            device.Execute("select spinnerVehicle 1");
+            var sql = new SQLHelper();
+            // A queued event that the server refuses (not her vehicle), so the row stays.
+            sql.InsertIntoTable(new OffLineDataSyncDB { Flag = 1, TripLegId = 6201, DriverId = 204, MemberId = 102, vehicleId = 99, EventType = "Activated", Latitude = "40.75", Longitude = "-73.99" });
+            device.Execute("type editSearch 62001");
+            var hidden = device.Execute("wait 4");
+            sql.UpdateTableOffLineDataSyncDB(0, 6201); // as a sync that the server takes leaves it
+            sql.RemoveItemOffLineDataSyncDB(0);
+            device.Execute("type editSearch 6200");
+            device.Execute("type editSearch 62001");
+            var listed = device.Execute("wait 4");
+
+            Assert.DoesNotContain("[txtReservationID] TextView \"62001\"", hidden);
+            Assert.Contains("[txtReservationID] TextView \"62001\"", listed);
         }
 
         [Fact]

@@ -16,6 +16,7 @@ using MeltaVo.Services;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -205,8 +206,8 @@ namespace MeltaVo.Droid.Fragments
                 string _keyvalue;
                 DateTime _now = DateTime.Now.Date;
                 // Stored as for example "03/07/2024". CheckDate reads it back with
-                // Convert.ToDateTime, which parses by the current culture.
-                _keyvalue = _now.ToString("MM/dd/yyyy");
+                // Convert.ToDateTime in the same invariant culture, whatever the device's.
+                _keyvalue = _now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 SplashActivity.sharedPreferences.Edit().PutString("DateWhenVehicleSelected", _keyvalue).Commit();
             }
             catch (Exception)
@@ -222,7 +223,7 @@ namespace MeltaVo.Droid.Fragments
             DateTime defaultDate = DateTime.Now.Date;
             // A missing key gives null, which Convert.ToDateTime turns into DateTime.MinValue.
             // That never equals today, so the spinner resets to its first entry.
-            DateTime previousDate = Convert.ToDateTime(SplashActivity.sharedPreferences.GetString("DateWhenVehicleSelected", null));
+            DateTime previousDate = Convert.ToDateTime(SplashActivity.sharedPreferences.GetString("DateWhenVehicleSelected", null), CultureInfo.InvariantCulture);
             Utility util = new Utility(context);
             if (defaultDate != previousDate)
             {
@@ -430,9 +431,9 @@ namespace MeltaVo.Droid.Fragments
                                     var sqlHelper = new SQLHelper();
                                     var allOfflineRecords = sqlHelper.SelectTableOffLineDataSyncDB();
                                     // The trip that has an offline record of the filtered kind is
-                                    // hidden from search results. offlineTripLegId keeps its last
-                                    // value when no such record exists.
+                                    // hidden from search results; with no such record none is.
                                     var offlineCr = sqlHelper.SelectTableOffLineDataSyncDB(1);
+                                    offlineTripLegId = 0;
                                     if (offlineCr.Count > 0)
                                     {
                                         offlineTripLegId = offlineCr[0].TripLegId;
