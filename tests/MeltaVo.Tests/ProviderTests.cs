@@ -31,6 +31,16 @@ namespace MeltaVo.Tests
             return device;
         }
 
+        /// <summary>A loopback address that nothing listens on.</summary>
+        static string ClosedPort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return "http://127.0.0.1:" + port;
+        }
+
         static string Menu(AndroidDevice device, int entry)
         {
             device.Execute("tap imgHamburger");
@@ -126,6 +136,29 @@ namespace MeltaVo.Tests
             Assert.DoesNotContain("crash:", screen);
             Assert.Contains("09:00 AM, 15 CEDAR LANE", screen);
             Assert.Contains("12:30 PM, 80 JESSE HILL JR DRIVE", screen);
+        }
+
+        [Fact]
+        public void UpdateProfileAndAddTrips_ServerUnreachable_OverlayClosesOnTheSameScreen()
+        {
+            var device = SignedIn(out _);
+            Menu(device, 3);
+            string update, add, gone = ClosedPort();
+            MeltaVo.Device.Program.UseServer(gone); // every call fails to connect
+            try { update = device.Execute("tap btnCreateAccount"); }
+            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+            Search(device, "MV10001", "1962-09-30", "30305", Day(0));
+            device.Execute("tap \"Add\"");
+            MeltaVo.Device.Program.UseServer(gone);
+            try { add = device.Execute("tap btnDone"); }
+            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+
+            Assert.DoesNotContain("crash:", update);
+            Assert.StartsWith("== ProviderHomeActivity", update);
+            Assert.Contains("[txtHeading] TextView \"Edit Profile\"", update);
+            Assert.DoesNotContain("crash:", add);
+            Assert.StartsWith("== ProviderHomeActivity", add);
+            Assert.Contains("[btnDone] Button \"Done\"", add);
         }
 
         [Fact]

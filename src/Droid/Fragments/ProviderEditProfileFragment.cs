@@ -182,10 +182,9 @@ namespace MeltaVo.Droid.Fragments
                             editAddress.Text = providerDetailEntity.ProviderDetail.AddressLine1;
                             editSuite.Text = providerDetailEntity.ProviderDetail.AddressLine2;
                             editCity.Text = providerDetailEntity.ProviderDetail.City;
-                            // Treats StateId as one-based and in the same order as lstStates, so
-                            // id 5 reads lstStates[4]. An id larger than the list throws, and the
-                            // exception is caught below.
-                            editState.Text = lstStates[providerDetailEntity.ProviderDetail.StateId-1].Text;
+                            // The state is found by its id, the Value that a save sends back. An
+                            // id not in the list throws, and the exception is caught below.
+                            editState.Text = lstStates.Find(x => Convert.ToInt32(x.Value) == providerDetailEntity.ProviderDetail.StateId).Text;
                             editZip.Text = providerDetailEntity.ProviderDetail.Zipcode;
                         }
                         else
@@ -228,46 +227,57 @@ namespace MeltaVo.Droid.Fragments
         }
         private async void UpdateProvider(ProviderAccountEntity providerAccountEntity)
         {
-            using (MeltaVo.Droid.Helper.Utility util = new Helper.Utility(Activity))
+            try
             {
-                var hasInternet = util.CheckInternetConnection();
-                if (!hasInternet)
+                using (MeltaVo.Droid.Helper.Utility util = new Helper.Utility(Activity))
                 {
-                    Toast.MakeText(Activity, Resources.GetString(Resource.String.internet_error_message), ToastLength.Long).Show();
-                    return;
-                }
-                Utility.Show_Overlay(providerHomeActivity);
-
-                List<KeyValuePair<string, string>> keyValues = new List<KeyValuePair<string, string>>();
-                keyValues.Add(new KeyValuePair<string, string>(Resources.GetString(Resource.String.Authorization), SplashActivity.sharedPreferences.GetString(Resources.GetString(Resource.String.tokenkey), null)));
-                keyValues.Add(new KeyValuePair<string, string>(Resources.GetString(Resource.String.Content_Type), Resources.GetString(Resource.String.application_json)));
-                ServiceHelper serviceHelper = new ServiceHelper();
-                string json = JsonConvert.SerializeObject(providerAccountEntity);
-                // Goes through GetRequest but with the "POST" method and the serialized entity as
-                // the body.
-                string data = await serviceHelper.GetRequest(json, Resources.GetString(Resource.String.updateprovider_methodname), true, keyValues, "POST", 1);
-                string jwebdata = data;
-                if (jwebdata != "")
-                {
-                    ProviderUpdateResponseEntity providerUpdateResponse = JsonConvert.DeserializeObject<ProviderUpdateResponseEntity>(jwebdata);
-                    // Navigates only on a 200 status. Any other status shows no toast, while an
-                    // empty response shows the error message.
-                    if (providerUpdateResponse.StatusCode == 200)
+                    var hasInternet = util.CheckInternetConnection();
+                    if (!hasInternet)
                     {
-                        Intent internationalMoneyHomeActivity = new Intent(this.Activity, typeof(ProviderHomeActivity));
-                        // ClearTop with NewTask restarts ProviderHomeActivity over any copy
-                        // already in the stack, which replaces this fragment.
-                        internationalMoneyHomeActivity.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
-                        StartActivity(internationalMoneyHomeActivity);
-                        Toast.MakeText(this.Activity, Resources.GetString(Resource.String.profile_update_success), ToastLength.Long).Show();
+                        Toast.MakeText(Activity, Resources.GetString(Resource.String.internet_error_message), ToastLength.Long).Show();
+                        return;
+                    }
+                    Utility.Show_Overlay(providerHomeActivity);
+
+                    List<KeyValuePair<string, string>> keyValues = new List<KeyValuePair<string, string>>();
+                    keyValues.Add(new KeyValuePair<string, string>(Resources.GetString(Resource.String.Authorization), SplashActivity.sharedPreferences.GetString(Resources.GetString(Resource.String.tokenkey), null)));
+                    keyValues.Add(new KeyValuePair<string, string>(Resources.GetString(Resource.String.Content_Type), Resources.GetString(Resource.String.application_json)));
+                    ServiceHelper serviceHelper = new ServiceHelper();
+                    string json = JsonConvert.SerializeObject(providerAccountEntity);
+                    // Goes through GetRequest but with the "POST" method and the serialized entity as
+                    // the body.
+                    string data = await serviceHelper.GetRequest(json, Resources.GetString(Resource.String.updateprovider_methodname), true, keyValues, "POST", 1);
+                    string jwebdata = data;
+                    if (jwebdata != "")
+                    {
+                        ProviderUpdateResponseEntity providerUpdateResponse = JsonConvert.DeserializeObject<ProviderUpdateResponseEntity>(jwebdata);
+                        // Navigates only on a 200 status. Any other status shows no toast, while an
+                        // empty response shows the error message.
+                        if (providerUpdateResponse.StatusCode == 200)
+                        {
+                            Intent internationalMoneyHomeActivity = new Intent(this.Activity, typeof(ProviderHomeActivity));
+                            // ClearTop with NewTask restarts ProviderHomeActivity over any copy
+                            // already in the stack, which replaces this fragment.
+                            internationalMoneyHomeActivity.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+                            StartActivity(internationalMoneyHomeActivity);
+                            Toast.MakeText(this.Activity, Resources.GetString(Resource.String.profile_update_success), ToastLength.Long).Show();
+                        }
+                    }
+                    else
+                    {
+                        Toast.MakeText(this.Activity, Resources.GetString(Resource.String.error_message), ToastLength.Long).Show();
+                    }
+                    // If the request or the parsing throws, the catch below dismisses the overlay.
+                    if (Helper.Utility.overlay != null)
+                    {
+                        Helper.Utility.overlay.Dismiss();
                     }
                 }
-                else
-                {
-                    Toast.MakeText(this.Activity, Resources.GetString(Resource.String.error_message), ToastLength.Long).Show();
-                }
-                // There is no try/finally here, so if the request or the parsing throws, the
-                // overlay is not dismissed.
+            }
+            catch (Exception e)
+            {
+                // A failed request or an unreadable reply is logged, and the overlay is closed.
+                System.Console.WriteLine(Resources.GetString(Resource.String.exception_message).Replace("##", Resources.GetString(Resource.String.updateprovider_methodname)) + e.StackTrace);
                 if (Helper.Utility.overlay != null)
                 {
                     Helper.Utility.overlay.Dismiss();

@@ -98,49 +98,60 @@ namespace MeltaVo.Droid.Fragments
             ProviderAddTripRequestEntity providerAddTripRequestEntity = new ProviderAddTripRequestEntity();
             // Leg IDs are sent as one comma-separated string, e.g. ["12","40"] becomes "12,40".
             providerAddTripRequestEntity.TripLegIds = string.Join(",", SearchTripsAdapter.lstSelectedTrips);
-            using (Utility util = new Utility(this.Activity))
+            try
             {
-                bool isInternetAvail = util.CheckInternetConnection();
-                if (!isInternetAvail)
+                using (Utility util = new Utility(this.Activity))
                 {
-                    Toast.MakeText(this.Activity, Resources.GetString(Resource.String.there_is_no_internet_connectivity), ToastLength.Short).Show();
-                    return;
-                }
-                Utility.Show_Overlay(providerHomeActivity);
-                List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
-                headers.Add(new KeyValuePair<string, string>(Resources.GetString(Resource.String.authorization), SplashActivity.sharedPreferences.GetString(Resources.GetString(Resource.String.access_token), null)));
-
-                ServiceHelper serviceHelper = new ServiceHelper();
-                var requestContent = JsonConvert.SerializeObject(providerAddTripRequestEntity);
-                // Uses the same GetRequest helper as the search, with "POST" as the method and the
-                // JSON body as content.
-                var resultApi = await serviceHelper.GetRequest(requestContent, Resources.GetString(Resource.String.addTrips), true, headers, "POST", 1);
-                var result = resultApi;
-                if (!String.IsNullOrEmpty(result))
-                {
-                    var data = JsonConvert.DeserializeObject<ProviderAddTripsResponseEntity>(result);
-                    // Counts as success only when the body says StatusCode 200 and HasError 0; on
-                    // any other value the message from the service is shown.
-                    if (data.StatusCode == 200 && data.HasError == 0)
+                    bool isInternetAvail = util.CheckInternetConnection();
+                    if (!isInternetAvail)
                     {
-                        SearchTripsAdapter.lstSelectedTrips.Clear();
-                        AndroidX.Fragment.App.Fragment fragment = null;
+                        Toast.MakeText(this.Activity, Resources.GetString(Resource.String.there_is_no_internet_connectivity), ToastLength.Short).Show();
+                        return;
+                    }
+                    Utility.Show_Overlay(providerHomeActivity);
+                    List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
+                    headers.Add(new KeyValuePair<string, string>(Resources.GetString(Resource.String.authorization), SplashActivity.sharedPreferences.GetString(Resources.GetString(Resource.String.access_token), null)));
 
-                        fragment = new ProviderHomeFragment(providerHomeActivity);
-                        this.providerHomeActivity.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.contentFrame, fragment).Commit();
-                        Toast.MakeText(this.Activity, Resources.GetString(Resource.String.tripAddedSuccessfully), ToastLength.Short).Show();
+                    ServiceHelper serviceHelper = new ServiceHelper();
+                    var requestContent = JsonConvert.SerializeObject(providerAddTripRequestEntity);
+                    // Uses the same GetRequest helper as the search, with "POST" as the method and the
+                    // JSON body as content.
+                    var resultApi = await serviceHelper.GetRequest(requestContent, Resources.GetString(Resource.String.addTrips), true, headers, "POST", 1);
+                    var result = resultApi;
+                    if (!String.IsNullOrEmpty(result))
+                    {
+                        var data = JsonConvert.DeserializeObject<ProviderAddTripsResponseEntity>(result);
+                        // Counts as success only when the body says StatusCode 200 and HasError 0; on
+                        // any other value the message from the service is shown.
+                        if (data.StatusCode == 200 && data.HasError == 0)
+                        {
+                            SearchTripsAdapter.lstSelectedTrips.Clear();
+                            AndroidX.Fragment.App.Fragment fragment = null;
+
+                            fragment = new ProviderHomeFragment(providerHomeActivity);
+                            this.providerHomeActivity.SupportFragmentManager.BeginTransaction().Replace(Resource.Id.contentFrame, fragment).Commit();
+                            Toast.MakeText(this.Activity, Resources.GetString(Resource.String.tripAddedSuccessfully), ToastLength.Short).Show();
+                        }
+                        else
+                        {
+                            Toast.MakeText(this.Activity, data.Message, ToastLength.Short).Show();
+                        }
                     }
                     else
                     {
-                        Toast.MakeText(this.Activity, data.Message, ToastLength.Short).Show();
+                        Toast.MakeText(this.Activity, Resources.GetString(Resource.String.somethingWentWrong), ToastLength.Short).Show();
+                    }
+                    // An exception from the call or from deserializing skips this dismissal; the catch
+                    // below dismisses the overlay then.
+                    if (Utility.overlay != null)
+                    {
+                        Utility.overlay.Dismiss();
                     }
                 }
-                else
-                {
-                    Toast.MakeText(this.Activity, Resources.GetString(Resource.String.somethingWentWrong), ToastLength.Short).Show();
-                }
-                // There is no try/finally here, so an exception from the call or from
-                // deserializing would skip this dismissal.
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(Resources.GetString(Resource.String.exception_message).Replace("##", Resources.GetString(Resource.String.addTrips)) + e.StackTrace);
                 if (Utility.overlay != null)
                 {
                     Utility.overlay.Dismiss();
