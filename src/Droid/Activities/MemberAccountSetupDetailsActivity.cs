@@ -369,12 +369,11 @@ namespace MeltaVo.Droid.Activities
         }
 
         /// <summary>
-        /// Sends the create-member request as multipart form data and waits on it synchronously.
-        /// Because it blocks on .Result, calling it from the UI thread freezes the screen until the
-        /// reply arrives. Field names come from string resources, so the server contract depends on
-        /// those resource values.
+        /// Sends the create-member request as multipart form data and awaits the reply, so the UI
+        /// thread stays free. Field names come from string resources, so the server contract
+        /// depends on those resource values.
         /// </summary>
-        public void CreateMember(MemberCreateAccountRequestEntity memberCreateAccountRequestEntity)
+        public async Task CreateMember(MemberCreateAccountRequestEntity memberCreateAccountRequestEntity)
         {
             var requestAPI = "user/VerifyCodeAndCreateMember";
             var weburl = new Uri(Constants.baseURL + "/" + requestAPI);
@@ -436,21 +435,20 @@ namespace MeltaVo.Droid.Activities
 
                 HttpClient client = new HttpClient();
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead, CancellationToken.None);
-                // .Result blocks the calling thread. Failures arrive wrapped in an
-                // AggregateException, which CreateMemberAPI catches.
-                var t = task.Result;
+                // A failure is rethrown below, and CreateMemberAPI catches it.
+                var t = await task;
 
                 HttpStatusCode statuscode = t.StatusCode;
                 HttpContent stream = t.Content;
                 if (stream != null)
                 {
                     var resultTask = stream.ReadAsStringAsync();
-                    var data = resultTask.Result;
+                    var data = await resultTask;
                     MemberCreateAccountResponseEntity memberCreateAccountResponseEntity = new MemberCreateAccountResponseEntity();
                     memberCreateAccountResponseEntity = JsonConvert.DeserializeObject<MemberCreateAccountResponseEntity>(data);
                     // Success is judged by StatusCode and HasError in the JSON body, not by the
                     // HTTP status. A body that fails to deserialize to an object leaves the entity
-                    // null, and reading it throws.
+                    // null, and reading it throws into CreateMemberAPI's error toast.
                     if (memberCreateAccountResponseEntity.StatusCode == 200 && memberCreateAccountResponseEntity.HasError == 0)
                     {
                         Constants.isMemberCreated = true;
@@ -707,17 +705,16 @@ namespace MeltaVo.Droid.Activities
         }
 
         /// <summary>
-        /// Only AggregateException is caught, which covers the wrapped failures from the blocking
-        /// waits. Anything else, such as the rethrow of a parse error, still propagates out of the
-        /// click handler.
+        /// Any failure of the request or of reading its reply, such as an empty body, ends in the
+        /// error toast.
         /// </summary>
-        public void CreateMemberAPI(MemberCreateAccountRequestEntity memberCreateAccountRequestEntity)
+        public async void CreateMemberAPI(MemberCreateAccountRequestEntity memberCreateAccountRequestEntity)
         {
             try
             {
-                CreateMember(memberCreateAccountRequestEntity);
+                await CreateMember(memberCreateAccountRequestEntity);
             }
-            catch (AggregateException e)
+            catch (Exception e)
             {
                 Toast.MakeText(this, Resource.String.logError, ToastLength.Long).Show();
             }

@@ -824,14 +824,14 @@ namespace MeltaVo.Droid.Activities
                     return;
                 }
                 var task = httpClient.SendAsync(httpRequestMessage, HttpCompletionOption.ResponseContentRead, System.Threading.CancellationToken.None);
-                // Result waits for the response before the body is read and parsed.
-                HttpResponseMessage httpResponseMessage = task.Result;
+                // The response is awaited before the body is read and parsed.
+                HttpResponseMessage httpResponseMessage = await task;
                 var statusCode = httpResponseMessage.StatusCode;
                 HttpContent responseContent = httpResponseMessage.Content;
                 if (responseContent != null)
                 {
                     var readTask = responseContent.ReadAsStringAsync();
-                    var data = readTask.Result;
+                    var data = await readTask;
                     MemberUpdateReponseEntity memberUpdateReponseEntity = JsonConvert.DeserializeObject<MemberUpdateReponseEntity>(data);
                     // On success, only the server message is shown. On failure, the member details
                     // are fetched again so the drawer image matches what the server actually

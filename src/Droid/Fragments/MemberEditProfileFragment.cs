@@ -130,7 +130,7 @@ namespace MeltaVo.Droid.Fragments
         /// Builds a multipart POST with the radio station as a text part and the image bytes as an
         /// optional part, then sends it.
         /// </summary>
-        public void UpdateMember(MemberUpdateRequestEntity memberUpdateRequestEntity)
+        public async void UpdateMember(MemberUpdateRequestEntity memberUpdateRequestEntity)
         {
             var url = new System.Uri(Constants.baseURL + Resources.GetString(Resource.String.memberUpdateURL));
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
@@ -167,9 +167,8 @@ namespace MeltaVo.Droid.Fragments
 
             try
             {
-                // .Result blocks the calling thread, which is the UI thread when a click lands
-                // here, until the upload and the response are done.
-                var uploadResult = client.SendAsync(request).Result;
+                // Awaited, so the UI thread stays free while the upload and the response run.
+                var uploadResult = await client.SendAsync(request);
 
                 var httpStatusCode = uploadResult.StatusCode;
 
@@ -177,7 +176,7 @@ namespace MeltaVo.Droid.Fragments
 
                 if (null != httpContent)
                 {
-                    var data = httpContent.ReadAsStringAsync().Result;
+                    var data = await httpContent.ReadAsStringAsync();
                     var result = JsonConvert.DeserializeObject<MemberUpdateReponseEntity>(data);
                     // Success opens MemberHomeActivity again with ClearTop | NewTask, which takes
                     // this screen off the back stack.
