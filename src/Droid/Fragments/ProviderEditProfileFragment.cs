@@ -267,17 +267,15 @@ namespace MeltaVo.Droid.Fragments
                     {
                         Toast.MakeText(this.Activity, Resources.GetString(Resource.String.error_message), ToastLength.Long).Show();
                     }
-                    // If the request or the parsing throws, the catch below dismisses the overlay.
-                    if (Helper.Utility.overlay != null)
-                    {
-                        Helper.Utility.overlay.Dismiss();
-                    }
                 }
             }
             catch (Exception e)
             {
-                // A failed request or an unreadable reply is logged, and the overlay is closed.
                 System.Console.WriteLine(Resources.GetString(Resource.String.exception_message).Replace("##", Resources.GetString(Resource.String.updateprovider_methodname)) + e.StackTrace);
+            }
+            finally
+            {
+                // Closes the overlay whether the request succeeded, failed or threw.
                 if (Helper.Utility.overlay != null)
                 {
                     Helper.Utility.overlay.Dismiss();

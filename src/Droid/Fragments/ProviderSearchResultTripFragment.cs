@@ -141,17 +141,15 @@ namespace MeltaVo.Droid.Fragments
                     {
                         Toast.MakeText(this.Activity, Resources.GetString(Resource.String.somethingWentWrong), ToastLength.Short).Show();
                     }
-                    // An exception from the call or from deserializing skips this dismissal; the catch
-                    // below dismisses the overlay then.
-                    if (Utility.overlay != null)
-                    {
-                        Utility.overlay.Dismiss();
-                    }
                 }
             }
             catch (Exception e)
             {
                 Console.WriteLine(Resources.GetString(Resource.String.exception_message).Replace("##", Resources.GetString(Resource.String.addTrips)) + e.StackTrace);
+            }
+            finally
+            {
+                // Closes the overlay whether the request succeeded, failed or threw.
                 if (Utility.overlay != null)
                 {
                     Utility.overlay.Dismiss();
