@@ -20,12 +20,18 @@ namespace MeltaVo.Tests
 
         public async Task InitializeAsync()
         {
+            Url = FreeLoopbackUrl();
+            App = await ServerEntry.StartAsync(Url);
+        }
+
+        /// <summary>An address on this machine that nothing listens on (yet).</summary>
+        public static string FreeLoopbackUrl()
+        {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            Url = "http://127.0.0.1:" + port;
-            App = await ServerEntry.StartAsync(Url);
+            return "http://127.0.0.1:" + port;
         }
 
         public async Task DisposeAsync() => await App.StopAsync();

@@ -48,6 +48,16 @@ namespace MeltaVo.Tests
             return device;
         }
 
+        /// <summary>Fiona Green, a sub-contractor who searches by reservation, signed in with her vehicle chosen.</summary>
+        AndroidDevice SignInFiona()
+        {
+            var device = server.NewDevice(out _);
+            device.Execute(NearStart);
+            device.SignIn("fiona.green@meltavo.example", "SubDriver#4");
+            device.Execute("select spinnerVehicle 1");
+            return device;
+        }
+
         /// <summary>Activate the first trip (6101), Start Ride, No: the map to the pick-up.</summary>
         AndroidDevice DriveToPickUp(out string screen)
         {
@@ -121,10 +131,7 @@ namespace MeltaVo.Tests
         [Fact]
         public void ReservationSearch_SubContractor_FindsTheTypedReservation()
         {
-            var device = server.NewDevice(out _);
-            device.Execute(NearStart);
-            device.SignIn("fiona.green@meltavo.example", "SubDriver#4");
-            device.Execute("select spinnerVehicle 1");
+            var device = SignInFiona();
             device.Execute("type editSearch 62001");
             var screen = device.Execute("wait 4");
 
@@ -135,10 +142,7 @@ namespace MeltaVo.Tests
         [Fact]
         public void ReservationSearch_OfflineRowSentSinceTheLastSearch_TripIsListedAgain()
         {
-            var device = server.NewDevice(out _);
-            device.Execute(NearStart);
-            device.SignIn("fiona.green@meltavo.example", "SubDriver#4");
-            device.Execute("select spinnerVehicle 1");
+            var device = SignInFiona();
             var sql = new SQLHelper();
             // A queued event that the server refuses (not her vehicle), so the row stays.
             sql.InsertIntoTable(new OffLineDataSyncDB { Flag = 1, TripLegId = 6201, DriverId = 204, MemberId = 102, vehicleId = 99, EventType = "Activated", Latitude = "40.75", Longitude = "-73.99" });

@@ -31,16 +31,6 @@ namespace MeltaVo.Tests
             return device;
         }
 
-        /// <summary>A loopback address that nothing listens on.</summary>
-        static string ClosedPort()
-        {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return "http://127.0.0.1:" + port;
-        }
-
         static string Menu(AndroidDevice device, int entry)
         {
             device.Execute("tap imgHamburger");
@@ -143,7 +133,7 @@ namespace MeltaVo.Tests
         {
             var device = SignedIn(out _);
             Menu(device, 3);
-            string update, add, gone = ClosedPort();
+            string update, add, gone = ServerFixture.FreeLoopbackUrl();
             MeltaVo.Device.Program.UseServer(gone); // every call fails to connect
             try { update = device.Execute("tap btnCreateAccount"); }
             finally { MeltaVo.Device.Program.UseServer(server.Url); }

@@ -92,8 +92,11 @@ namespace MeltaVo.Tests
             device.Execute("tap notification");
             var store = MeltaVo.Server.Routes.DriverStore;
             System.Text.Json.Nodes.JsonObject leg;
-            lock (store.Gate) leg = store.Where("memberTrips", t => t.Str("TripLegId") == "1104").Single();
-            lock (store.Gate) leg["MemberId"] = 0; // the leg no longer on Bob's account
+            lock (store.Gate)
+            {
+                leg = store.Where("memberTrips", t => t.Str("TripLegId") == "1104").Single();
+                leg["MemberId"] = 0; // the leg no longer on Bob's account
+            }
             string cancel;
             try { cancel = device.Execute("tap btnCancelTrip"); }
             finally { lock (store.Gate) leg["MemberId"] = 102; }
