@@ -491,6 +491,45 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void Review_EditedLegWhoseEstimateFails_PickupIsLeftToChoose()
+        {
+            var device = StartRequest(out _);
+            FirstLegToHospital(device);
+            device.Execute("tap btnYES");
+            device.Execute("check checkBoxAppointmentTime");
+            device.Execute("select spinnerreasonforappointment 2");
+            device.Execute("tap buttonNext");
+            ChooseDropOff(device, "capitol");
+            device.Execute("tap btnNext");
+            device.Execute("tap btnNext");
+            device.Execute("tap txPickUpTime");
+            device.Execute("pick 13:00");
+            device.Execute("tap \"YES\"");
+            device.Execute("tap btnNext");
+            ToReview(device);
+
+            device.Execute("tap lnrReviewTripList 1");
+            device.Execute("tap \"YES\"");
+            // Off, on (no appointment time: the pick-up is cleared) and off again.
+            foreach (var step in new[] { "check checkBoxAppointmentTime", "check checkBoxAppointmentTime", "check checkBoxAppointmentTime" }) device.Execute(step);
+            device.Execute("tap edittxtappointmentTime");
+            device.Execute("pick 14:00");
+            device.Execute("tap \"YES\"");
+            MeltaVo.Device.Program.UseServer(ServerFixture.FreeLoopbackUrl()); // the pick-up estimate cannot be fetched
+            try { device.Execute("tap buttonNext"); }
+            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+            device.Execute("tap btnNext");
+            var pickup = device.Execute("tap btnNext");
+            Assert.DoesNotContain("crash:", pickup);
+            Assert.Contains("[txtDropOffTime] EditText \" 2:00 PM\" (disabled)", pickup);
+
+            device.Execute("tap txPickUpTime");
+            device.Execute("pick 13:15");
+            device.Execute("tap \"YES\"");
+            Assert.Contains("[txtLevelofSerivce] TextView \"Review your trip\"", device.Execute("tap btnNext"));
+        }
+
+        [Fact]
         public void Review_Tags_ChangedFromTheReview()
         {
             var device = StartRequest(out _);

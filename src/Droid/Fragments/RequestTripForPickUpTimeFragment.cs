@@ -216,13 +216,21 @@ namespace MeltaVo.Droid.Fragments
                     {
                         if (TripListDetails.memberTripModel.TripLegModel[requestTripIndex].AppTime != null)
                         {
-                            txPickUpTime.Text = " " + TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupTime;
+                            // A leg whose estimate failed has no pickup yet. Its field stays
+                            // empty, and the picker has no limit.
+                            if (TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupTime != null)
+                            {
+                                txPickUpTime.Text = " " + TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupTime;
+                            }
                             txtDropOffTime.Text = " " + TripListDetails.memberTripModel.TripLegModel[requestTripIndex].AppTime;
 
                             // For a leg with an appointment, the pickup shown first is the
                             // system's estimate. It is kept as the upper limit that later picker
                             // choices are checked against.
-                            defaultAppTime = Convert.ToDateTime(txPickUpTime.Text);
+                            if (TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupTime != null)
+                            {
+                                defaultAppTime = Convert.ToDateTime(txPickUpTime.Text);
+                            }
 
                             // Legs with an appointment hide the will-call choice, because their
                             // pickup is tied to a fixed time.
@@ -255,7 +263,10 @@ namespace MeltaVo.Droid.Fragments
                 {
                     if (TripListDetails.memberTripModel.TripLegModel[requestTripIndex].AppTime != null)
                     {
-                        txPickUpTime.Text = " " + TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupTime;
+                        if (TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupTime != null)
+                        {
+                            txPickUpTime.Text = " " + TripListDetails.memberTripModel.TripLegModel[requestTripIndex].PickupTime;
+                        }
                         txtDropOffTime.Text = " " + TripListDetails.memberTripModel.TripLegModel[requestTripIndex].AppTime;
 
                         checkBoxWillCall.Visibility = ViewStates.Gone;
