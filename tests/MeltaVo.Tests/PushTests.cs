@@ -68,6 +68,27 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void TapOnTripRequestProcessed_SecondWhileTheDetailsAreOpen_IsHandledOnce()
+        {
+            var device = SignedInBob();
+            device.Execute("tap imgHamburger");
+            device.Execute("tap left_drawer 3"); // a page that leaves the notification flag alone
+            for (int i = 0; i < 2; i++)
+            {
+                device.Execute("push title=\"Trip Request Processed\" body=\"Trip 501 is processed\" NotificationTitle=\"Trip Request Processed\" UserName=" + Bob + " TripId=501");
+                Assert.Contains("RESERVATION ORDER DETAIL", device.Execute("tap notification"));
+            }
+            device.Execute("tap imgHamburger");
+            device.Execute("tap left_drawer 0");
+            device.Execute("tap btnOpenConfig");
+            device.Execute("tap btnBack");
+
+            var back = device.Execute("tap \"Confirm\"");
+
+            Assert.Contains("[txtHeading] TextView \"My Reservations\"", back);
+        }
+
+        [Fact]
         public void TapOnUpcomingReservation_ShowsTheTripOfItsLeg()
         {
             var device = SignedInBob();

@@ -999,9 +999,8 @@ namespace MeltaVo.Droid.Activities
 
                             case "Trip Request Processed":
                                 // Unlike the other titles, this case clears
-                                // isNotificationRecevied, but only when no order-detail page is
-                                // open yet. An existing order-detail page is popped and rebuilt
-                                // for the new trip.
+                                // isNotificationRecevied. An existing order-detail page is popped
+                                // and rebuilt for the new trip.
                                 if (fragmentReservationOrderDetails == null)
                                 {
                                     Constants.isNotificationRecevied = false;
@@ -1018,6 +1017,7 @@ namespace MeltaVo.Droid.Activities
                                 }
                                 else if (fragmentReservationOrderDetails != null)
                                 {
+                                    Constants.isNotificationRecevied = false;
                                     SupportFragmentManager.PopBackStack();
                                 }
                                 // The trip id must be numeric. Convert.ToInt32 throws on any other
