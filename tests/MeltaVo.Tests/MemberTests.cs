@@ -195,6 +195,21 @@ namespace MeltaVo.Tests
         }
 
         [Fact]
+        public void Cancel_ReasonsCannotBeFetched_SaysSo()
+        {
+            var device = SignedInBob();
+            device.Execute("tap lstTrips 0");
+
+            string page;
+            MeltaVo.Device.Program.UseServer(ServerFixture.FreeLoopbackUrl()); // the reasons cannot be fetched
+            try { page = device.Execute("tap btnCancelTrip"); }
+            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+
+            Assert.Contains("[txtHeading] TextView \"Cancel\"", page);
+            Assert.Contains("toast: Something went wrong. Please try again.", page);
+        }
+
+        [Fact]
         public void Rate_FinishedRide_StoredThenTheRateButtonIsGone()
         {
             var device = SignedInBob();

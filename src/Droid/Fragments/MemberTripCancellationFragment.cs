@@ -381,7 +381,7 @@ namespace MeltaVo.Droid.Fragments
             }
             catch (Exception ex)
             {
-
+                Toast.MakeText(memberHomeActivity, Resource.String.SomethingWentWrong, ToastLength.Long).Show();
             }
             finally
             {
