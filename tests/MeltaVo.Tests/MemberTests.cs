@@ -198,7 +198,7 @@ namespace MeltaVo.Tests
         public void Cancel_ReasonsCannotBeFetched_SaysSo()
         {
             var device = SignedInBob();
-            device.Execute("tap lstTrips 0");
+            device.Execute("tap lstTrips 4");
 
             string page;
             MeltaVo.Device.Program.UseServer(ServerFixture.FreeLoopbackUrl()); // the reasons cannot be fetched
