@@ -85,6 +85,24 @@ namespace MeltaVo.Tests
             return device.Execute("tap btnNO");
         }
 
+        /// <summary>The hospital leg, then one on to Capitol Physical Therapy with no appointment time and a 13:00 pick-up: the review.</summary>
+        static string TwoLegsToReview(AndroidDevice device)
+        {
+            FirstLegToHospital(device);
+            device.Execute("tap btnYES");
+            device.Execute("check checkBoxAppointmentTime");
+            device.Execute("select spinnerreasonforappointment 2");
+            device.Execute("tap buttonNext");
+            ChooseDropOff(device, "capitol");
+            device.Execute("tap btnNext");
+            device.Execute("tap btnNext");
+            device.Execute("tap txPickUpTime");
+            device.Execute("pick 13:00");
+            device.Execute("tap \"YES\"");
+            device.Execute("tap btnNext");
+            return ToReview(device);
+        }
+
         // ---- server data ----
 
         static T WithStore<T>(Func<Store, T> read)
@@ -458,19 +476,7 @@ namespace MeltaVo.Tests
         public void Review_EditedDropOff_MovesTheNextLegsPickup()
         {
             var device = StartRequest(out _);
-            FirstLegToHospital(device);
-            device.Execute("tap btnYES");
-            device.Execute("check checkBoxAppointmentTime");
-            device.Execute("select spinnerreasonforappointment 2");
-            device.Execute("tap buttonNext");
-            ChooseDropOff(device, "capitol");
-            device.Execute("tap btnNext");
-            device.Execute("tap btnNext");
-            device.Execute("tap txPickUpTime");
-            device.Execute("pick 13:00");
-            device.Execute("tap \"YES\"");
-            device.Execute("tap btnNext");
-            ToReview(device);
+            TwoLegsToReview(device);
 
             device.Execute("tap lnrReviewTripList 0");
             device.Execute("tap \"YES\"");
@@ -494,19 +500,7 @@ namespace MeltaVo.Tests
         public void Review_EditedLegWhoseEstimateFails_PickupIsLeftToChoose()
         {
             var device = StartRequest(out _);
-            FirstLegToHospital(device);
-            device.Execute("tap btnYES");
-            device.Execute("check checkBoxAppointmentTime");
-            device.Execute("select spinnerreasonforappointment 2");
-            device.Execute("tap buttonNext");
-            ChooseDropOff(device, "capitol");
-            device.Execute("tap btnNext");
-            device.Execute("tap btnNext");
-            device.Execute("tap txPickUpTime");
-            device.Execute("pick 13:00");
-            device.Execute("tap \"YES\"");
-            device.Execute("tap btnNext");
-            ToReview(device);
+            TwoLegsToReview(device);
 
             device.Execute("tap lnrReviewTripList 1");
             device.Execute("tap \"YES\"");
