@@ -85,6 +85,24 @@ namespace MeltaVo.Tests
             return device.Execute("tap btnNO");
         }
 
+        /// <summary>The hospital leg, then one on to Capitol Physical Therapy with no appointment time and a 13:00 pick-up: the review.</summary>
+        static string TwoLegsToReview(AndroidDevice device)
+        {
+            FirstLegToHospital(device);
+            device.Execute("tap btnYES");
+            device.Execute("check checkBoxAppointmentTime");
+            device.Execute("select spinnerreasonforappointment 2");
+            device.Execute("tap buttonNext");
+            ChooseDropOff(device, "capitol");
+            device.Execute("tap btnNext");
+            device.Execute("tap btnNext");
+            device.Execute("tap txPickUpTime");
+            device.Execute("pick 13:00");
+            device.Execute("tap \"YES\"");
+            device.Execute("tap btnNext");
+            return ToReview(device);
+        }
+
         // ---- server data ----
 
         static T WithStore<T>(Func<Store, T> read)
@@ -458,19 +476,7 @@ namespace MeltaVo.Tests
         public void Review_EditedDropOff_MovesTheNextLegsPickup()
         {
             var device = StartRequest(out _);
-            FirstLegToHospital(device);
-            device.Execute("tap btnYES");
-            device.Execute("check checkBoxAppointmentTime");
-            device.Execute("select spinnerreasonforappointment 2");
-            device.Execute("tap buttonNext");
-            ChooseDropOff(device, "capitol");
-            device.Execute("tap btnNext");
-            device.Execute("tap btnNext");
-            device.Execute("tap txPickUpTime");
-            device.Execute("pick 13:00");
-            device.Execute("tap \"YES\"");
-            device.Execute("tap btnNext");
-            ToReview(device);
+            TwoLegsToReview(device);
 
             device.Execute("tap lnrReviewTripList 0");
             device.Execute("tap \"YES\"");
@@ -488,6 +494,33 @@ namespace MeltaVo.Tests
             Assert.Equal(((JsonObject)legs[0]).Str("DropPhone"), second.Str("PickupPhone"));
             Assert.Equal(39.7669, double.Parse(second.Str("PickUpLatitude"), CultureInfo.InvariantCulture), 4);
             Assert.Equal(-89.7004, double.Parse(second.Str("PickUpLongitude"), CultureInfo.InvariantCulture), 4);
+        }
+
+        [Fact]
+        public void Review_EditedLegWhoseEstimateFails_PickupIsLeftToChoose()
+        {
+            var device = StartRequest(out _);
+            TwoLegsToReview(device);
+
+            device.Execute("tap lnrReviewTripList 1");
+            device.Execute("tap \"YES\"");
+            // Off, on (no appointment time: the pick-up is cleared) and off again.
+            foreach (var step in new[] { "check checkBoxAppointmentTime", "check checkBoxAppointmentTime", "check checkBoxAppointmentTime" }) device.Execute(step);
+            device.Execute("tap edittxtappointmentTime");
+            device.Execute("pick 14:00");
+            device.Execute("tap \"YES\"");
+            MeltaVo.Device.Program.UseServer(ServerFixture.FreeLoopbackUrl()); // the pick-up estimate cannot be fetched
+            try { device.Execute("tap buttonNext"); }
+            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+            device.Execute("tap btnNext");
+            var pickup = device.Execute("tap btnNext");
+            Assert.DoesNotContain("crash:", pickup);
+            Assert.Contains("[txtDropOffTime] EditText \" 2:00 PM\" (disabled)", pickup);
+
+            device.Execute("tap txPickUpTime");
+            device.Execute("pick 13:15");
+            device.Execute("tap \"YES\"");
+            Assert.Contains("[txtLevelofSerivce] TextView \"Review your trip\"", device.Execute("tap btnNext"));
         }
 
         [Fact]
