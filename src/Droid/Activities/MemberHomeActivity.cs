@@ -1001,9 +1001,9 @@ namespace MeltaVo.Droid.Activities
                                 // Unlike the other titles, this case clears
                                 // isNotificationRecevied. An existing order-detail page is popped
                                 // and rebuilt for the new trip.
+                                Constants.isNotificationRecevied = false;
                                 if (fragmentReservationOrderDetails == null)
                                 {
-                                    Constants.isNotificationRecevied = false;
                                     if (fragmentupcoming != null)
                                     {
                                         SupportFragmentManager.PopBackStack();
@@ -1017,7 +1017,6 @@ namespace MeltaVo.Droid.Activities
                                 }
                                 else if (fragmentReservationOrderDetails != null)
                                 {
-                                    Constants.isNotificationRecevied = false;
                                     SupportFragmentManager.PopBackStack();
                                 }
                                 // The trip id must be numeric. Convert.ToInt32 throws on any other
