@@ -34,6 +34,14 @@ namespace MeltaVo.Tests
             return "http://127.0.0.1:" + port;
         }
 
+        /// <summary>Runs one command while every call of the app fails to connect, then points it at this server again.</summary>
+        public string ExecuteUnreachable(AndroidDevice device, string command)
+        {
+            MeltaVo.Device.Program.UseServer(FreeLoopbackUrl());
+            try { return device.Execute(command); }
+            finally { MeltaVo.Device.Program.UseServer(Url); }
+        }
+
         public async Task DisposeAsync() => await App.StopAsync();
 
         /// <summary>A freshly installed app on a new device pointed at this server; the launcher is started.</summary>

@@ -200,10 +200,7 @@ namespace MeltaVo.Tests
             var device = SignedInBob();
             device.Execute("tap lstTrips 4");
 
-            string page;
-            MeltaVo.Device.Program.UseServer(ServerFixture.FreeLoopbackUrl()); // the reasons cannot be fetched
-            try { page = device.Execute("tap btnCancelTrip"); }
-            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+            var page = server.ExecuteUnreachable(device, "tap btnCancelTrip"); // the reasons cannot be fetched
 
             Assert.Contains("[txtHeading] TextView \"Cancel\"", page);
             Assert.Contains("toast: Something went wrong. Please try again.", page);

@@ -133,15 +133,10 @@ namespace MeltaVo.Tests
         {
             var device = SignedIn(out _);
             Menu(device, 3);
-            string update, add, gone = ServerFixture.FreeLoopbackUrl();
-            MeltaVo.Device.Program.UseServer(gone); // every call fails to connect
-            try { update = device.Execute("tap btnCreateAccount"); }
-            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+            var update = server.ExecuteUnreachable(device, "tap btnCreateAccount");
             Search(device, "MV10001", "1962-09-30", "30305", Day(0));
             device.Execute("tap \"Add\"");
-            MeltaVo.Device.Program.UseServer(gone);
-            try { add = device.Execute("tap btnDone"); }
-            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+            var add = server.ExecuteUnreachable(device, "tap btnDone");
 
             Assert.DoesNotContain("crash:", update);
             Assert.StartsWith("== ProviderHomeActivity", update);

@@ -509,9 +509,7 @@ namespace MeltaVo.Tests
             device.Execute("tap edittxtappointmentTime");
             device.Execute("pick 14:00");
             device.Execute("tap \"YES\"");
-            MeltaVo.Device.Program.UseServer(ServerFixture.FreeLoopbackUrl()); // the pick-up estimate cannot be fetched
-            try { device.Execute("tap buttonNext"); }
-            finally { MeltaVo.Device.Program.UseServer(server.Url); }
+            server.ExecuteUnreachable(device, "tap buttonNext"); // the pick-up estimate cannot be fetched
             device.Execute("tap btnNext");
             var pickup = device.Execute("tap btnNext");
             Assert.DoesNotContain("crash:", pickup);
